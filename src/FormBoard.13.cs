@@ -7,7 +7,6 @@ using libR5;
 using System.Timers;
 using System.Diagnostics;
 
-using ZedGraph;
 
 
 

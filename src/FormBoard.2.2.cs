@@ -298,7 +298,7 @@ namespace base5
                 // unchanged.
                 if (pnList.Contains(pName))
                 {
-                    Reply R = libR5.mWindow.Show(TEXT("project") + " \"" + pName + "\"" + TEXT("exists,overwrite?"), Buttons.YesNo, icon.question, this);
+                    Reply R = libR5.mWindow.Show(TEXT("project") + " \"" + pName + "\"" + TEXT("exists,overwrite?"), Buttons.YesNo, libR5.icon.question, this);
                     if (R == Reply.No) return;
 
                 }

@@ -101,7 +101,6 @@ namespace base5
         #endregion
 
         string projectBeforeReadingDevice = "";
-        int xxxx = 0;
         #endregion
 
         #region PORTS

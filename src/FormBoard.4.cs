@@ -8,7 +8,6 @@ using System.IO;
 
 using System.Security.Cryptography;
 using System.Resources;
-using ZedGraph;
 using libR5;
 
 using Message = libR5.mWindow;
@@ -122,7 +121,7 @@ namespace base5
             // state.
             bool enable = false;
             foreach (ToolStripButton_Filter s in libR5.Chron.filters)
-                if (s.state != ToolStripButton_Filter.ButtonState.INDIFF) { enable = true; break; }
+                if (s.state != FilterState.No) { enable = true; break; }
             if (enable) toolStripButton_showFilters.BackColor = colorFiltersActive;
             else toolStripButton_showFilters.BackColor = System.Drawing.Color.Transparent;
             #endregion

@@ -502,14 +502,14 @@ namespace base5
                         // Icon tips appear only in modes up to Debug in the Design order.
                         if (Dmode > Design.Debug) break;
                         string tip = element.TypeTipMessage;
-                        if (element.Type == KIND.NUMBER)
+                        if (element.Type == KIND.constant)
                             tip += "\n" + TEXT("maximum") + " = " + Syntax.IntToString(element.K_max, true)
                                 + "\n" + TEXT("initial") + " = " + Syntax.IntToString(element.K_value, true)
                                 + "\n" + TEXT("minimum") + " = " + Syntax.IntToString(element.K_min, true)
                                 + "\n" + TEXT("step") + " = " + Syntax.IntToString(element.K_step,true);
                         else if (element.IsPort)
                         {
-                            if (element.Type == KIND.ANALOG_INPUT)
+                            if (element.Type == KIND.IN_analog)
                             {
                                 tip += "\n" + TEXT("sensor") + " : " + element.sensorName + "\n" + TEXT("averaging") + " : " + AverageItemText(element.portParameter.Average);
                             }
@@ -600,7 +600,7 @@ namespace base5
             // The dictionary indexer would already throw for an unknown name, so this null check
             // covers only names mapped to null.
             if (element == null) return;
-            if (element.Type == KIND.NUMBER)
+            if (element.Type == KIND.constant)
             {
                 // Number elements keep their step and limits in the same tenfold integer scale, so
                 // K_step 5 becomes a wheel step of 0.5 and K_max 1000 a ceiling of 100.0.
@@ -609,7 +609,7 @@ namespace base5
                 Min = (decimal)element.K_min / 10;
             }
             else
-                if (element.Type == KIND.PORT_ANALOG_INPUT)
+                if (element.Type == KIND.IN_analog)
             {
                 step = (decimal)0.1;
                 Max = (decimal)int.MaxValue / 10;

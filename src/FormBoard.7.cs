@@ -169,7 +169,7 @@ namespace base5
                         var elem = PROJECT.Elements[elemName];
                         // Ctrl+reset puts both A and B of every kernel element back to its K
                         // value.
-                        if (elem.Type == ElementType.kernel) CurrentDevice.RAM[elemName].A = CurrentDevice.RAM[elemName].B = elem.K_value;
+                        if (elem.Type == KIND.constant) CurrentDevice.RAM[elemName].A = CurrentDevice.RAM[elemName].B = elem.K_value;
                     }
                 }
             }

@@ -680,7 +680,7 @@ namespace base5
                         M.brief = name;
                         menuTable.Refresh();
                         ELEMENT el = PROJECT.Elements[name];
-                        if (el.Type == KIND.over)
+                        if (el.Type == KIND.IN_analog)
                         {
                             M.Type = MenuItemType.device;
                         }

@@ -58,7 +58,6 @@ namespace base5 {
         private Design _dm;
         private string savingProfile_name;
         private int devNumber_fromMenu;
-        private int dselitem;
         private ToolStripItem currentTimeItem;
         /// <summary>
         /// Column names are stored per grid. Each DataGridView needs its own entry before it can be

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Resources;
 using System.IO.Ports;
 
-using ZedGraph;
 namespace base5
 {
     public partial class FormBoard : eForm

@@ -789,7 +789,7 @@ namespace base5 {
             //set initial value of constant elements
             foreach (string S in PROJECT.Elements.Keys) {
                 ELEMENT E = PROJECT.Elements[S];
-                if (E.Type == KIND.CONST) {
+                if (E.Type == KIND.constant) {
                     CurrentDevice.RAM[S].A = E.K_value;
                 }
             }

@@ -1,4 +1,3 @@
-using ZedGraph;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -10,7 +9,6 @@ using libR5;
 using System.Drawing.Imaging;
 using USBconsole;
 using System.IO;
-using libR5.Properties;
 
 namespace base5
 {
@@ -124,7 +122,7 @@ namespace base5
             // this offset.
             clearItem.Tag = Common.devicesQty + e.RowIndex;
 
-            if (PROJECT.Devices[e.RowIndex].ProfileName != "" && PROJECT.Devices[e.RowIndex].Profile.EmbeddedScreen != SCREEN_TYPE.NOTUSED)
+            if (PROJECT.Devices[e.RowIndex].ProfileName != "" && PROJECT.Devices[e.RowIndex].Profile.EmbeddedScreen != ScreenType.none)
             {
                 // The row is stored for the screen handlers, which receive only the clicked item.
                 // Opening the menu again for another row replaces it.
@@ -773,13 +771,13 @@ namespace base5
             if (adjustedPortElement != null)
                 switch (adjustedPortElement.Type)
                 {
-                    case KIND.DIn: visibleButton = button_sensor; break;
-                    case KIND.CounterIn: visibleButton = button_counterEdge; break;
-                    case KIND.Dallas: visibleButton = button_DallasResolution; break;
-                    case KIND.COUNT_PERIOD: visibleButton = button_period; break;
-                    case KIND.AC_ctrl: visibleButton = button_AC; break;
-                    case KIND.PWM: visibleButton = button_PWMfreq; break;
-                    case KIND.PWMout: visibleButton = button_activeLevel; break;
+                    case KIND.IN_analog: visibleButton = button_sensor; break;
+                    case KIND.Counter: visibleButton = button_counterEdge; break;
+                    case KIND.Thermometer: visibleButton = button_DallasResolution; break;
+                    case KIND.FreqMeter: visibleButton = button_period; break;
+                    case KIND.IN_photoI: visibleButton = button_AC; break;
+                    case KIND.OUT_PWM: visibleButton = button_PWMfreq; break;
+                    case KIND.OUT_digit: visibleButton = button_activeLevel; break;
                 }
 
             // Exactly one adjustment button is shown, matching the element kind. If there is no

@@ -474,30 +474,30 @@ namespace base5
                     FormSetK w = new FormSetK(this, element, start);
                     w.Show();
                     break;
-                case KIND.ADC:
+                case KIND.IN_analog:
                     ShowPortAdjustmentMenu_ADC(e.RowIndex);
                     break;
-                case KIND.DSO:
+                case KIND.Counter:
                     Menu.Add(new MenuPortItemsList(TEXT("front of impulse"), counterEdges));
                     ShowPortAdjustmentMenu(e.RowIndex, Menu);
                     break;
-                case KIND.Fmeter:
+                case KIND.FreqMeter:
                     Menu.Add(new MenuPortItemsList(TEXT("metering period"), frqmeterPeriods));
                     ShowPortAdjustmentMenu(e.RowIndex, Menu);
                     break;
-                case KIND.Owire:
+                case KIND.Thermometer:
                     Menu.Add(new MenuPortItemsList(TEXT("resolution"), dallasResolutions));
                     ShowPortAdjustmentMenu(e.RowIndex, Menu);
                     break;
-                case KIND.opticTrans:
+                case KIND.IN_photoI:
                     Menu.Add(new MenuPortItemsList(TEXT("alternating current detection"), opticACmodes));
                     ShowPortAdjustmentMenu(e.RowIndex, Menu);
                     break;
-                case KIND.Relay:
+                case KIND.OUT_digit:
                     Menu.Add(new MenuPortItemsList(TEXT("active level"), relayActiveLevels));
                     ShowPortAdjustmentMenu(e.RowIndex, Menu);
                     break;
-                case KIND.PWMout:
+                case KIND.OUT_PWM:
                     Menu.Add(new MenuPortItemsList(TEXT("frequency"), pwmFrequences));
                     ShowPortAdjustmentMenu(e.RowIndex, Menu);
                     break;

@@ -17,7 +17,6 @@ namespace base5
     using System.Resources;
     using System.Media;
     using System.Runtime.CompilerServices;
-    using WPFzg;
     using USBconsole;
 
     public partial class FormBoard : eForm
@@ -90,30 +89,30 @@ namespace base5
                 adjustedPortElementName = name_elem;
                 switch (elem.Type)
                 {
-                    case KIND.SENSOR:
+                    case KIND.IN_analog:
                         PaintSensorButton(elem.sensorName);
                         break;
-                    case KIND.SWITCH_M1:
+                    case KIND.OUT_digit:
                         {
                             SetActiveLevelButtonText();
                         }
                         break;
-                    case KIND.PWM_M1:
+                    case KIND.OUT_PWM:
                         // P64 is used directly as an index into the list, so it must lie within
                         // the list's range.
-                        button_PWMfreq.Text = FormBoard.pwmFrequences[(int)adjustedPortElement.portParameter.P64];
+                        button_PWMfreq.Text = pwmFrequences[(int)adjustedPortElement.portParameter.P64];
                         break;
-                    case KIND.CURRENT:
+                    case KIND.IN_photoI:
                         SetACbuttonText();
                         break;
-                    case KIND.COUNTER:
+                    case KIND.Counter:
                         button_counterEdge.ImageIndex = adjustedPortElement.portParameter.OptionBit0;
                         break;
-                    case KIND.COUNTER_FRQ:
+                    case KIND.FreqMeter:
                         ShowFreqMeterPeriod();
                         break;
-                    case KIND.DS1820:
-                        button_DallasResolution.Text = FormBoard.dallasResolutions[(int)adjustedPortElement.portParameter.P64];
+                    case KIND.Thermometer:
+                        button_DallasResolution.Text = dallasResolutions[(int)adjustedPortElement.portParameter.P64];
                         break;
                 }
             }
@@ -535,7 +534,7 @@ namespace base5
             for (int i = 0; i < PROJECT.Devices.Length; i++)
             {
                 ScanedData scand = new ScanedData();
-                bool OK = COM.ReadDeviceProfile(i, ref scand.declaration, ref scand.profile);
+                bool OK = COM.ReadDeviceProfile(i, out scand.declaration, out scand.profile);
                 S[i] = scand;
                 // Flash is read only from devices whose profile was read and decoded. Other
                 // devices count as absent.

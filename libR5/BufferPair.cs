@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO.Ports;
+using System.Windows.Forms;
+using USBconsole;
+
+namespace libR5
+{
+    public class BufferPair
+    {
+        public int A { get; set; }
+        public int B { get; set; }
+        public int index { get; set; }
+    }
+}

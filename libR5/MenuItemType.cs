@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO.Ports;
+using System.Windows.Forms;
+using USBconsole;
+
+namespace libR5
+{
+    public enum MenuItemType
+    {
+        MenuItem,
+        Koef,
+        SetClock,
+        element,
+        device,
+        time,
+        subscreen,
+        toScreen,
+    }
+}

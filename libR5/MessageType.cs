@@ -1,0 +1,32 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO.Ports;
+using System.Windows.Forms;
+using USBconsole;
+
+namespace libR5
+{
+    public enum MessageType
+    {
+        change,
+        Project,
+        FileLoaded,
+        Action_AddElement,
+        Action_MoveSelection,
+        AddEpisodes,
+        addNewMember,
+        ADJUST_PARAMETER,
+        changeStatus,
+        delmember,
+        episodeChange,
+        PASS_SET_MARKERS,
+        PORT_IS_RELEASED,
+        portparameter,
+        RemoveEpisodes,
+        rename,
+        Replacings,
+        SavedScreen,
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO.Ports;
+using System.Windows.Forms;
+using USBconsole;
+
+namespace libR5
+{
+    public class PORTtemplate
+    {
+        public string element { get; set; }
+        public List<KIND> CanBe { get; set; }
+    }
+}

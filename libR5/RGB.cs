@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO.Ports;
+using System.Windows.Forms;
+using USBconsole;
+
+namespace libR5
+{
+    public class RGB
+    {
+        public RGB(Color color, string name) { throw new NotImplementedException(); }
+        public Color color { get; set; }
+        public string name { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO.Ports;
+using System.Windows.Forms;
+using USBconsole;
+
+namespace libR5
+{
+    public enum ScreenType
+    {
+        none,
+        no = none,
+        single,
+        PSU,
+    }
+}

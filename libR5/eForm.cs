@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO.Ports;
+using System.Windows.Forms;
+using USBconsole;
+
+namespace libR5
+{
+    public class eForm : Form
+    {
+        public string TEXT(string text) { throw new NotImplementedException(); }
+        public virtual void AssignConstantText() { throw new NotImplementedException(); }
+    }
+}
