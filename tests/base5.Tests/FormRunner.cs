@@ -1,0 +1,44 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using base5;
+
+namespace base5.Tests
+{
+    // Drives FormBoard as a user does: builds the form as the program does, shows it,
+    // lets its timers tick, calls its private handlers by name.
+    public static class FormRunner
+    {
+        public static FormBoard Start()
+        {
+            FormBoard form = new FormBoard();
+            form.Show();
+            Pump(300);
+            return form;
+        }
+
+        public static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            MethodInfo m = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            return m.Invoke(target, args);
+        }
+
+        public static T Field<T>(object target, string name)
+        {
+            FieldInfo f = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            if (f != null) return (T)f.GetValue(target);
+            PropertyInfo p = target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+            return (T)p.GetValue(target);
+        }
+    }
+}
