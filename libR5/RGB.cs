@@ -1,17 +1,16 @@
-using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
-using System.IO.Ports;
-using System.Windows.Forms;
-using USBconsole;
 
 namespace libR5
 {
+    // a lamp colour of the embedded screen, with its name for the menus
     public class RGB
     {
-        public RGB(Color color, string name) { throw new NotImplementedException(); }
-        public Color color { get; set; }
-        public string name { get; set; }
+        public RGB(Color color, string name)
+        {
+            this.color = color;
+            this.name = name;
+        }
+        public Color color { get; }
+        public string name { get; }
     }
 }
