@@ -8,18 +8,107 @@ using USBconsole;
 
 namespace libR5
 {
+    /// <summary>
+    /// Fixed texts, the character sets of the editors, and numbers as text. Values are ints in
+    /// tenths: 12.3 is kept as 123 and written "12.3".
+    /// </summary>
     public static class Syntax
     {
-        public static string RightButtonText { get; set; }
-        public static string DoubleClickText { get; set; }
-        public static string projectNameEnabledSymbols { get; set; }
-        public static string posibleSigns_comment { get; set; }
-        public static string posibleSigns_formula { get; set; }
-        public static string decimalToString_rangedInt(decimal value, bool ranged) { throw new NotImplementedException(); }
-        public static string IntToString(int value, bool divideBy10) { throw new NotImplementedException(); }
-        public static int IntValueFromDecimalString(string text) { throw new NotImplementedException(); }
-        public static int StringToIntSigned(string text) { throw new NotImplementedException(); }
-        public static string GetValueFromSquareBrackets(string text) { throw new NotImplementedException(); }
-        public static bool TestIfStringIsPossibleForComment(string text) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Prefix of the tip line that tells what the right button does.
+        /// </summary>
+        public static string RightButtonText => Lang.TranslateAndCheck("right button") + ": ";
+        /// <summary>
+        /// Prefix of the tip line that tells what a double click does.
+        /// </summary>
+        public static string DoubleClickText => Lang.TranslateAndCheck("double click") + ": ";
+
+        /// <summary>
+        /// Characters allowed in project, screen, tablet and sensor names besides letters and
+        /// digits. The names are file names, so no point, no slash and no colon.
+        /// </summary>
+        public static string projectNameEnabledSymbols { get; set; } = "_-";
+        /// <summary>
+        /// Characters allowed in a comment episode besides letters and digits: space and the
+        /// printable ASCII signs.
+        /// </summary>
+        public static string posibleSigns_comment { get; set; } = " !\"#$%&'()*+,-./:;<=>?@[\\]^_`{|}~";
+        /// <summary>
+        /// Characters allowed in a formula besides letters and digits: what the formula editor
+        /// offers. Space separates names, then the keypad signs (set, arithmetic, brackets, logic,
+        /// comparisons, decimal point), the two separators, backspace (the delete button) and
+        /// the line break of multi-line formulas.
+        /// </summary>
+        public static string posibleSigns_formula { get; set; } = " :+-*/()&|=<>." + Separator.Before + Separator.Available + "\b\r";
+
+        /// <summary>
+        /// A number as text with a point. Ranged: rounded to tenths, the grid of the stored
+        /// values; otherwise every digit is kept. Trailing zeros are dropped: 12.50 gives "12.5".
+        /// </summary>
+        public static string decimalToString_rangedInt(decimal value, bool ranged)
+        {
+            if (ranged) value = Math.Round(value, 1, MidpointRounding.AwayFromZero);
+            return Common.StringFromDecimal(value);
+        }
+
+        /// <summary>
+        /// A stored int as text: divided by ten ("125" gives "12.5") or as it is.
+        /// </summary>
+        public static string IntToString(int value, bool divideBy10)
+        {
+            if (divideBy10) return decimalToString_rangedInt((decimal)value / 10, true);
+            return value.ToString(Common.culture);
+        }
+
+        /// <summary>
+        /// Decimal text to an int in tenths: "23.5" gives 235, "-1" gives -10. A comma counts as
+        /// the point. Text that is no number gives 0; a value beyond the int range is held at the
+        /// nearest limit.
+        /// </summary>
+        public static int IntValueFromDecimalString(string text)
+        {
+            decimal d;
+            if (!decimal.TryParse(text.Trim().Replace(',', '.'), NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, Common.culture, out d))
+                return 0;
+            d = Math.Round(d * 10, MidpointRounding.AwayFromZero);
+            if (d > int.MaxValue) return int.MaxValue;
+            if (d < int.MinValue) return int.MinValue;
+            return (int)d;
+        }
+
+        /// <summary>
+        /// Signed decimal text to an int in tenths, the inverse of decimalToString_rangedInt(value / 10, true):
+        /// "-12.5" gives -125.
+        /// </summary>
+        public static int StringToIntSigned(string text)
+        {
+            return IntValueFromDecimalString(text);
+        }
+
+        /// <summary>
+        /// The text between the first '[' and the next ']'; "" when there is none.
+        /// </summary>
+        public static string GetValueFromSquareBrackets(string text)
+        {
+            int begin = text.IndexOf('[');
+            if (begin == -1) return "";
+            int end = text.IndexOf(']', begin + 1);
+            if (end == -1) return "";
+            return text.Substring(begin + 1, end - begin - 1);
+        }
+
+        /// <summary>
+        /// An element comment is a second name of the element in formulas, so it must read as one
+        /// name there: a letter, then letters and digits only. An empty comment (no second name)
+        /// is possible.
+        /// </summary>
+        public static bool TestIfStringIsPossibleForComment(string text)
+        {
+            if (text == "") return true;
+            if (!char.IsLetter(text[0])) return false;
+            foreach (char c in text)
+                if (!char.IsLetterOrDigit(c)) return false;
+            return true;
+        }
     }
 }

@@ -2,21 +2,41 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
 using System.IO.Ports;
 using System.Windows.Forms;
 using USBconsole;
 
 namespace libR5
 {
+    /// <summary>
+    /// The work folders. Each folder name ends with a separator, so callers write
+    /// Folder + name + extension. All of them lie under directory_place.
+    /// </summary>
     public static class Work
     {
-        public static string directory_place { get; set; }
-        public static string FolderPROJECTS { get; set; }
-        public static string FolderArchiveDeleted { get; set; }
-        public static string FolderLanguage { get; set; }
-        public static string FolderSensorsLibrary { get; set; }
-        public static string FolderTemplates { get; set; }
-        public static string FolderHardware { get; set; }
-        public static void createWorkDirectoriesIfNecessary() { throw new NotImplementedException(); }
+        public static string directory_place { get; set; } = Application.StartupPath;
+
+        public static string FolderPROJECTS => Folder("projects");
+        public static string FolderArchiveDeleted => Folder("archive");
+        public static string FolderLanguage => Folder("language");
+        public static string FolderSensorsLibrary => Folder("sensors");
+        public static string FolderTemplates => Folder("templates");
+        public static string FolderHardware => Folder("hardware");
+
+        static string Folder(string name)
+        {
+            return Path.Combine(directory_place, name) + Path.DirectorySeparatorChar;
+        }
+
+        /// <summary>
+        /// Creates the work folders that do not exist yet; existing ones are left as they are.
+        /// </summary>
+        public static void createWorkDirectoriesIfNecessary()
+        {
+            string[] folders = { FolderPROJECTS, FolderArchiveDeleted, FolderLanguage, FolderSensorsLibrary, FolderTemplates, FolderHardware };
+            foreach (string f in folders)
+                Directory.CreateDirectory(f);
+        }
     }
 }
