@@ -1,13 +1,9 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
-using System.IO.Ports;
-using System.Windows.Forms;
-using USBconsole;
-
 namespace libR5
 {
+    /// <summary>
+    /// One element in a board's RAM: A the current value, B the value of the previous cycle
+    /// (both in tenths), index its position in the board's RAM image.
+    /// </summary>
     public class BufferPair
     {
         public int A { get; set; }

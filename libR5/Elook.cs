@@ -1,16 +1,17 @@
-using System;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
-using System.IO.Ports;
-using System.Windows.Forms;
-using USBconsole;
 
 namespace libR5
 {
+    /// <summary>
+    /// How an element kind is shown: its name in the current language and its icon.
+    /// </summary>
     public class Elook
     {
-        public Elook(string text, Image icon) { throw new NotImplementedException(); }
+        public Elook(string text, Image icon)
+        {
+            this.text = text;
+            this.icon = icon;
+        }
         public string text { get; set; }
         public Image icon { get; set; }
     }
