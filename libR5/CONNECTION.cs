@@ -10,12 +10,18 @@ namespace libR5
 {
     public class CONNECTION
     {
-        public static int Baudrate { get; set; }
+        public static int Baudrate { get; set; } = 115200;
         public bool activated { get; set; }
-        public bool Opened { get; set; }
+        SerialPort port;
+        public bool Opened { get { return port != null && port.IsOpen; } }
         public string device { get; set; }
         public void Connect() { throw new NotImplementedException(); }
-        public void Disconnect() { throw new NotImplementedException(); }
+        public void Disconnect()
+        {
+            if (port == null) return;
+            try { port.Close(); } catch (Exception) { }
+            port = null;
+        }
         public void DisconectIfDeviceIsUnplugged() { throw new NotImplementedException(); }
         public byte[] ReadCode(int dev, uint len) { throw new NotImplementedException(); }
         public ProjectFull ReadText(int dev, uint len) { throw new NotImplementedException(); }

@@ -10,7 +10,14 @@ namespace libR5
 {
     public class PROFILE
     {
-        public PROFILE(string name) { throw new NotImplementedException(); }
+        public PROFILE(string name)
+        {
+            PortTemplates = new Dictionary<string, PORTtemplate>();
+            extractedName = "";
+            VersionText = "";
+            if (name == "") return;   // no profile
+            throw new NotImplementedException();
+        }
         public Dictionary<string, PORTtemplate> PortTemplates { get; set; }
         public ScreenType EmbeddedScreen { get; set; }
         public int Flash { get; set; }

@@ -10,8 +10,9 @@ namespace libR5
 {
     public class ScanedData
     {
-        public Declaration declaration;
-        public PROFILE profile;
+        // nothing scanned yet: an empty declaration and profile
+        public Declaration declaration = new Declaration();
+        public PROFILE profile = new PROFILE("");
         public bool wasScaneedColor { get; set; }
         public bool dataOK { get; set; }
         public List<int> data { get; set; }
