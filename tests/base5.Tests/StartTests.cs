@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.IO;
+using libR5;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace base5.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void FirstStartCreatesProjectAndConfigAndClosesWithoutQuestion()
+        {
+            Work.directory_place = System.Windows.Forms.Application.StartupPath;
+            string config = Path.Combine(Work.directory_place, "config.txt");
+            if (Directory.Exists(Work.FolderPROJECTS)) Directory.Delete(Work.FolderPROJECTS, true);
+            if (File.Exists(config)) File.Delete(config);
+
+            List<string> asked = new List<string>();
+            mWindow.AutoAnswer = text => { asked.Add(text); return Reply.No; };
+            try
+            {
+                FormBoard form = FormRunner.Start();
+                FormRunner.Pump(500);   // the 20 ms status loop runs
+                Assert.True(form.Visible);
+                Assert.Equal("project", form.Project.Name);
+                form.Close();
+                FormRunner.Pump(100);
+            }
+            finally
+            {
+                mWindow.AutoAnswer = null;
+            }
+            Assert.Empty(asked);
+            string file = Work.FolderPROJECTS + "project" + PROJECT.fileExtention_project;
+            Assert.True(File.Exists(file));
+            Assert.Equal(File.ReadAllText(file), new PROJECT(File.ReadAllText(file)).Text);
+            Assert.Equal(8, PROJECT.Devices.Length);
+            Assert.Contains("project: project", File.ReadAllText(config));
+        }
+    }
+}
