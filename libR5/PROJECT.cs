@@ -94,7 +94,16 @@ namespace libR5
         public SCREEN GetScreenByName(string name) { throw new NotImplementedException(); }
         public SCREEN GetScreenByName(string name, out bool existed) { throw new NotImplementedException(); }
         public List<string> GetScreensNamesList() { throw new NotImplementedException(); }
-        public TabletSchema GetTabletSchemaByName(string name) { throw new NotImplementedException(); }
+        /// <summary>
+        /// The first tablet design with the name, or a new empty design (Name "") that is not in
+        /// the project when none has it.
+        /// </summary>
+        public TabletSchema GetTabletSchemaByName(string name)
+        {
+            foreach (TabletSchema tablet in tablets)
+                if (tablet.Name == name) return tablet;
+            return new TabletSchema("");
+        }
         public bool MakeCode() { throw new NotImplementedException(); }
 
         /// <summary>

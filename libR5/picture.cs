@@ -42,7 +42,34 @@ namespace libR5
             return CreateTextCursor(text, font, tip.ForeColor, tip.BackColor);
         }
 
-        public static void PaintTabletButtonSymbol(Button b, PaintEventArgs e, USBpage page, bool selected, decimal k1, decimal k2) { throw new NotImplementedException(); }
+        /// <summary>
+        /// Paints a tablet page button: on the back colour of the button's parent, a bar of the
+        /// page's button colour, k1 of the button's width and k2 of its height, centred. A used
+        /// page gets a filled bar, an unused one only its dashed outline; the selected page is
+        /// framed.
+        /// </summary>
+        public static void PaintTabletButtonSymbol(Button b, PaintEventArgs e, USBpage page, bool selected, decimal k1, decimal k2)
+        {
+            Graphics g = e.Graphics;
+            g.Clear(b.Parent != null ? b.Parent.BackColor : b.BackColor);
+            int w = (int)(b.Width * k1);
+            int h = (int)(b.Height * k2);
+            Rectangle bar = new Rectangle((b.Width - w) / 2, (b.Height - h) / 2, w, h);
+            Color color = Color.FromArgb(page.buttonColor);
+            if (page.used)
+            {
+                using (Brush brush = new SolidBrush(color)) g.FillRectangle(brush, bar);
+                g.DrawRectangle(Pens.Black, bar);
+            }
+            else
+            {
+                using (Pen pen = new Pen(color) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash }) g.DrawRectangle(pen, bar);
+            }
+            if (selected)
+            {
+                using (Pen frame = new Pen(Color.White, 2)) g.DrawRectangle(frame, 1, 1, b.Width - 2, b.Height - 2);
+            }
+        }
 
         // The text box, its width a multiple of 32 (the .cur masks need whole 32-bit rows).
         private static Bitmap TextBitmap(string text, Font font, Color fore, Color back)

@@ -33,8 +33,8 @@ namespace base5
 
 
         /// <summary>
-        /// Looked up by name on every access, so a rename through Name changes what this returns at
-        /// once. Nothing here guards a name that is missing from Project.
+        /// Looked up by name on every access; a rename sets _ctnam with Name. A name missing from
+        /// Project gives an empty schema.
         /// </summary>
         TabletSchema currentTablet
         {
@@ -97,6 +97,7 @@ namespace base5
                 if (value < 0) value = 0;
                 else if (value > TabletSchema.maximumGroups - 1) value = TabletSchema.maximumGroups - 1;
                 _selgr = value;
+                foreach (RadioButton R in panel_passwordGroups.Controls.OfType<RadioButton>()) if ((int)R.Tag == value) R.Checked = true;
 
                 // The handler is detached while the text is cleared. Otherwise clearing it would
                 // write "" into the old page's comment and request a save.
@@ -163,7 +164,10 @@ namespace base5
                     }
                 else
                 {
+                    if (T.Text != T.textBeforeEditing && GetTabletsNamesList().Contains(T.Text)) { Sound.Fail(); return; }
                     currentTablet.Name = T.Text;
+                    _ctnam = T.Text;
+                    RequestSaveTablet();
                 }
                 T.StopEditing();
             }
@@ -174,8 +178,8 @@ namespace base5
             RadioButton T = (RadioButton)sender;
             int newGrNo = (int)T.Tag;
             // CheckedChanged fires for both the unchecked and the checked button. This return
-            // drops the event for the group already selected.
-            if (newGrNo == selectedTabletGroup) return;
+            // drops the unchecked one and the event for the group already selected.
+            if (!T.Checked || newGrNo == selectedTabletGroup) return;
 
             selectedTabletGroup = newGrNo;
 
@@ -402,6 +406,7 @@ namespace base5
                 // Backspace is passed through unless the box shows the no-password text, which is
                 // handled as one unit.
                 if (T.Text != nopassword) e.Handled = false;
+                else { T.Text = ""; e.Handled = true; }
             }
             else if (e.KeyChar == (char)Keys.Escape)
             {
@@ -417,10 +422,10 @@ namespace base5
                 if (!int.TryParse(T.Text, out pwd) || pwd < 0) pwd = -1;
                 else
                 {
-                    // Passwords must be unique within the tablet. A duplicate, including the
-                    // group's own current value, is refused with a sound and editing stays open.
+                    // Passwords must be unique within the tablet. Another group's password is
+                    // refused with a sound and editing stays open.
                     USBgroup finded = currentTablet.FindGroupByPassword(pwd);
-                    if (finded != null)
+                    if (finded != null && finded != GetTabletGroupFromPasswordEditbox(T))
                     {
                         Sound.Fail();
                         return;
@@ -550,6 +555,9 @@ namespace base5
                 {
                     demoConsole = new usbConsole.FormUSBconsole(Project);
                     demoConsole.selectedDevice = SelectedDeviceIndex;
+                    demoConsole.currentSchema = currentTablet;
+                    demoConsole.selectedTabletGroup = selectedTabletGroup;
+                    demoConsole.selectedTabletPage = selectedTabletPage;
                     demoConsole.Show();
                 }
                
@@ -568,7 +576,7 @@ namespace base5
         {
             // Moving up needs one contiguous selection that is not at the top. The row just above
             // it is moved to below the selection.
-            if (!tabletEselectionSequential || tablet_Ewindow.SelectedRows[0].Index == 0)
+            if (!tabletEselectionSequential || tabletEselectionMin == 0)
             {
                 Sound.Fail();
                 return;
@@ -587,7 +595,7 @@ namespace base5
 
         private void button_tabletEdown_MouseDown(object sender, MouseEventArgs e)
         {
-            if (!tabletEselectionSequential || tablet_Ewindow.SelectedRows[0].Index >= tablet_Ewindow.Rows.Count-1)
+            if (!tabletEselectionSequential || tabletEselectionMax >= tablet_Ewindow.Rows.Count-1)
             {
                 Sound.Fail();
                 return;
