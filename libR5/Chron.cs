@@ -138,9 +138,6 @@ namespace libR5
         {
             private readonly DataGridView dgv;
             private List<int> rows = new List<int>();
-            // set by Parse: the next StoreSelections keeps the parsed rows, so a history entry
-            // built from the config file applies the saved selection and not the current one
-            private bool parsed;
 
             public DGVstate(DataGridView dgv)
             {
@@ -155,15 +152,9 @@ namespace libR5
                     int row;
                     if (int.TryParse(part, out row)) rows.Add(row);
                 }
-                parsed = text != "";
             }
             public void StoreSelections()
             {
-                if (parsed)
-                {
-                    parsed = false;
-                    return;
-                }
                 rows = new List<int>();
                 foreach (DataGridViewRow row in dgv.SelectedRows) rows.Add(row.Index);
                 rows.Sort();

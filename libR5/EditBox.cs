@@ -36,7 +36,8 @@ namespace libR5
 
         /// <summary>
         /// While true, TextChanged is not raised for the changes made during editing; it is raised
-        /// once when editing stops, if the text then differs from textBeforeEditing.
+        /// once on Enter and once when editing stops, if the text then differs from
+        /// textBeforeEditing.
         /// </summary>
         public bool ignoreTextChange { get; set; }
 
@@ -98,6 +99,9 @@ namespace libR5
                 e.Handled = true;
                 return;
             }
+            // Enter commits what was typed: the held-back TextChanged is raised first, so the
+            // form's handlers see the text already checked.
+            if (c == '\r' && editing && ignoreTextChange && Text != textBeforeEditing) base.OnTextChanged(EventArgs.Empty);
             base.OnKeyPress(e);
             if (e.Handled) return;
             if (c == '\r' || c == (char)Keys.Escape)

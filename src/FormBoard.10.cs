@@ -489,7 +489,7 @@ namespace base5
 		/// </summary>
 		private void timer_autoSave_Tick ( object sender, EventArgs e )
 		{
-			File.WriteAllText(Work.FolderArchiveDeleted + PROJECT.autoSaveSign + Project.Name + PROJECT.fileExtention_project, Project.Text);
+			File.WriteAllText(Work.FolderArchiveDeleted + PROJECT.autoSaveSign + Project.Name + PROJECT.fileExtention_project, Project.Text, Encoding.Default);
 		}
 
 		private void label_tabletPassword_Click ( object sender, EventArgs e )

@@ -320,8 +320,8 @@ namespace base5
                 Sound.Ok();
 
          
-                // A save is requested only when the name was not already in the project list.
-                RequestSave = !pnList.Contains(pName);
+                // A save is requested unless the file read is the project's own file.
+                RequestSave = Path.GetFullPath(O.FileName) != Path.GetFullPath(ProjectPath);
             }
             else
             {
@@ -417,9 +417,8 @@ namespace base5
         private void toolStripButton_portsPanel_Click(object sender, EventArgs e)
         {
             if (Dmode != Design.Create) return;
-            // This sets port mode only when some other mode is open, and otherwise leaves the mode
-            // at no.
-            if (Wmode != auxWindowModes.no) Wmode = auxWindowModes.port; else Wmode = auxWindowModes.no;
+            // The ports map is shown, or hidden when it is already shown.
+            if (Wmode != auxWindowModes.port) Wmode = auxWindowModes.port; else Wmode = auxWindowModes.no;
         }
 
 

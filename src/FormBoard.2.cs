@@ -269,6 +269,7 @@ namespace base5
             Chron.filters.Add(toolStripButton_filterPorts);
             Chron.filters.Add(toolStripButton_filterUsed);
             Chron.filters.Add(toolStripButton_filterDevices);
+            Chron.filters.Add(toolStripButton_FilterChangedElements);
             #endregion
 
             // ЗАВИСИМЫЕ ОТ ЯЗЫКА ПАРАМЕТРЫ И ПЕРЕКЛЮЧАТЕЛИ
@@ -567,18 +568,18 @@ namespace base5
             {
                 string name = TEXT("project");
                 CreateNewProjectSaveFile(name, "");
-                LoadProjectFromDirectory(name);
             }
             else
             {
                 string section;
                 int devNum;
                 section = GetProjectNameDeviceNumberFronConfigFile(out devNum);
-                // The project recorded in the config file is reopened only if it still exists;
-                // otherwise the first name in the list is opened.
+                // The project recorded in the config file is reopened, on its saved board, only if it
+                // still exists; otherwise the first name in the list is opened.
                 if (projectsNamesList.Contains(section))
                 {
                     LoadProjectFromDirectory(section);
+                    devtable.Rows[devNum].Selected = true;
                 }
                 else
                 {

@@ -169,6 +169,7 @@ namespace base5
                 wst.StoreSelections();
                 OP.writeParameterToGeneralConfigFile(wst.Text, Common.configHeader_windowsSelection(i));
             }
+            OP.writeParameterToGeneralConfigFile(string.Join(",", Chron.filters.Select(f => f.state)), Common.configHeader_filtersState);
             var ls = new List<string>();
             for (var i = 0; i < splitresList.Count; i++)
                 ls.Add(splitresList[i].SplitterDistance.ToString());
@@ -242,7 +243,7 @@ namespace base5
             else
             {
                 var paths = OP.getProjectsPathList();
-                foreach (var file in names) if (System.IO.Path.GetFileNameWithoutExtension(file) != "")
+                foreach (var file in paths) if (System.IO.Path.GetFileNameWithoutExtension(file) != "")
                     {
                         LoadExistingProjectByName(System.IO.Path.GetFileNameWithoutExtension(file)); // string w/o extention
                         RequestSave = false;
@@ -281,8 +282,9 @@ namespace base5
         {
             var project_text = System.IO.File.ReadAllText(Work.FolderPROJECTS + name + PROJECT.fileExtention_project, System.Text.Encoding.Default);
             // The loaded project becomes a new history entry with device 0, and its selections and
-            // filters come from the config file before it is applied.
+            // filters come from the config file after it is stored and before it is applied.
             var newChrone = new Chron(MessageType.FileLoaded, new ProjectFull(name, project_text), 0, name);
+            StoreChrone(newChrone);
             for (var i = 0; i < Chron.windows.Count; i++)
             {
                 var sel = OP.getParameterFromGeneralConfigFile(Common.configHeader_windowsSelection(i));
@@ -290,7 +292,6 @@ namespace base5
             }
             var filters_selection = OP.getParameterFromGeneralConfigFile(Common.configHeader_filtersState);
             newChrone.ExtractFiltersFromFileText(filters_selection);
-            StoreChrone(newChrone);
             ExtractChronology(CurrentChrone);
             // Set after ExtractChronology because that call replaces Project with the one rebuilt
             // from the pack.
@@ -396,9 +397,7 @@ namespace base5
         private void CreateTipDictionaryForToolStripButtons()
         {
             ReplaceTipMessage(toolStripMenuItem_Pname, TEXT("select project") + "\n" + Syntax.RightButtonText + TEXT("project menu"));
-            // The right-button text is inside the TEXT argument here, so the whole joined string
-            // is looked up as one key.
-            ReplaceTipMessage(toolStripMenuItem_Dmode, TEXT("select design mode\n" + Syntax.RightButtonText + TEXT("return to project design")));
+            ReplaceTipMessage(toolStripMenuItem_Dmode, TEXT("select design mode") + "\n" + Syntax.RightButtonText + TEXT("return to project design"));
             ReplaceTipMessage(toolStripButton_portsPanel, TEXT("show/hide ports map"));
             ReplaceTipMessage(toolStripButton_showFilters, TEXT("show/hide panel of filters") + "\n" + Syntax.RightButtonText + TEXT("reset all filters"));
             ReplaceTipMessage(toolStripButton_chronology, TEXT("show/hide chronology"));

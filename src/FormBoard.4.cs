@@ -42,12 +42,14 @@ namespace base5
             PrintTipForCurrentControl();
             
             // In Create mode, error marks and pass levels are recomputed on every tick. The error
-            // filter button is shown only while the scenario has a syntax error.
+            // filter button is shown only while the scenario has a syntax error; hidden, it filters
+            // nothing.
             if (Dmode == FormBoard.Design.Create)
             {
                 Project.MarkEpisodesErrors_createRAMlists();
                 CurrentScenario.ReorderPassLevels();
                 toolStripButton_filterErrors.Visible = CurrentScenario.syntaxError;
+                if (!CurrentScenario.syntaxError) toolStripButton_filterErrors.state = FilterState.No;
             }
 
             if (currentTimeItem != null)
@@ -167,6 +169,7 @@ namespace base5
             devtable.Columns["connect"].Visible = Dmode == FormBoard.Design.Debug;
 
             SetElementsColumnVisibility("icon", Dmode == FormBoard.Design.Create);
+            SetElementsColumnVisibility("brief", true);
             SetElementsColumnVisibility("devnum", Dmode == FormBoard.Design.Create || Dmode == FormBoard.Design.Debug || Dmode == FormBoard.Design.Programing);
             SetElementsColumnVisibility("unit", Dmode == FormBoard.Design.Create);
             SetElementsColumnVisibility("past", Dmode == FormBoard.Design.Debug);

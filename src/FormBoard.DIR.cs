@@ -596,6 +596,7 @@ namespace base5
         private void SelectDmode(ToolStripItem item)
         {
             Dmode = (Design)item.Tag;
+            if (Dmode != (Design)item.Tag) return;
             toolStripMenuItem_Dmode.Width = item.Width;
             toolStripMenuItem_Dmode.Text = item.Text;
             toolStripMenuItem_Dmode.BackColor = item.BackColor;
@@ -654,11 +655,12 @@ namespace base5
         {
             if (e.KeyChar == '\r')
             {
-                // The project file is renamed on disk before Project.Name changes; if the target
-                // exists or the name is empty, File.Move throws and the name stays as it was.
+                // The project file is renamed on disk before Project.Name changes; if the name is
+                // empty or the move fails (the target exists), the name stays as it was.
                 string prevName = Work.FolderPROJECTS + Project.Name + PROJECT.fileExtention_project;
                 string renamedName = Work.FolderPROJECTS + toolStripTextBox_rename.Text + PROJECT.fileExtention_project;
-                File.Move(prevName, renamedName);
+                if (toolStripTextBox_rename.Text == "") { Sound.Error2(); return; }
+                try { File.Move(prevName, renamedName); } catch (IOException) { Sound.Error2(); return; }
                 Project.Name = toolStripTextBox_rename.Text;
                 Sound.Camera();
                 toolStripMenuItem_Pname.HideDropDown();
@@ -767,7 +769,7 @@ namespace base5
             string data = File.ReadAllText(Work.FolderArchiveDeleted + fileName, Encoding.Default);
             // A loaded autosave is stored as a new chronology entry, so it can be returned to like
             // any other state.
-            var ch = new Chron(MessageType.FileLoaded, new ProjectFull(fileName, data), 0, fileName);
+            var ch = new Chron(MessageType.FileLoaded, new ProjectFull(e.ClickedItem.Text, data), 0, fileName);
             StoreChrone(ch);
             ExtractChronology(CurrentChrone);
             Project.Name = e.ClickedItem.Text;

@@ -39,6 +39,7 @@ namespace base5 {
 
             foreach(var device in PROJECT.Devices)
                 device.Scenario.ReplaceMembersNominals(oldname_br, newname_br);
+            Project.SetElementsReferencesInProfilePortTemplates();
 
             FillElementWindow();
             StoreCurrentEvent(MessageType.rename, oldname_br + " -> " + newname_br);

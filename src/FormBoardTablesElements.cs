@@ -144,9 +144,8 @@ namespace base5
                 bool notElmName = false;
                 foreach (ELEMENT i in PROJECT.Elements.Values)
                 {
-                    // This also matches the element being edited, so retyping its own unchanged
-                    // comment is marked invalid.
-                    if (i.comment == EEBox.Text)
+                    // The element being edited may keep its own comment.
+                    if (i.comment == EEBox.Text && i != elementFromRow(windowElements.CurrentRow))
                     {
                         notElmName = true;
                         break;
@@ -156,11 +155,10 @@ namespace base5
             }
             else if (windowElements.CurrentCell.ColumnIndex == windowElements.Columns["unit"].Index)
             {
-                // A unit typed by hand must not repeat a standard unit or the bin token, since
-                // those are chosen from the right-click menu, and it may contain only letters,
-                // digits and enabledUnitsChars. An empty text passes the character check and is
-                // allowed.
-                allow = false;
+                // A standard unit and the bin token, chosen from the right-click menu, are allowed;
+                // a unit typed by hand may contain only letters, digits and enabledUnitsChars. An
+                // empty text passes the character check and is allowed.
+                allow = true;
                 if (!ELEMENT.standartUnits.ToList().Contains(EEBox.Text) && EEBox.Text != ELEMENT.binToken)
                 {
                     allow = true;
@@ -822,6 +820,7 @@ namespace base5
                     cc.Device = moveAt;
                     if (cc.IsPort)
                     {
+                        cc.portmark = "";
                         AssignElementToFreePort_oneDevice(elm, moveAt);
                     }
                 }
