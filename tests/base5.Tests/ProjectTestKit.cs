@@ -1,0 +1,150 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+using libR5;
+
+namespace base5.Tests
+{
+    // Helpers of the project, history and element tests: project files of their own in the work
+    // folders, answers to the message windows, private members by exact signature, and the
+    // Return key held down on the X server (the form commits an element edit only then).
+    public static class ProjectTestKit
+    {
+        // Two boards (0 and 2) with a scenario each, a variable, a constant and a port.
+        public const string SampleText =
+            "<#device#>\nnumber: 0\nscenario:\nV1 = 1\n#>\n" +
+            "<#device#>\nnumber: 2\nscenario:\nR1 = V1\nK1 = 2\n#>\n" +
+            "<#element#>\nbrief: V1\nkind: variable\ndevice: 0\ncomment: speed\n#>\n" +
+            "<#element#>\nbrief: K1\nkind: constant\ndevice: 2\ncomment: limit\nKvalue: 50\n#>\n" +
+            "<#element#>\nbrief: R1\nkind: OUT_digit\ndevice: 2\ncomment: pump\nunit: bin\n#>\n";
+
+        public static string ProjectFile(string name)
+        {
+            return Work.FolderPROJECTS + name + PROJECT.fileExtention_project;
+        }
+
+        public static void WriteProject(string name, string text)
+        {
+            File.WriteAllText(ProjectFile(name), text, Encoding.Default);
+        }
+
+        public static void Delete(params string[] paths)
+        {
+            foreach (string path in paths)
+                if (File.Exists(path)) File.Delete(path);
+        }
+
+        public static void DeleteProjects(params string[] names)
+        {
+            foreach (string name in names)
+                Delete(ProjectFile(name), Work.FolderArchiveDeleted + name + PROJECT.fileExtention_project,
+                    Work.FolderArchiveDeleted + PROJECT.autoSaveSign + name + PROJECT.fileExtention_project);
+        }
+
+        // Starts the form on the named project, written from the text: the config names it as the
+        // last project, so the form opens it as at a program start. (The work folders are shared
+        // with other tests, whose projects this library may not read yet.)
+        public static FormBoard StartWith(string name, string text)
+        {
+            WriteProject(name, text);
+            OP.writeParametersListToGeneralConfigFile(new[] { name, "0" }, "project:");
+            return FormRunner.Start();
+        }
+
+        public static void PickProject(FormBoard form, string name)
+        {
+            var menu = (ContextMenuStrip)FormRunner.Call(form, "CreateProjectSelectionMenu");
+            foreach (ToolStripItem item in menu.Items)
+                if (item.Text == name) Invoke(form, "selectProjectItem_Click", menu, new ToolStripItemClickedEventArgs(item));
+            FormRunner.Pump(50);
+        }
+
+        // Closes the form without questions and without leaving its project in the config.
+        public static void Finish(FormBoard form)
+        {
+            mWindow.AutoAnswer = text => Reply.No;
+            if (form.Visible) form.Close();
+            mWindow.AutoAnswer = null;
+            FormRunner.Pump(50);
+        }
+
+        public static void Invoke(object target, string method, params object[] args)
+        {
+            Type[] types = Array.ConvertAll(args, a => a.GetType());
+            MethodInfo m = null;
+            foreach (MethodInfo candidate in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+            {
+                if (candidate.Name != method) continue;
+                ParameterInfo[] ps = candidate.GetParameters();
+                if (ps.Length != args.Length) continue;
+                bool fits = true;
+                for (int i = 0; i < ps.Length; i++)
+                    if (args[i] != null && !ps[i].ParameterType.IsAssignableFrom(types[i])) fits = false;
+                if (fits) m = candidate;
+            }
+            try
+            {
+                m.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        public static void Set(object target, string name, object value)
+        {
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            FieldInfo f = target.GetType().GetField(name, all);
+            if (f != null) f.SetValue(target, value);
+            else target.GetType().GetProperty(name, all).SetValue(target, value);
+        }
+
+        public static T Get<T>(object target, string name)
+        {
+            return FormRunner.Field<T>(target, name);
+        }
+
+        public static MouseEventArgs Click(MouseButtons button)
+        {
+            return new MouseEventArgs(button, 1, 0, 0, 0);
+        }
+
+        #region Return key
+        [DllImport("libX11.so.6")]
+        static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")]
+        static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+        [DllImport("libX11.so.6")]
+        static extern int XFlush(IntPtr display);
+        [DllImport("libX11.so.6")]
+        static extern int XSync(IntPtr display, bool discard);
+        [DllImport("libXtst.so.6")]
+        static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool down, IntPtr delay);
+
+        static IntPtr display;
+
+        // Runs the action while Return is held down on the X server.
+        public static void WithReturnHeld(Action action)
+        {
+            if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
+            uint code = XKeysymToKeycode(display, (IntPtr)0xFF0D);
+            XTestFakeKeyEvent(display, code, true, IntPtr.Zero);
+            XSync(display, false);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                XTestFakeKeyEvent(display, code, false, IntPtr.Zero);
+                XSync(display, false);
+                FormRunner.Pump(30);
+            }
+        }
+        #endregion
+    }
+}
