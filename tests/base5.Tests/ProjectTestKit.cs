@@ -68,6 +68,10 @@ namespace base5.Tests
             mWindow.AutoAnswer = text => Reply.No;
             if (form.Visible) form.Close();
             mWindow.AutoAnswer = null;
+            // Mono hides a closed form without disposing it: its timers are stopped so that they
+            // do not tick in later tests.
+            foreach (FieldInfo f in typeof(FormBoard).GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+                if (f.FieldType == typeof(Timer)) ((Timer)f.GetValue(form)).Stop();
             FormRunner.Pump(50);
         }
 
