@@ -123,19 +123,21 @@ namespace base5.Tests
         [DllImport("libX11.so.6")]
         static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
         [DllImport("libX11.so.6")]
-        static extern int XFlush(IntPtr display);
-        [DllImport("libX11.so.6")]
         static extern int XSync(IntPtr display, bool discard);
+        [DllImport("libX11.so.6")]
+        static extern int XSetInputFocus(IntPtr display, IntPtr focus, int revertTo, IntPtr time);
         [DllImport("libXtst.so.6")]
         static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool down, IntPtr delay);
 
         static IntPtr display;
 
-        // Runs the action while Return is held down on the X server.
+        // Runs the action while Return is held down on the X server. The keyboard focus is taken
+        // off every window meanwhile, so no window gets the key itself.
         public static void WithReturnHeld(Action action)
         {
             if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
             uint code = XKeysymToKeycode(display, (IntPtr)0xFF0D);
+            XSetInputFocus(display, IntPtr.Zero, 0, IntPtr.Zero);
             XTestFakeKeyEvent(display, code, true, IntPtr.Zero);
             XSync(display, false);
             try
@@ -145,6 +147,7 @@ namespace base5.Tests
             finally
             {
                 XTestFakeKeyEvent(display, code, false, IntPtr.Zero);
+                XSetInputFocus(display, (IntPtr)1, 1, IntPtr.Zero);
                 XSync(display, false);
                 FormRunner.Pump(30);
             }
