@@ -51,7 +51,10 @@ namespace base5.Tests
         {
             WriteProject(name, text);
             OP.writeParametersListToGeneralConfigFile(new[] { name, "0" }, "project:");
-            return FormRunner.Start();
+            FormBoard form = FormRunner.Start();
+            // another test may have written the config meanwhile
+            if (form.Project.Name != name) PickProject(form, name);
+            return form;
         }
 
         public static void PickProject(FormBoard form, string name)
