@@ -91,9 +91,37 @@ namespace libR5
         public List<TabletSchema> tablets { get; set; } = new List<TabletSchema>();
         public List<SCREEN> screens { get; set; } = new List<SCREEN>();
         public DateTime TimeFromFlash;
-        public SCREEN GetScreenByName(string name) { throw new NotImplementedException(); }
-        public SCREEN GetScreenByName(string name, out bool existed) { throw new NotImplementedException(); }
-        public List<string> GetScreensNamesList() { throw new NotImplementedException(); }
+        /// <summary>
+        /// A working copy of the project's screen of that name, so edits reach the project only
+        /// when the screen is saved; an empty screen of that name (ScreenType.none) when there is
+        /// none.
+        /// </summary>
+        public SCREEN GetScreenByName(string name)
+        {
+            bool existed;
+            SCREEN s = GetScreenByName(name, out existed);
+            if (existed) return new SCREEN(s.TextWithMeta());
+            return s;
+        }
+        /// <summary>
+        /// The project's own screen of that name (the first one), or a new empty one with
+        /// existed false.
+        /// </summary>
+        public SCREEN GetScreenByName(string name, out bool existed)
+        {
+            existed = true;
+            foreach (SCREEN s in screens)
+                if (s.name == name) return s;
+            existed = false;
+            return new SCREEN(ScreenType.none, name);
+        }
+        /// <summary>The names of the project's screens, in their order.</summary>
+        public List<string> GetScreensNamesList()
+        {
+            var names = new List<string>();
+            foreach (SCREEN s in screens) names.Add(s.name);
+            return names;
+        }
         public TabletSchema GetTabletSchemaByName(string name) { throw new NotImplementedException(); }
         public bool MakeCode() { throw new NotImplementedException(); }
 

@@ -857,10 +857,11 @@ namespace base5
                 // Each panel index is a decimal place: panel 0 changes the value by 1, panel 2 by
                 // 100. Because the shown value is raw/10, panel 0 moves the displayed tenths.
                 int weight = (int)(Math.Pow(10, pind));
+                DEVICE Reporter = PROJECT.Devices[PROJECT.Elements[SingleSelectedItem.brief].Device];
                 if (e.Delta > 0)
-                    CurrentDevice.RAM[SingleSelectedItem.brief].A += weight;
+                    Reporter.RAM[SingleSelectedItem.brief].A += weight;
                 else
-                    CurrentDevice.RAM[SingleSelectedItem.brief].A -= weight;
+                    Reporter.RAM[SingleSelectedItem.brief].A -= weight;
             }
         }
 

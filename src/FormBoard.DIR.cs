@@ -197,6 +197,7 @@ namespace base5
                         SCREEN p = new SCREEN(l[1]);
                         ToolStripItem smi = tsmi.DropDownItems.Add(p.name);
                         smi.BackColor = Farbs.menuBackcolor;
+                        if (projects[i] != Project.Name) smi.Tag = p;
                         if (projects[i] == Project.Name && CurrentDevice.screenName == p.name) smi.ForeColor = Color.Maroon;
                     }
                 }
@@ -218,7 +219,14 @@ namespace base5
 
         private void loadPanelmenu_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            CurrentScreenAdj = Project.GetScreenByName(e.ClickedItem.Text);
+            // A screen of another project comes from its file and waits to be saved here.
+            if (e.ClickedItem.Tag is SCREEN other)
+            {
+                CurrentScreenAdj = new SCREEN(other.TextWithMeta());
+                requestScreenSave = true;
+            }
+            else
+                CurrentScreenAdj = Project.GetScreenByName(e.ClickedItem.Text);
         }
 
         private void S_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -247,6 +255,7 @@ namespace base5
                 if (item.name == EditBox_screenName.Text)
                 {
                     screens.Remove(item);
+                    StoreCurrentEvent(MessageType.delmember, item.name + " (" + Project.Name + ")");
                     break;
                 }
 
@@ -505,9 +514,7 @@ namespace base5
             switch (action)
             {
                 case 1: // delete
-                    // Clears the tracker at pointedTracker, which is set by a left click and not
-                    // by the right-click that opened this menu.
-                    do4all(M => M.lamps[pointedTracker].TrackElement = "");
+                    do4all(M => M.lamps[clickedLamp].TrackElement = "");
                     break;
             }
 
@@ -551,6 +558,14 @@ namespace base5
             if (requestScreenSave)
             {
                 string pname = EditBox_screenName.Text;
+                // A new name in the box renames the screen, and the boards that show it follow.
+                var renamed = Project.GetScreenByName(CurrentScreenAdj.name, out bool hadOld);
+                if (hadOld && CurrentScreenAdj.name != pname)
+                {
+                    Project.screens.Remove(renamed);
+                    foreach (DEVICE d in PROJECT.Devices) if (d.screenName == CurrentScreenAdj.name) d.screenName = pname;
+                }
+                CurrentScreenAdj.name = pname;
                 // удаляем старый экран с сохраняемым именем
                 var screenSaved = Project.GetScreenByName(pname, out bool existed);
                 if (existed) Project.screens.Remove(screenSaved);
