@@ -222,7 +222,7 @@ namespace base5
             // A screen of another project comes from its file and waits to be saved here.
             if (e.ClickedItem.Tag is SCREEN other)
             {
-                CurrentScreenAdj = new SCREEN(other.TextWithMeta());
+                CurrentScreenAdj = other;
                 requestScreenSave = true;
             }
             else
