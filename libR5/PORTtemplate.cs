@@ -1,16 +1,14 @@
-using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
-using System.IO.Ports;
-using System.Windows.Forms;
-using USBconsole;
 
 namespace libR5
 {
+    /// <summary>
+    /// One port of a hardware profile: the kinds of element it can take, and the brief of the
+    /// element assigned to it ("" when free; see PROJECT.SetElementsReferencesInProfilePortTemplates).
+    /// </summary>
     public class PORTtemplate
     {
-        public string element { get; set; }
-        public List<KIND> CanBe { get; set; }
+        public string element { get; set; } = "";
+        public List<KIND> CanBe { get; set; } = new List<KIND>();
     }
 }

@@ -125,7 +125,24 @@ namespace libR5
                 d.Scenario.syntaxError = error;
             }
         }
-        public void SetElementsReferencesInProfilePortTemplates() { throw new NotImplementedException(); }
+        /// <summary>
+        /// Rebuilds which element each port of each board's profile holds: every template is
+        /// freed, then each port element names itself in the template of its board and port mark.
+        /// So a port an element left loses it and the port it went to gains it.
+        /// </summary>
+        public void SetElementsReferencesInProfilePortTemplates()
+        {
+            foreach (DEVICE d in Devices)
+                foreach (PORTtemplate t in d.Profile.PortTemplates.Values)
+                    t.element = "";
+            foreach (var pair in Elements)
+            {
+                ELEMENT E = pair.Value;
+                if (!E.IsPort || E.Device < 0 || E.Device >= Devices.Length) continue;
+                PORTtemplate t;
+                if (Devices[E.Device].Profile.PortTemplates.TryGetValue(E.portmark, out t)) t.element = pair.Key;
+            }
+        }
 
         /// <summary>
         /// The boards 0..7.

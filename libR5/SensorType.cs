@@ -1,14 +1,13 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
-using System.IO.Ports;
-using System.Windows.Forms;
-using USBconsole;
-
 namespace libR5
 {
+    /// <summary>
+    /// What an analog input measures from a sensor; the index into SENSOR.unitsText and
+    /// SENSOR.Icons.
+    /// </summary>
     public enum SensorType
     {
+        voltage,
+        resistance,
+        current,
     }
 }

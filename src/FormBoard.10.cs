@@ -15,17 +15,18 @@ namespace base5
 	public partial class FormBoard : eForm
 	{
 		/// <summary>
-		/// Points are re-sorted by X and duplicate X values dropped first. The edited row's cells
-		/// are then rewritten in the same text form that GetStringsFromSensorPoint produces.
+		/// The edited row's cells are rewritten in the same text form that
+		/// GetStringsFromSensorPoint produces. Points are then re-sorted by X and duplicate X
+		/// values dropped.
 		/// </summary>
 		void pointsList_CellEndEdit ( object sender, DataGridViewCellEventArgs e )
 		{
-			SotrAndRemoveDuplicated();
-			storeGraphChanges();
 			SensorPoint s = GetSensorPointFromDGVrow(e.RowIndex);
 			GetStringsFromSensorPoint(s, out string X, out string Y);
 			PointsTable.Rows[e.RowIndex].Cells["X"].Value = X;
 			PointsTable.Rows[e.RowIndex].Cells["Y"].Value = Y;
+			SotrAndRemoveDuplicated();
+			storeGraphChanges();
 		}
 		/// <summary>
 		/// The save button's image index doubles as the unsaved-changes flag: 1 means the sensor
@@ -57,6 +58,7 @@ namespace base5
 				{
 					Sensor = new SENSOR();
 					editBox_sensorName.Text = TEXT("sensor");
+					extractSensor();
 					requestSensorSave = true;
 				}
 				else

@@ -417,9 +417,8 @@ namespace base5
         private void toolStripButton_portsPanel_Click(object sender, EventArgs e)
         {
             if (Dmode != Design.Create) return;
-            // This sets port mode only when some other mode is open, and otherwise leaves the mode
-            // at no.
-            if (Wmode != auxWindowModes.no) Wmode = auxWindowModes.port; else Wmode = auxWindowModes.no;
+            // The button opens the ports panel, or closes it when it is open.
+            if (Wmode != auxWindowModes.port) Wmode = auxWindowModes.port; else Wmode = auxWindowModes.no;
         }
 
 

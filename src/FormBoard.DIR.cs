@@ -791,7 +791,6 @@ namespace base5
             ESBox = (DataGridViewTextBoxEditingControl)e.Control;
             ESBox.BackColor = Farbs.editor_backActive;
             ESBox.ContextMenu = new ContextMenu();
-            EPISODE Ep = EpisodeFromDgvRow(dgv_scenario.CurrentCell.RowIndex);
             // KeyPress is added each time an editor is shown; editing controls can be reused, so
             // one control may get the handler several times.
             ESBox.KeyPress += ESBox_KeyPress;
@@ -811,9 +810,8 @@ namespace base5
             }
             else if (PointsTable.CurrentCell.ColumnIndex == PointsTable.Columns["Y"].Index)
             {
-                // In Y, a key is blocked only when the text already holds a decimal separator and
-                // the key is neither a digit, a separator nor backspace.
-                e.Handled = !dig && !pointer && ESBox.Text.Contains(separ) && !backing;
+                // Y accepts digits, backspace, a minus sign and one decimal separator.
+                e.Handled = !dig && !backing && e.KeyChar != '-' && !(pointer && !ESBox.Text.Contains(separ));
             }
         }
     }

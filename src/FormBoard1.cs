@@ -105,7 +105,7 @@ namespace base5
         {
             ContextMenuStrip cm = new ContextMenuStrip { ShowCheckMargin = false, ShowImageMargin = false };
             cm.ItemClicked += new ToolStripItemClickedEventHandler(SelectProfile_ItemClicked);
-            string currentPname = (string)devtable[e.ColumnIndex, e.RowIndex].Value;
+            string currentPname = PROJECT.Devices[e.RowIndex].ProfileName;
             List<string> profilenames = OP.getFileslist(Work.FolderHardware, PROJECT.fileExtention_profile);
 
             for (int i = 0; i < profilenames.Count; i++)
@@ -156,12 +156,15 @@ namespace base5
             // without a profile tag are ignored.
             if (e.ClickedItem.Tag == null) return;
             int devComNumber = (int)e.ClickedItem.Tag;
-            // This is the clear-profile case, encoded by ShowProfileSelectiongMenu. Clearing does
-            // not set RequestSave or regenerate code, unlike the assign branch.
+            // This is the clear-profile case, encoded by ShowProfileSelectiongMenu.
             if (devComNumber >= Common.devicesQty)
             {
                 int dnumber = devComNumber - Common.devicesQty;
                 PROJECT.Devices[dnumber].ProfileName = "";
+                RequestSave = true;
+                if (ShowPortsPanel) CreatePortsPanel();
+                windowElements.Refresh();
+                devtable.InvalidateRow(dnumber);
             }
             else
             {
@@ -807,6 +810,7 @@ namespace base5
             else if (e.Button == MouseButtons.Right)
             {
                 releasingCell = portsWindow[e.ColumnIndex, e.RowIndex];
+                if (releasingCell.Value == null) return;
                 string elementName = ElementOfPort_name((string)releasingCell.Value);
 
                 if (elementName != "")
@@ -832,7 +836,7 @@ namespace base5
         private void portsWindow_DragDrop(object sender, DragEventArgs e)
         {
             portsWindow.Cursor = Cursors.Default;
-            ELEMENT el1 = ElementOfPort(dragPortsBegin);
+            ELEMENT el1 = dragPortsBegin == "" ? null : ElementOfPort(dragPortsBegin);
             if (dragPortsBegin != "" && dragPortsOver != "" && dragPortsBegin != dragPortsOver
                 && CurrentDevice.Profile.PortTemplates[dragPortsOver].CanBe.Contains(el1.Type))
             {
@@ -849,19 +853,14 @@ namespace base5
                     {
                         KIND kind = el2.Type;
                         // With different kinds, the target element moves to the source port and
-                        // takes the dragged kind. The dragged element takes the target port and
-                        // its old kind only if the source port allows that kind. Otherwise it
-                        // keeps its own port mark.
+                        // takes the dragged kind; the dragged element takes the target port and
+                        // the target's old kind. So each port keeps its kind.
                         if (currentProfile.PortTemplates[dragPortsOver].CanBe.Contains(el1.Type))
                         {
                             el2.portmark = dragPortsBegin;
                             el2.Type = el1.Type;
-
-                            if (currentProfile.PortTemplates[dragPortsBegin].CanBe.Contains(kind))
-                            {
-                                el1.portmark = dragPortsOver;
-                                el1.Type = kind;
-                            }
+                            el1.portmark = dragPortsOver;
+                            el1.Type = kind;
                         }
                         else
                         {

@@ -38,7 +38,7 @@ namespace base5
             if (ht.ColumnIndex != -1 && ht.RowIndex != -1)
             {
                 DataGridViewCell cell = portsWindow[ht.ColumnIndex, ht.RowIndex];
-                dragPortsOver = (string)cell.Value;
+                dragPortsOver = (string)cell.Value ?? "";
             }
             else dragPortsOver = "";
         }
@@ -54,7 +54,7 @@ namespace base5
             // port's element.
             dontHandleElementSelectionChange = true;
             string portmark = (string)portsWindow.CurrentCell.Value;
-            if (currentProfile.PortTemplates[portmark].element != "")
+            if (portmark != null && currentProfile.PortTemplates[portmark].element != "")
             {
                 string elname = currentProfile.PortTemplates[portmark].element;
                 foreach (DataGridViewRow row in windowElements.Rows)
@@ -140,6 +140,7 @@ namespace base5
             // The list position itself is stored as the parameter, so the order of the list
             // defines the stored values.
             adjustedPortElement.portParameter.P64 = (UInt64)ind;
+            StoreCurrentEvent(MessageType.portparameter, adjustedPortElementName);
             Sound.Pik1();
         }
 
@@ -147,15 +148,16 @@ namespace base5
         {
             adjustedPortElement.portParameter.ToggleOptionBit0();
             ShowFreqMeterPeriod();
+            StoreCurrentEvent(MessageType.portparameter, adjustedPortElementName);
         }
 
         void ShowFreqMeterPeriod()
         {
-            // The period text is chosen inversely: a cleared bit shows entry 1.
+            // A cleared bit shows entry 0, as the icon menu stores the index.
             if (!adjustedPortElement.portParameter.OptionBitSet)
-                button_period.Text = frqmeterPeriods[1];
-            else
                 button_period.Text = frqmeterPeriods[0];
+            else
+                button_period.Text = frqmeterPeriods[1];
         }
 
         private void button_counterEdge_Click(object sender, EventArgs e)
@@ -164,12 +166,14 @@ namespace base5
             // stay in step.
             button_counterEdge.ImageIndex = button_counterEdge.ImageIndex ^ 1;
             adjustedPortElement.portParameter.OptionBitSet = button_counterEdge.ImageIndex == 1;
+            StoreCurrentEvent(MessageType.portparameter, adjustedPortElementName);
         }
 
         private void button_AC_Click(object sender, EventArgs e)
         {
             adjustedPortElement.portParameter.ToggleOptionBit0();
             SetACbuttonText();
+            StoreCurrentEvent(MessageType.portparameter, adjustedPortElementName);
         }
 
         void SetACbuttonText()
@@ -189,6 +193,7 @@ namespace base5
         {
             adjustedPortElement.portParameter.ToggleOptionBit0();
             SetActiveLevelButtonText();
+            StoreCurrentEvent(MessageType.portparameter, adjustedPortElementName);
         }
 
         private void SetActiveLevelButtonText()
@@ -269,6 +274,7 @@ namespace base5
             string sensorName = e.ClickedItem.Text;
             adjustedPortElement.sensorName = sensorName;
             PaintSensorButton(sensorName);
+            StoreCurrentEvent(MessageType.portparameter, adjustedPortElementName);
         }
 
         void PaintSensorButton(string name)
