@@ -691,8 +691,7 @@ namespace base5
         {
             C.Parent = P;
             C.Location = new Point(0, 0);
-            C.Width = P.Width;
-            C.Height = P.Height;
+            C.Size = P.Size;
         }
 
         public DEVICE CurrentDevice
