@@ -28,10 +28,33 @@ namespace libR5
             YEAR,
         }
 
+        /// <summary>
+        /// Operations of the board. The formula parser gives each primitive the one it stands for
+        /// (Prim.mnemo): an element reference is Formula, a number NUMBER, a clock word TIME, the
+        /// network sign LAN, the set mark SET, brackets and line breaks NONE.
+        /// </summary>
         public enum Mnemonic
         {
             Formula,
             INIT,
+            NUMBER,
+            TIME,
+            LAN,
+            SET,
+            ADD,
+            SUB,
+            MUL,
+            DIV,
+            NEG,
+            AND,
+            OR,
+            EQ,
+            NE,
+            LS,
+            GT,
+            LE,
+            GE,
+            NONE,
         }
     }
 }

@@ -98,32 +98,70 @@ namespace libR5
         public bool MakeCode() { throw new NotImplementedException(); }
 
         /// <summary>
-        /// Builds each board's RAM from the elements on that board, in the order of the elements,
-        /// keeping the values already there, and sets each scenario's syntaxError from the marks
-        /// of its episodes. Marking the episodes and the elements (Error, passError, error,
-        /// isUsedInFormulas) and adding what a board's formulas read from other boards need the
-        /// formula parser; until it exists the episodes keep the marks they have.
+        /// Checks the formulas of every board (EPISODE.Error, ErrorText, passError, levels and
+        /// jump targets, SCENARIO.syntaxError), marks each element's error and isUsedInFormulas,
+        /// and builds each board's RAM: first the elements on that board, then the elements its
+        /// formulas name that are on another board or on none, each in the order of the
+        /// elements; values already there are kept.
         /// </summary>
         public void MarkEpisodesErrors_createRAMlists()
         {
+            foreach (var pair in Elements)
+            {
+                pair.Value.isUsedInFormulas = false;
+                pair.Value.error = ElementError(pair.Key, pair.Value);
+            }
             for (int i = 0; i < Devices.Length; i++)
             {
                 DEVICE d = Devices[i];
+                var named = new HashSet<string>();
+                foreach (EPISODE ep in d.Scenario.Episodes)
+                {
+                    ep.Check(i);
+                    foreach (Prim p in ep.primitives)
+                        if (p.HasRealElement)
+                        {
+                            named.Add(p.nominal);
+                            Elements[p.nominal].isUsedInFormulas = true;
+                        }
+                }
+                d.Scenario.ReorderPassLevels();
                 var ram = new Dictionary<string, BufferPair>();
                 foreach (var pair in Elements)
-                {
-                    if (pair.Value.Device != i) continue;
-                    BufferPair values;
-                    if (!d.RAM.TryGetValue(pair.Key, out values)) values = new BufferPair();
-                    values.index = ram.Count;
-                    ram.Add(pair.Key, values);
-                }
+                    if (pair.Value.Device == i) AddToRAM(d, ram, pair.Key);
+                foreach (var pair in Elements)
+                    if (pair.Value.Device != i && named.Contains(pair.Key)) AddToRAM(d, ram, pair.Key);
                 d.RAM = ram;
-                bool error = false;
-                foreach (EPISODE ep in d.Scenario.Episodes)
-                    if (ep.Error && !ep.IsComment) error = true;
-                d.Scenario.syntaxError = error;
             }
+        }
+
+        private static void AddToRAM(DEVICE d, Dictionary<string, BufferPair> ram, string brief)
+        {
+            BufferPair values;
+            if (!d.RAM.TryGetValue(brief, out values)) values = new BufferPair();
+            values.index = ram.Count;
+            ram.Add(brief, values);
+        }
+
+        /// <summary>
+        /// What keeps the element from being used in formulas, "" when nothing: its comment, its
+        /// second name there, must be no reserved word and no other element's name; a port needs
+        /// a board and a port.
+        /// </summary>
+        private static string ElementError(string brief, ELEMENT E)
+        {
+            string c = E.comment;
+            if (c != "" && c != brief)
+            {
+                if (c == ASM.Mnemonic.INIT.ToString() || Enum.IsDefined(typeof(ASM.TimeAsm), c))
+                    return Lang.TranslateAndCheck("the comment is a reserved word") + ": " + c;
+                foreach (var pair in Elements)
+                    if (pair.Key != brief && (pair.Key == c || pair.Value.comment == c))
+                        return Lang.TranslateAndCheck("the comment names another element too") + ": " + pair.Key;
+            }
+            if (E.IsPort && E.Device < 0) return Lang.TranslateAndCheck("the port is on no board");
+            if (E.IsPort && E.portmark == "") return Lang.TranslateAndCheck("no port is assigned");
+            return "";
         }
         public void SetElementsReferencesInProfilePortTemplates() { throw new NotImplementedException(); }
 

@@ -1,15 +1,17 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
-using System.IO.Ports;
-using System.Windows.Forms;
-using USBconsole;
-
 namespace libR5
 {
+    /// <summary>
+    /// The error of one primitive of a formula.
+    /// </summary>
     public class PrimError
     {
-        public bool Absent { get; set; }
+        /// <summary>
+        /// No error.
+        /// </summary>
+        public bool Absent => Text == "";
+        /// <summary>
+        /// What is wrong, "" when nothing is.
+        /// </summary>
+        public string Text { get; set; } = "";
     }
 }

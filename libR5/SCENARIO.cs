@@ -21,6 +21,10 @@ namespace libR5
         }
         public List<EPISODE> Episodes { get; set; } = new List<EPISODE>();
         public List<ASM> Steps { get; set; } = new List<ASM>();
+        /// <summary>
+        /// An episode that is no comment has an error in its formula or its pass marker
+        /// (ReorderPassLevels).
+        /// </summary>
         public bool syntaxError { get; set; }
         public string compileError { get; set; } = "";
         public string Text
@@ -33,39 +37,161 @@ namespace libR5
             }
         }
         public void ClearExecutionLights() { throw new NotImplementedException(); }
-        public void ReplaceMembersNominals(string oldName, string newName) { throw new NotImplementedException(); }
-        public void FindIFrange(int line, ref int begin, ref int end) { throw new NotImplementedException(); }
 
         /// <summary>
-        /// Sets each episode's nesting level from the pass markers: an IF opens a block one level
-        /// deeper, its ELSEIF and ELSE lines stand at the level of the IF, and the IF-end line is
-        /// the last line of the block. Episodes without markers stay at level 0. Checking the
-        /// structure (passError) is left to the scenario parser.
+        /// Renames the element in every formula (see EPISODE.ReplaceNominals).
+        /// </summary>
+        public void ReplaceMembersNominals(string oldName, string newName)
+        {
+            foreach (EPISODE ep in Episodes) ep.ReplaceNominals(oldName, newName);
+        }
+
+        /// <summary>
+        /// The first and the last episode of the innermost IF block holding the line (from its
+        /// IF to its end IF); -1 and -1 when the line is in no block.
+        /// </summary>
+        public void FindIFrange(int line, ref int begin, ref int end)
+        {
+            begin = -1;
+            end = -1;
+            foreach (Block b in ScanBlocks(false))
+                if (b.begin <= line && line <= b.end && b.begin > begin)
+                {
+                    begin = b.begin;
+                    end = b.end;
+                }
+        }
+
+        /// <summary>
+        /// Reads the IF structure from the pass markers of the episodes that are no comments.
+        /// An IF opens a block whose condition is its formula; ELSEIF (another condition) and
+        /// ELSE start the next branches; the end IF line is the last line of the block and is
+        /// executed in its last branch. Sets each episode's level (the IF, ELSEIF, ELSE and end
+        /// IF lines stand at the level of the block, the lines inside one deeper), passError,
+        /// the jump targets episode_skipIfzero and episode_skipFinaly, and syntaxError.
         /// </summary>
         public void ReorderPassLevels()
         {
-            int depth = 0;
-            foreach (EPISODE ep in Episodes)
+            List<Block> blocks = ScanBlocks(true);
+            int n = Episodes.Count;
+            var headerOf = new Block[n];
+            foreach (Block b in blocks)
+                foreach (int h in b.headers) headerOf[h] = b;
+            // where the board goes on when it reaches position x by running on: a branch that
+            // ends before an ELSEIF or ELSE leaves its block
+            Func<int, int> flow = x =>
             {
-                switch (ep.Pass)
+                while (x < n && headerOf[x] != null) x = Next(headerOf[x].end);
+                return x;
+            };
+            for (int i = 0; i < n; i++)
+            {
+                if (Episodes[i].IsComment) continue;
+                Episodes[i].episode_skipFinaly = flow(Next(i));
+                Episodes[i].episode_skipIfzero = Episodes[i].episode_skipFinaly;
+            }
+            foreach (Block b in blocks)
+            {
+                var all = new List<int> { b.begin };
+                all.AddRange(b.headers);
+                int after = flow(Next(b.end));
+                for (int k = 0; k < all.Count; k++)
                 {
-                    case PassType.IF_binded:
-                        ep.level = depth;
-                        depth++;
-                        break;
-                    case PassType.ELSE_IF:
-                    case PassType.ELSE:
-                        ep.level = Math.Max(depth - 1, 0);
-                        break;
-                    case PassType.IF_end:
-                        ep.level = depth;
-                        if (depth > 0) depth--;
-                        break;
-                    default:
-                        ep.level = depth;
-                        break;
+                    EPISODE ep = Episodes[all[k]];
+                    if (!ep.IsConditionalPass) continue;
+                    int nextHeader = k + 1 < all.Count ? all[k + 1] : -1;
+                    int first = Next(all[k]);
+                    ep.episode_skipIfzero = nextHeader >= 0 ? nextHeader : after;
+                    ep.episode_skipFinaly = first == nextHeader ? after : first;
                 }
             }
+            bool error = false;
+            foreach (EPISODE ep in Episodes)
+                if (!ep.IsComment && (ep.Error || ep.passError != "")) error = true;
+            syntaxError = error;
+        }
+
+        // the next episode after i that is no comment; Count at the end
+        private int Next(int i)
+        {
+            i++;
+            while (i < Episodes.Count && Episodes[i].IsComment) i++;
+            return i;
+        }
+
+        /// <summary>
+        /// The IF blocks in the order of their IF lines. An unclosed block ends with the last
+        /// episode. With mark, sets level and passError of every episode.
+        /// </summary>
+        private List<Block> ScanBlocks(bool mark)
+        {
+            var blocks = new List<Block>();
+            var open = new Stack<Block>();
+            for (int i = 0; i < Episodes.Count; i++)
+            {
+                EPISODE ep = Episodes[i];
+                int level = open.Count;
+                string error = "";
+                if (!ep.IsComment)
+                {
+                    Block b = open.Count > 0 ? open.Peek() : null;
+                    switch (ep.Pass)
+                    {
+                        case PassType.IF_binded:
+                            b = new Block { begin = i, level = level };
+                            blocks.Add(b);
+                            open.Push(b);
+                            break;
+                        case PassType.ELSE_IF:
+                        case PassType.ELSE:
+                            bool isElse = ep.Pass == PassType.ELSE;
+                            if (b == null) error = isElse ? "ELSE without IF" : "ELSEIF without IF";
+                            else
+                            {
+                                level = b.level;
+                                if (b.hasElse) error = isElse ? "a second ELSE" : "ELSEIF after ELSE";
+                                else
+                                {
+                                    b.headers.Add(i);
+                                    b.hasElse = isElse;
+                                }
+                            }
+                            break;
+                        case PassType.IF_end:
+                            if (b == null) error = "end IF without IF";
+                            else
+                            {
+                                level = b.level;
+                                b.end = i;
+                                open.Pop();
+                            }
+                            break;
+                    }
+                }
+                if (mark)
+                {
+                    ep.level = level;
+                    ep.passError = error == "" ? "" : Lang.TranslateAndCheck(error);
+                }
+            }
+            foreach (Block b in open)
+            {
+                b.end = Episodes.Count - 1;
+                if (mark) Episodes[b.begin].passError = Lang.TranslateAndCheck("IF without end IF");
+            }
+            return blocks;
+        }
+
+        /// <summary>
+        /// An IF block: its IF line, its ELSEIF and ELSE lines, its end IF line.
+        /// </summary>
+        private class Block
+        {
+            public int begin;
+            public int end = -1;
+            public int level;
+            public bool hasElse;
+            public List<int> headers = new List<int>();
         }
     }
 }
