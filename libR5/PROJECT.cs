@@ -86,7 +86,10 @@ namespace libR5
                 return sb.ToString();
             }
         }
-        public string CompileError { get; set; }
+        /// <summary>
+        /// Why MakeCode could not compile every board, one board a line; "" when it could.
+        /// </summary>
+        public string CompileError { get; set; } = "";
         public ProjectConfig config { get; set; } = new ProjectConfig();
         public List<TabletSchema> tablets { get; set; } = new List<TabletSchema>();
         public List<SCREEN> screens { get; set; } = new List<SCREEN>();
@@ -132,7 +135,117 @@ namespace libR5
                 if (tablet.Name == name) return tablet;
             return new TabletSchema("");
         }
-        public bool MakeCode() { throw new NotImplementedException(); }
+        /// <summary>
+        /// Compiles every board: checks the formulas and builds the RAM lists
+        /// (MarkEpisodesErrors_createRAMlists), compiles each scenario into its Steps and its
+        /// board's flash image, and puts each board's debugger at the start, stopped. A board
+        /// whose scenario has an error, or whose program or RAM does not fit its profile, gets
+        /// SCENARIO.compileError (an error in the formulas also leaves it without steps and
+        /// flash). A board without episodes gets no flash. False, with CompileError, when a
+        /// board has an error.
+        /// </summary>
+        public bool MakeCode()
+        {
+            MarkEpisodesErrors_createRAMlists();
+            string text = Text;
+            DateTime made = DateTime.Now;
+            var errors = new List<string>();
+            for (int i = 0; i < Devices.Length; i++)
+            {
+                DEVICE d = Devices[i];
+                SCENARIO sc = d.Scenario;
+                sc.compileError = sc.Compile(d.wStack.P.Length);
+                d.PlayScenario = false;
+                d.ResetDebuger();
+                d.flash = new List<byte>();
+                if (sc.compileError == "" && sc.Episodes.Count > 0)
+                {
+                    d.flash = FlashImage(i, text, made);
+                    int flash = d.Profile.Flash, ram = d.Profile.RAM;
+                    if (flash > 0 && d.flash.Count > flash)
+                        sc.compileError = Lang.TranslateAndCheck("the program does not fit the flash") + ": " + d.flash.Count + " / " + flash;
+                    else if (ram > 0 && ramCellSize * d.RAM.Count > ram)
+                        sc.compileError = Lang.TranslateAndCheck("the values do not fit the RAM") + ": " + ramCellSize * d.RAM.Count + " / " + ram;
+                }
+                if (sc.compileError != "") errors.Add(Lang.TranslateAndCheck("board") + " " + i + ": " + sc.compileError);
+            }
+            CompileError = string.Join("\n", errors);
+            return errors.Count == 0;
+        }
+
+        #region flash image
+        // A board's flash image, as MakeCode builds it, CONNECTION writes it to the board and
+        // reads it back, and OP.GetBytePileByLetter and OP.ExtractProjectNameAndDate read it:
+        //     byte 0     0 = a program is there (0xFF = cleared board)
+        //     bytes 1-4  the image's length in bytes, header included (little-endian)
+        //     byte 5     1 = protected from reading (ProjectConfig.ReadProtection)
+        //     byte 6     0
+        //     byte 7     the board's number
+        //     then piles: a letter, the pile's length (4 bytes, little-endian), its bytes; a
+        //     letter 0 ends them:
+        //     'P' the program: each step of SCENARIO.Steps as its ASM.Mnemonic (1 byte) and its
+        //         operand (4 bytes, little-endian): the element's RAM index for LOAD, PAST and
+        //         SET, else ASM.operand (number in tenths, clock word, target step)
+        //     'M' the RAM: each cell in index order: its KIND (1 byte), the board the value comes
+        //         from over the local network and its index there (1 + 2 bytes, 0xFF and 0xFFFF
+        //         for a value of this board), the start value (4 bytes: a constant's K_value,
+        //         else 0), the port mark (1 byte length, then its characters)
+        //     'N' the project name, 'C' the project text (both Encoding.Default)
+        //     'D' the date the image was made, "yyyy-MM-dd HH:mm:ss"
+        private const int flashHeader = 8;
+        private const string flashDateFormat = "yyyy-MM-dd HH:mm:ss";
+        // bytes a RAM value takes on the board
+        private const int ramCellSize = 4;
+
+        private List<byte> FlashImage(int board, string text, DateTime made)
+        {
+            DEVICE d = Devices[board];
+            var image = new List<byte>(new byte[flashHeader]);
+            image[5] = (byte)(config.ReadProtection ? 1 : 0);
+            image[7] = (byte)board;
+
+            var program = new List<byte>();
+            foreach (ASM a in d.Scenario.Steps)
+            {
+                program.Add((byte)a.mnemo);
+                bool element = a.mnemo == ASM.Mnemonic.LOAD || a.mnemo == ASM.Mnemonic.PAST || a.mnemo == ASM.Mnemonic.SET;
+                program.AddRange(BitConverter.GetBytes(element ? d.RAM[a.element].index : a.operand));
+            }
+            AddPile(image, 'P', program);
+
+            var memory = new List<byte>();
+            var cells = new List<KeyValuePair<string, BufferPair>>(d.RAM);
+            cells.Sort((x, y) => x.Value.index.CompareTo(y.Value.index));
+            foreach (var cell in cells)
+            {
+                ELEMENT E = Elements[cell.Key];
+                bool remote = E.Device >= 0 && E.Device != board;
+                memory.Add((byte)(sbyte)E.Type);
+                memory.Add((byte)(remote ? E.Device : 0xFF));
+                memory.AddRange(BitConverter.GetBytes((ushort)(remote ? Devices[E.Device].RAM[cell.Key].index : 0xFFFF)));
+                memory.AddRange(BitConverter.GetBytes(E.Type == KIND.constant ? E.K_value : 0));
+                byte[] mark = Encoding.Default.GetBytes(E.portmark);
+                memory.Add((byte)mark.Length);
+                memory.AddRange(mark);
+            }
+            AddPile(image, 'M', memory);
+
+            AddPile(image, 'N', Encoding.Default.GetBytes(Name));
+            AddPile(image, 'D', Encoding.Default.GetBytes(made.ToString(flashDateFormat, CultureInfo.InvariantCulture)));
+            AddPile(image, 'C', Encoding.Default.GetBytes(text));
+            image.Add(0);
+            byte[] length = BitConverter.GetBytes(image.Count);
+            for (int k = 0; k < 4; k++) image[1 + k] = length[k];
+            return image;
+        }
+
+        private static void AddPile(List<byte> image, char letter, IList<byte> bytes)
+        {
+            image.Add((byte)letter);
+            image.AddRange(BitConverter.GetBytes(bytes.Count));
+            image.AddRange(bytes);
+        }
+        #endregion
 
         /// <summary>
         /// Checks the formulas of every board (EPISODE.Error, ErrorText, passError, levels and

@@ -26,6 +26,9 @@ namespace libR5
         /// (ReorderPassLevels).
         /// </summary>
         public bool syntaxError { get; set; }
+        /// <summary>
+        /// Why the scenario cannot go to its board, "" when it can (PROJECT.MakeCode).
+        /// </summary>
         public string compileError { get; set; } = "";
         public string Text
         {
@@ -36,7 +39,106 @@ namespace libR5
                 return sb.ToString();
             }
         }
-        public void ClearExecutionLights() { throw new NotImplementedException(); }
+        /// <summary>
+        /// No step is marked as executed.
+        /// </summary>
+        public void ClearExecutionLights()
+        {
+            foreach (ASM a in Steps) a.lighted = false;
+        }
+
+        /// <summary>
+        /// Compiles the episodes into Steps (see ASM): each formula line in postfix order, a line
+        /// that sets nothing dropped by POP; a condition is followed by JZ to episode_skipIfzero,
+        /// and a JMP to episode_skipFinaly follows an episode whose next episode is not the one
+        /// that follows in the text. Comments give no steps. Returns why it cannot be compiled,
+        /// "" when it can; Steps is then empty. Needs the checks of
+        /// PROJECT.MarkEpisodesErrors_createRAMlists done.
+        /// </summary>
+        internal string Compile(int stackSize)
+        {
+            Steps = new List<ASM>();
+            for (int i = 0; i < Episodes.Count; i++)
+            {
+                EPISODE ep = Episodes[i];
+                if (ep.IsComment) continue;
+                string where = Lang.TranslateAndCheck("line") + " " + i.ToString("0000") + ": ";
+                if (ep.Error) return Fail(where + ep.ErrorText);
+                if (ep.passError != "") return Fail(where + ep.passError);
+            }
+            // jumps name the episode first; its first step is put in when all steps are made
+            var jumps = new List<ASM>();
+            for (int i = 0; i < Episodes.Count; i++)
+            {
+                EPISODE ep = Episodes[i];
+                if (ep.IsComment) continue;
+                int depth = 0, deepest = 0;
+                foreach (Statement st in ep.statements)
+                {
+                    foreach (Prim p in st.postfix)
+                    {
+                        ASM a = StepOf(p, i);
+                        Steps.Add(a);
+                        depth += a.Pushes - a.Pops;
+                        deepest = Math.Max(deepest, depth);
+                    }
+                    if (ep.IsConditionalPass) break;
+                    if (st.target != null) Steps.Add(new ASM(ASM.Mnemonic.SET, i) { element = st.target.nominal });
+                    else Steps.Add(new ASM(ASM.Mnemonic.POP, i));
+                    depth = 0;
+                }
+                if (deepest > stackSize)
+                    return Fail(Lang.TranslateAndCheck("line") + " " + i.ToString("0000") + ": "
+                        + Lang.TranslateAndCheck("the formula needs more stack places than the board has") + " (" + stackSize + ")");
+                if (ep.IsConditionalPass)
+                {
+                    var jz = new ASM(ASM.Mnemonic.JZ, i) { operand = ep.episode_skipIfzero };
+                    Steps.Add(jz);
+                    jumps.Add(jz);
+                }
+                if (ep.episode_skipFinaly != Next(i))
+                {
+                    var jmp = new ASM(ASM.Mnemonic.JMP, i) { operand = ep.episode_skipFinaly };
+                    Steps.Add(jmp);
+                    jumps.Add(jmp);
+                }
+            }
+            foreach (ASM j in jumps) j.operand = FirstStepOf(j.operand);
+            return "";
+        }
+
+        private string Fail(string message)
+        {
+            Steps = new List<ASM>();
+            return message;
+        }
+
+        private static ASM StepOf(Prim p, int episode)
+        {
+            var a = new ASM(p.mnemo, episode);
+            switch (p.kind)
+            {
+                case PrimKind.name:
+                    a.mnemo = p.previous ? ASM.Mnemonic.PAST : ASM.Mnemonic.LOAD;
+                    a.element = p.nominal;
+                    break;
+                case PrimKind.number:
+                    a.operand = p.value;
+                    break;
+                case PrimKind.time:
+                    a.operand = (int)p.time;
+                    break;
+            }
+            return a;
+        }
+
+        // the first step of the episode, or of the next one that has steps; Steps.Count at the end
+        private int FirstStepOf(int episode)
+        {
+            for (int s = 0; s < Steps.Count; s++)
+                if (Steps[s].episodeNumber >= episode) return s;
+            return Steps.Count;
+        }
 
         /// <summary>
         /// Renames the element in every formula (see EPISODE.ReplaceNominals).

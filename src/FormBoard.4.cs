@@ -271,7 +271,7 @@ namespace base5
             // Each flag appends its text with a trailing comma, and the last comma is trimmed.
             // FINISH alone gives "PC=0". STACK_ERROR together with FINISH gives "stack error,
             // PC=0".
-            label_asmStatus.Text = s1.TrimEnd(',');
+            label_asmStatus.Text = s1.TrimEnd(',', ' ');
 
 
             if (panel_search.Visible)

@@ -149,8 +149,8 @@ namespace base5
             if (error) fPO = new SolidBrush(Color.Red);
 
             // The operand column is placed from the longest mnemonic, scaled by the font size, so
-            // every operand starts at the same x in every asm row.
-            PointF p2 = new PointF((mnemoLengthMax + 4) * f.Size, pm.Y);
+            // every operand starts at the same x in every asm row of the formula cell.
+            PointF p2 = new PointF(r.X + (mnemoLengthMax + 4) * f.Size, pm.Y);
             gr.DrawString(s, f, fPO, p2);
 
             // Handled tells the grid not to run its own painting, which would overwrite the custom
@@ -402,16 +402,16 @@ namespace base5
             // ASM
             if (Dmode == Design.Debug)
             {
-                // In debug mode a single selected non-asm row moves the selection to the next row,
-                // so that row's asm line is selected. If the non-asm row is the last row, this
-                // index is out of range.
+                // In debug mode a single selected non-asm row also selects the first asm row below
+                // it (for a comment, that of the next formula), which then comes first in
+                // SelectedRows; with none below, nothing more is selected.
                 if (dgv_scenario.SelectedRows.Count == 1)
                 {
                     var desc = (EpisodeDescriptor)dgv_scenario.SelectedRows[0].Tag;
                     if (!(desc.rowtype == EpisodeRowType.asm))
                     {
                         dontHandleScenarioSelectionChange = true;
-                        dgv_scenario.Rows[dgv_scenario.SelectedRows[0].Index + 1].Selected = true;
+                        GetASMnumberFromSelectedRow_correctSelection();
                         dontHandleScenarioSelectionChange = false;
                     }
                 }
@@ -674,7 +674,9 @@ namespace base5
         {
             if (dgv_scenario.SelectedRows.Count > 0)
             {
-                PC = GetASMnumberFromRowNumber(dgv_scenario.SelectedRows[0].Index);
+                int asmNumber = GetASMnumberFromRowNumber(dgv_scenario.SelectedRows[0].Index);
+                if (asmNumber == -1) { Sound.Fail(); return; }
+                PC = asmNumber;
                 ShowDebuggingState();
             }
         }

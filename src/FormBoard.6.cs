@@ -621,19 +621,30 @@ namespace base5
             decimal bteg;
             // RAM values are stored as integers scaled by ten, so a stored 235 is shown and edited
             // as 23.5; the result is multiplied back by ten and truncated on write.
-            if (isvalue) bteg = (decimal)CurrentDevice.RAM[brief].A / 10;
-                else bteg = (decimal)CurrentDevice.RAM[brief].B / 10;
+            if (isvalue) bteg = (decimal)RAMcell(brief).A / 10;
+                else bteg = (decimal)RAMcell(brief).B / 10;
             GetMouseWheelStepChangeValue(ref step);
             if (increment) bteg += step; else bteg -= step;  
             // Clamping happens after the modifier multiplier is applied, so a large Shift/Ctrl
             // step stops at the limit instead of wrapping or exceeding it.
             if (bteg < Min) bteg = Min;
             if (bteg > Max) bteg = Max;
-            if (isvalue) CurrentDevice.RAM[brief].A = (int)(bteg * 10);
-                else CurrentDevice.RAM[brief].B = (int)(bteg * 10);
+            if (isvalue) RAMcell(brief).A = (int)(bteg * 10);
+                else RAMcell(brief).B = (int)(bteg * 10);
             // The editing box text is refreshed so that ending the edit does not write back the
             // stale value that was shown before the wheel turn.
             EEBox.Text = Syntax.decimalToString_rangedInt(bteg, true);
+        }
+        /// <summary>
+        /// The RAM cell the value columns show for an element: the one on its own board, or for
+        /// an element on no board the current board's copy (a loose cell when it has none).
+        /// </summary>
+        BufferPair RAMcell(string brief)
+        {
+            int dev = PROJECT.Elements[brief].Device;
+            BufferPair cell;
+            if ((dev >= 0 ? PROJECT.Devices[dev] : CurrentDevice).RAM.TryGetValue(brief, out cell)) return cell;
+            return new BufferPair();
         }
         void GetMouseWheelStepChangeValue(ref decimal step)
         {
@@ -668,8 +679,8 @@ namespace base5
             ELEMENT element = PROJECT.Elements[brief];
             if (colind == windowElements.Columns["comment"].Index) EEBox.Text = element.comment;
             else if (colind == windowElements.Columns["unit"].Index) EEBox.Text = element.UnitSign;
-            else if (colind == windowElements.Columns["value"].Index) EEBox.Text = Syntax.decimalToString_rangedInt((decimal)CurrentDevice.RAM[brief].A/10,true);
-            else if (colind == windowElements.Columns["past"].Index) EEBox.Text = Syntax.decimalToString_rangedInt((decimal)CurrentDevice.RAM[brief].B/10,true);
+            else if (colind == windowElements.Columns["value"].Index) EEBox.Text = Syntax.decimalToString_rangedInt((decimal)RAMcell(brief).A/10,true);
+            else if (colind == windowElements.Columns["past"].Index) EEBox.Text = Syntax.decimalToString_rangedInt((decimal)RAMcell(brief).B/10,true);
             else if (colind == windowElements.Columns["watch"].Index)
             {
                 EEBox.Text = element.W.ValueText;

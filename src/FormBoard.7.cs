@@ -118,6 +118,7 @@ namespace base5
             if (dgv_scenario.SelectedRows.Count > 0)
             {
                 int asmNumber = GetASMnumberFromRowNumber(dgv_scenario.SelectedRows[0].Index);
+                if (asmNumber == -1) { Sound.Fail(); return; }
                 CurrentDevice.ExecuteScenarioUntilPoint(asmNumber);
                 ShowDebuggingState();
             }
@@ -125,8 +126,8 @@ namespace base5
 
         private void ExecuteOneEpisode_showState()
         {
-            // Runs the episode of the instruction at PC; asms must not be empty, and the button
-            // handler checks this first.
+            // Runs the episode of the instruction at PC; a board without steps runs nothing.
+            if (asms.Count == 0) return;
             CurrentDevice.ExecuteScenarioOneEpisode(asms[PC].episodeNumber);
             ShowDebuggingState();
         }
@@ -169,7 +170,7 @@ namespace base5
                         var elem = PROJECT.Elements[elemName];
                         // Ctrl+reset puts both A and B of every kernel element back to its K
                         // value.
-                        if (elem.Type == KIND.constant) CurrentDevice.RAM[elemName].A = CurrentDevice.RAM[elemName].B = elem.K_value;
+                        if (elem.Type == KIND.constant && CurrentDevice.RAM.ContainsKey(elemName)) CurrentDevice.RAM[elemName].A = CurrentDevice.RAM[elemName].B = elem.K_value;
                     }
                 }
             }
@@ -467,12 +468,12 @@ namespace base5
             if (devtable.SelectedRows.Count != 1) devtable.Rows[0].Selected = true;
             if (Dmode == Design.Debug)
             {
-                // Selections are stored for the board being left before the index changes, then
-                // again for the new board once its tables are filled.
+                // Selections are stored for the board being left before the index changes, and
+                // the new board's are restored once its tables are filled.
                 PROJECT.Devices[SelectedDeviceIndex].winstat.StoreSelections();
                 SelectedDeviceIndex = devtable.SelectedRows[0].Index;
                 FillEpisodesTwoTables();
-                PROJECT.Devices[SelectedDeviceIndex].winstat.StoreSelections();
+                PROJECT.Devices[SelectedDeviceIndex].winstat.ExtractSelections();
             }
             else
             {

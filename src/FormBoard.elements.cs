@@ -791,7 +791,8 @@ namespace base5 {
             foreach (string S in PROJECT.Elements.Keys) {
                 ELEMENT E = PROJECT.Elements[S];
                 if (E.Type == KIND.constant) {
-                    CurrentDevice.RAM[S].A = E.K_value;
+                    foreach (DEVICE d in PROJECT.Devices)
+                        if (d.RAM.ContainsKey(S)) d.RAM[S].A = E.K_value;
                 }
             }
             HideUnusedDevices = false;

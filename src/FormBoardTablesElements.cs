@@ -54,12 +54,12 @@ namespace base5
                     // The current value is written straight to device memory with no colour check
                     // and without setting RequestSave, so it is not marked as a project change.
                     case "value":
-                        CurrentDevice.RAM[elm].A = Syntax.IntValueFromDecimalString(EEBox.Text);
+                        RAMcell(elm).A = Syntax.IntValueFromDecimalString(EEBox.Text);
                         break;
                     // Same as the current value, but into the B slot of the same memory cell,
                     // which the table shows as the past value.
                     case "past":
-                        CurrentDevice.RAM[elm].B = Syntax.IntValueFromDecimalString(EEBox.Text);
+                        RAMcell(elm).B = Syntax.IntValueFromDecimalString(EEBox.Text);
                         break;
                     case "watch":
                         // An empty box turns the watch condition off; anything else turns it on
@@ -538,7 +538,7 @@ namespace base5
             {
                 ELEMENT element = PROJECT.Elements[elem];
                 if (element.Type == KIND.constant)
-                    if (CurrentDevice.RAM[elem].A != element.K_value)
+                    if (RAMcell(elem).A != element.K_value)
                     {
                         constsIsFactory = false;
                         break;
@@ -567,7 +567,7 @@ namespace base5
                 ELEMENT element = PROJECT.Elements[elem];
                 if (element.Type == KIND.constant)
                 {
-                    CurrentDevice.RAM[elem].A = element.K_value;
+                    RAMcell(elem).A = element.K_value;
                 }
             }
             windowElements.Refresh();
@@ -598,7 +598,7 @@ namespace base5
                 string elm = (string)row.Tag;
                 ELEMENT element = elementFromRow(row);
                 if (all || row.Selected)
-                    element.savedValue = CurrentDevice.RAM[elm].A.ToString();
+                    element.savedValue = RAMcell(elm).A.ToString();
                 else
                     element.savedValue = "";
             }
@@ -617,7 +617,7 @@ namespace base5
                     // The loaded value is written to both the current and past slots, so no change
                     // from past to current appears. Text that does not parse is skipped.
                     if (parsed)
-                        CurrentDevice.RAM[elm].A = CurrentDevice.RAM[elm].B = val;
+                        RAMcell(elm).A = RAMcell(elm).B = val;
                 }
             }
 
