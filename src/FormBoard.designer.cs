@@ -116,7 +116,6 @@ namespace base5
             this.menuStrip_main.Size = new System.Drawing.Size(936, 26);
             this.menuStrip_main.TabIndex = 442;
             this.menuStrip_main.Text = "menuStrip1";
-            this.menuStrip_main.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormBoard_KeyDown);
             // 
             // ToolStripMenuItem_settings
             // 
