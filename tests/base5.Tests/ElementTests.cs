@@ -10,7 +10,6 @@ namespace base5.Tests
 {
     // The element jobs: add of the chosen kind, delete, comment and unit, change of kind, move to
     // another board, the table views, a constant's value and limits.
-    [Collection("FormBoard")]
     public class ElementTests
     {
         static void ChooseKind(FormBoard form, string kind)

@@ -17,14 +17,17 @@ namespace base5.Tests
             return form;
         }
 
+        // Runs the message loop for a while. A loop that ends by a timer, not DoEvents until the
+        // queue is empty: on a busy machine the 20 ms status timer can keep the queue from ever
+        // emptying.
         public static void Pump(int milliseconds)
         {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
+            ApplicationContext loop = new ApplicationContext();
+            Timer stop = new Timer() { Interval = Math.Max(1, milliseconds) };
+            stop.Tick += (s, e) => { stop.Stop(); loop.ExitThread(); };
+            stop.Start();
+            Application.Run(loop);
+            stop.Dispose();
         }
 
         public static object Call(object target, string method, params object[] args)

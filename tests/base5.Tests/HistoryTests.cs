@@ -9,7 +9,6 @@ namespace base5.Tests
 {
     // The history: every edit an entry; undo, redo and a jump restore the project with its
     // selections and filters; the panel; and the project text every entry keeps.
-    [Collection("FormBoard")]
     public class HistoryTests
     {
         [Fact]

@@ -111,7 +111,6 @@ namespace base5.Tests
         }
     }
 
-    [Collection("i6")]
     public class PortTests
     {
         static PORTtemplate Port(string mark) => PROJECT.Devices[0].Profile.PortTemplates[mark];

@@ -28,6 +28,8 @@ namespace base5.Tests
 
         public static void WriteProject(string name, string text)
         {
+            Work.directory_place = Application.StartupPath;
+            Work.createWorkDirectoriesIfNecessary();
             File.WriteAllText(ProjectFile(name), text, Encoding.Default);
         }
 

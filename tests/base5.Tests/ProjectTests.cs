@@ -11,7 +11,6 @@ namespace base5.Tests
 {
     // The project jobs of the form: start, switch, new, clone, delete, save, rename, open from a
     // file, autosave and its restore, exit; and the project text they all rest on.
-    [Collection("FormBoard")]
     public class ProjectTests
     {
         [Fact]
@@ -217,7 +216,8 @@ namespace base5.Tests
         // Runs the "location" item; the file dialog is answered with the path once it is open.
         static void OpenWithDialog(FormBoard form, string path)
         {
-            var timer = new Timer { Interval = 200 };
+            // late enough for the dialog to have listed its folder (a thread of its own)
+            var timer = new Timer { Interval = 1500 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)

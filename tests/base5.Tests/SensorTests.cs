@@ -8,7 +8,6 @@ using Xunit;
 
 namespace base5.Tests
 {
-    [Collection("i6")]
     public class SensorTests
     {
         const string Shipped = "thermistor";

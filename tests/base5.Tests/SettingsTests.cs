@@ -9,7 +9,6 @@ using static base5.Tests.ProjectTestKit;
 namespace base5.Tests
 {
     // Design modes, the filters and the settings menu (language, sound, tips).
-    [Collection("FormBoard")]
     public class SettingsTests
     {
         [Fact]
@@ -97,7 +96,8 @@ namespace base5.Tests
         {
             string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "language", "russian" + Lang.languageExtention);
             string installed = Work.FolderLanguage + "russian" + Lang.languageExtention;
-            File.Copy(shipped, installed, true);
+            bool copied = Path.GetFullPath(shipped) != Path.GetFullPath(installed);
+            if (copied) File.Copy(shipped, installed, true);
             FormBoard form = StartWith("i3lang", "");
             try
             {
@@ -117,7 +117,7 @@ namespace base5.Tests
                 OP.writeParameterToGeneralConfigFile("", "language:");
                 Finish(form);
                 DeleteProjects("i3lang");
-                File.Delete(installed);
+                if (copied) File.Delete(installed);
             }
         }
 

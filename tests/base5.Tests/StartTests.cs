@@ -3,7 +3,8 @@ using System.IO;
 using libR5;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+// one collection: the tests share the form's static project and its work folders
+[assembly: CollectionBehavior(CollectionBehavior.CollectionPerAssembly, DisableTestParallelization = true)]
 
 namespace base5.Tests
 {
