@@ -67,11 +67,12 @@ namespace base5
 
                     // Rows from showPassesBegin to showPassesEnd are shaded as one highlighted
                     // block.
-                    if (e.RowIndex >= showPassesBegin && e.RowIndex <= showPassesEnd)
+                    int ln = CurrentScenario.Episodes.IndexOf(Ep);
+                    if (ln >= showPassesBegin && ln <= showPassesEnd)
                     { bn = Color.Gainsboro; }
                     // Inside that block, the pass mark is hidden on rows nested deeper than the
                     // block's first row, so only rows at the opening level show it.
-                    if (e.RowIndex >= showPassesBegin && e.RowIndex <= showPassesEnd)
+                    if (ln >= showPassesBegin && ln <= showPassesEnd)
                     { if (Ep.level > CurrentScenario.Episodes[showPassesBegin].level) s = ""; }
 
                     if (Ep.passError != "") fn = Color.Red;
@@ -174,7 +175,7 @@ namespace base5
             Font fi = new Font(defaultFont, FontStyle.Italic);
 
             Color back;
-            if (((DataGridView)dgv_scenario).Rows[e.RowIndex].Selected)
+            if (dgv.Rows[e.RowIndex].Selected)
                 { back = Farbs.episode_backSelection; }
             else
             {
@@ -312,8 +313,11 @@ namespace base5
             // The flag suppresses the SelectionChanged handler while rows are inserted and the
             // selection is cleared, so no editor extraction runs in the middle of the change.
             dontHandleScenarioSelectionChange = true;
-            dgv.Rows.Insert(insertPointRow, 1);
-            dgv.Rows[insertPointRow].Tag = new EpisodeDescriptor(EpisodeRowType.formula, CurrentScenario.Episodes[insertPointRow]);
+            foreach (DataGridView g in new[] { dgv_scenario, dgv_scenario2 })
+            {
+                g.Rows.Insert(insertPointRow, 1);
+                g.Rows[insertPointRow].Tag = new EpisodeDescriptor(EpisodeRowType.formula, CurrentScenario.Episodes[insertPointRow]);
+            }
             dontHandleScenarioSelectionChange = false;
 
             dontHandleScenarioSelectionChange = true;
@@ -321,8 +325,7 @@ namespace base5
             dontHandleScenarioSelectionChange = false;
             dgv.Rows[insertPointRow].Selected = true;
 
-            editBox_Formula.Text = "";
-            StoreCurrentEvent(MessageType.Action_AddElement, 1);
+            StoreCurrentEvent(MessageType.AddEpisodes, 1);
         }
         private void MoveEpisodesUp()
         {
@@ -355,7 +358,7 @@ namespace base5
         }
         private void MoveSelectedRowsModifyScenario(int delpos, int inspos, int selpos)
         {
-            int count = dgv_scenario.SelectedRows.Count;
+            int count = activeScenarioTable.SelectedRows.Count;
             dontHandleScenarioSelectionChange = true;
             // The moved episode is rebuilt from its file text instead of being reused as the same
             // object; only that single neighbouring row is moved, and the selected rows stay in
@@ -363,14 +366,17 @@ namespace base5
             string text = CurrentScenario.Episodes[delpos].TextForFile;
             CurrentScenario.Episodes.RemoveAt(delpos);
             CurrentScenario.Episodes.Insert(inspos, new EPISODE(text));
-            dgv_scenario.Rows.RemoveAt(delpos);
-            dgv_scenario.Rows.Insert(inspos, 1);
-            dgv_scenario.Rows[inspos].Tag = new EpisodeDescriptor(EpisodeRowType.formula, CurrentScenario.Episodes[inspos]);
-            dgv_scenario.ClearSelection();
+            foreach (DataGridView g in new[] { dgv_scenario, dgv_scenario2 })
+            {
+                g.Rows.RemoveAt(delpos);
+                g.Rows.Insert(inspos, 1);
+                g.Rows[inspos].Tag = new EpisodeDescriptor(EpisodeRowType.formula, CurrentScenario.Episodes[inspos]);
+            }
+            activeScenarioTable.ClearSelection();
             // The selection is restored as count consecutive rows starting at selpos, which relies
             // on the block being contiguous.
             for (int i = 0; i < count; i++)
-                dgv_scenario.Rows[selpos + i].Selected = true;
+                activeScenarioTable.Rows[selpos + i].Selected = true;
             dontHandleScenarioSelectionChange = false;
             StoreCurrentEvent(MessageType.Action_MoveSelection, count);
         }
@@ -476,9 +482,11 @@ namespace base5
                 ToolStripMenuItem tsmiCreateTemplate = (ToolStripMenuItem)contextMenu.Items.Add(
                     TEXT("create template from selected episodes"));
 
-                // The text box and its handlers are attached each time the menu opens, so the
-                // handlers pile up on the shared templateTextBox.
+                // The shared templateTextBox gets its handlers once: they are removed before being
+                // added again.
                 templateTextBox.Text = OP.newNameSelectDigit(files, Template.defaultName);
+                templateTextBox.KeyPress -= templateNameTextbox_KeyPress;
+                templateTextBox.TextChanged -= templateNameTextbox_TextChanged;
                 templateTextBox.KeyPress += new KeyPressEventHandler(templateNameTextbox_KeyPress);
                 templateTextBox.TextChanged += new EventHandler(templateNameTextbox_TextChanged);
                 templateTextBox.Tag = contextMenu;
@@ -574,13 +582,12 @@ namespace base5
                             t.AddNewEpisode(Ep.TextForFile);
                         }
                     }
+                    // Enter on a free name saves the template and hides the drop-down.
+                    ToolStrip ts = templateTextBox.GetCurrentParent();
+                    ts.Hide();
                 }
-
-                // Any key accepted while the name is free hides the drop-down, not only Enter.
-                ToolStrip ts = templateTextBox.GetCurrentParent();
-                ts.Hide();
             }
-            else
+            else if (e.KeyChar == '\r')
             { Sound.Fail(); }
         }
         private void CopySelectedEpisodes(object sender, EventArgs e)

@@ -28,8 +28,8 @@ namespace base5
                     else if(e.ColumnIndex == dgv_scenario.Columns["asmnum"].Index) SetTipForColumnHeader(dgv_scenario, "asmnum", TEXT("show/hide operation rows"));
                 return;    
             }
-            DataGridViewCell cell = dgv_scenario[e.ColumnIndex, index];
-            DataGridViewRow dgvrow = dgv_scenario.Rows[e.RowIndex];
+            DataGridViewCell cell = ((DataGridView)sender)[e.ColumnIndex, index];
+            DataGridViewRow dgvrow = ((DataGridView)sender).Rows[e.RowIndex];
             EpisodeDescriptor desc = (EpisodeDescriptor)dgvrow.Tag;
 
             int ln = CurrentScenario.Episodes.IndexOf(desc.episode);
@@ -133,6 +133,8 @@ namespace base5
         void RemoveSelectedRowsAndStoreHistory()
         {
             DataGridView dgv = activeScenarioTable;
+            // The episode being edited cannot be deleted while it is selected.
+            if (editorActive && dgv_scenario.Rows[editedEpisodePosition].Selected) { Sound.Fail(); return; }
             // The selection-change handler is muted while rows are removed, because every removal
             // changes the selection and would otherwise trigger it on a half-updated table.
             dontHandleScenarioSelectionChange = true;
@@ -151,6 +153,10 @@ namespace base5
                 CurrentScenario.Episodes.Remove(LE[i]);
                 dgv.Rows.Remove(L[i]);
             }
+            // The other grid shows the same episodes and loses the same rows.
+            DataGridView other = dgv == dgv_scenario ? dgv_scenario2 : dgv_scenario;
+            for (int i = other.Rows.Count - 1; i >= 0; i--)
+                if (LE.Contains(((EpisodeDescriptor)other.Rows[i].Tag).episode)) other.Rows.RemoveAt(i);
             dgv.ClearSelection();
             dontHandleScenarioSelectionChange = false;
             // The count is taken before removal because the selection is cleared afterwards.

@@ -750,6 +750,9 @@ namespace base5
             // Selecting the target row runs the selection handler, which refreshes the view for
             // that board.
             devtable.Rows[devB0].Selected = true;
+            // The grid is refilled also when the target row was selected already.
+            FillEpisodesTwoTables();
+            StoreCurrentEvent(MessageType.change, devA0 + " <-> " + devB0);
             Sound.Ok();
         }
     }

@@ -365,7 +365,7 @@ namespace base5
         private void pass_endIf_MouseClick(object sender, EventArgs e)
         {
             CurrentScenario.Episodes[dgv_scenario.SelectedRows[0].Index].Pass = PassType.IF_end;
-            StoreCurrentEvent(MessageType.PASS_SET_MARKERS, dgv_scenario.SelectedRows[0].Index);
+            StoreCurrentEvent(MessageType.PASS_SET_MARKERS, dgv_scenario.SelectedRows.Count);
         }
         private void pass_clear_MouseClick(object sender, EventArgs e)
         {
