@@ -321,7 +321,7 @@ namespace base5
             dontHandleScenarioSelectionChange = false;
 
             dontHandleScenarioSelectionChange = true;
-            dgv_scenario.ClearSelection();
+            dgv.ClearSelection();
             dontHandleScenarioSelectionChange = false;
             dgv.Rows[insertPointRow].Selected = true;
 
