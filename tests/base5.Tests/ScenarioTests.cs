@@ -162,9 +162,14 @@ namespace base5.Tests
         {
             using (var b = new Board("0\nV2 : 1\n"))
             {
-                b.Grid.CurrentCell = b.Grid[0, 0];
-                b.Select(b.Grid, 0);
-                b.Call("dgv_scenario_CellDoubleClick", b.Grid, new DataGridViewCellEventArgs(0, 0));
+                // a double click on the current cell: under Mono its first press starts a cell edit
+                int formula = b.Grid.Columns["formula"].Index;
+                b.Grid.CurrentCell = b.Grid[formula, 0];
+                Rectangle cell = b.Grid.GetCellDisplayRectangle(formula, 0, false);
+                typeof(DataGridView).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(b.Grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0) });
+                b.Call("dgv_scenario_CellDoubleClick", b.Grid, new DataGridViewCellEventArgs(formula, 0));
+                Assert.True(FormRunner.Field<bool>(b.form, "editorActive"));
                 var box = FormRunner.Field<RichTextBox>(b.form, "editBox_Formula");
                 Assert.Equal("0", box.Text);
 
