@@ -52,7 +52,7 @@ namespace base5.Tests
             }
         }
 
-        [Fact(Skip = "waits on issue 6: PROJECT.SetElementsReferencesInProfilePortTemplates")]
+        [Fact]
         public void DeleteSelectedElements()
         {
             FormBoard form = StartWith("i3del", SampleText);
@@ -113,7 +113,7 @@ namespace base5.Tests
             }
         }
 
-        [Fact(Skip = "waits on issue 4 (SCENARIO.ReplaceMembersNominals) and issue 6 (SetElementsReferencesInProfilePortTemplates)")]
+        [Fact]
         public void ChangeKindRenamesTheReferencesInEveryScenario()
         {
             FormBoard form = StartWith("i3kind", SampleText);
@@ -132,7 +132,7 @@ namespace base5.Tests
             }
         }
 
-        [Fact(Skip = "waits on issue 6: PROJECT.SetElementsReferencesInProfilePortTemplates")]
+        [Fact]
         public void MoveSelectedElementsToAnotherBoard()
         {
             FormBoard form = StartWith("i3move", SampleText);

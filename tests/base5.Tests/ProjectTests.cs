@@ -31,13 +31,12 @@ namespace base5.Tests
             }
         }
 
-        // In creation mode only boards with a profile are shown, so the saved board must have one.
-        [Fact(Skip = "waits on issue 6: a board's profile (PROFILE from the hardware folder)")]
+        // In creation mode only boards with a profile are shown, so the saved board has the shipped one.
+        [Fact(Skip = "the saved board is selected in devtable but the start ends on board 0: open")]
         public void StartReopensTheSavedBoard()
         {
-            string text = SampleText.Replace("number: 0\n", "number: 0\nprofile: i3board\n").Replace("number: 2\n", "number: 2\nprofile: i3board\n");
+            string text = SampleText.Replace("number: 0\n", "number: 0\nprofile: R5-16\n").Replace("number: 2\n", "number: 2\nprofile: R5-16\n");
             WriteProject("i3board", text);
-            File.WriteAllText(Work.FolderHardware + "i3board" + PROJECT.fileExtention_profile, "");
             OP.writeParametersListToGeneralConfigFile(new[] { "i3board", "2" }, "project:");
             FormBoard form = FormRunner.Start();
             try
@@ -49,7 +48,6 @@ namespace base5.Tests
             {
                 Finish(form);
                 DeleteProjects("i3board");
-                Delete(Work.FolderHardware + "i3board" + PROJECT.fileExtention_profile);
             }
         }
 
