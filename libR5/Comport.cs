@@ -1,14 +1,15 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
 using System.IO.Ports;
-using System.Windows.Forms;
-using USBconsole;
 
 namespace libR5
 {
+    /// <summary>
+    /// A serial port at the bus's baud rate, e.g. to test whether a port opens.
+    /// </summary>
     public class Comport : SerialPort
     {
+        public Comport()
+        {
+            BaudRate = CONNECTION.Baudrate;
+        }
     }
 }

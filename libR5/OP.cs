@@ -202,8 +202,58 @@ namespace libR5
             return stem + n;
         }
 
-        public static bool ExtractProjectNameAndDate(byte[] flash, ref string name, ref DateTime time) { throw new NotImplementedException(); }
-        public static byte[] GetBytePileByLetter(char letter, byte[] flash, ref bool extracted) { throw new NotImplementedException(); }
+        // A board's flash image (PROJECT.MakeCode builds it, CONNECTION writes it and reads it back):
+        //     byte 0     0 = a program is there (0xFF = cleared board)
+        //     bytes 1-4  the image's length in bytes, header included (little-endian)
+        //     byte 5     1 = protected from reading
+        //     byte 6     0
+        //     byte 7     the board's number
+        //     then piles up to the length: a letter, the pile's length (4 bytes, little-endian),
+        //     its bytes; a letter 0 ends them. 'C' = the project text, 'N' = the project name
+        //     (both Encoding.Default), 'D' = the date the image was made, as text
+        //     "yyyy-MM-dd HH:mm:ss"; the program's own piles have other letters.
+        const int flashHeader = 8;
+        const string flashDateFormat = "yyyy-MM-dd HH:mm:ss";
+
+        /// <summary>
+        /// The project name and date stored in a flash image; false when either is missing.
+        /// </summary>
+        public static bool ExtractProjectNameAndDate(byte[] flash, ref string name, ref DateTime time)
+        {
+            bool hasName = false, hasDate = false;
+            byte[] n = GetBytePileByLetter('N', flash, ref hasName);
+            byte[] d = GetBytePileByLetter('D', flash, ref hasDate);
+            if (!hasName || !hasDate) return false;
+            if (!DateTime.TryParseExact(Encoding.Default.GetString(d), flashDateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime t))
+                return false;
+            name = Encoding.Default.GetString(n);
+            time = t;
+            return true;
+        }
+
+        /// <summary>
+        /// The bytes of the pile with this letter in a flash image; extracted tells whether it
+        /// was found.
+        /// </summary>
+        public static byte[] GetBytePileByLetter(char letter, byte[] flash, ref bool extracted)
+        {
+            extracted = false;
+            int at = flashHeader;
+            while (at + 5 <= flash.Length && flash[at] != 0)
+            {
+                long n = BitConverter.ToUInt32(flash, at + 1);
+                if (at + 5 + n > flash.Length) break;
+                if (flash[at] == (byte)letter)
+                {
+                    byte[] pile = new byte[n];
+                    Array.Copy(flash, at + 5, pile, 0, n);
+                    extracted = true;
+                    return pile;
+                }
+                at += 5 + (int)n;
+            }
+            return new byte[0];
+        }
         #endregion
 
         #region controls

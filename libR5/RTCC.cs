@@ -44,6 +44,15 @@ namespace libR5
         }
 
         /// <summary>
+        /// A board's clock, 7 bytes in the order above from offset at, as text: "14:05:09 03.06.24".
+        /// </summary>
+        public static string TextOf7bytes(byte[] t, int at)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00} {3:00}.{4:00}.{5:00}",
+                t[at + 2], t[at + 1], t[at], t[at + 4], t[at + 5], t[at + 6]);
+        }
+
+        /// <summary>
         /// The time of day of a history entry: "14:05:09".
         /// </summary>
         public static string GetSimpleTimeString(DateTime t)
