@@ -18,8 +18,7 @@ namespace libR5
     /// to the checksum sum to 0). The board answers with the command it was given, or with 'E'
     /// when it refuses (a read of a protected program).
     ///   'D' declaration and descriptor: () → status, program length (4), workload, clock (7),
-    ///       build days (2), then three texts (2-byte length and the bytes): firmware version,
-    ///       profile name, hardware descriptor (the text of a hardware profile file)
+    ///       then the hardware descriptor, the text of a hardware profile file (Encoding.Default)
     ///   'F' flash block: (block number, 1024 bytes) → ()
     ///   'K' control: (command byte) → (status byte)
     ///   'R' flash read: (offset (4), count (2)) → (count bytes)
@@ -41,8 +40,10 @@ namespace libR5
         string probeName = "";
         int probeNumber;
 
-        // waits for the first byte of an answer, in ms, beyond the time the request takes on the wire
+        // waits for the first byte of an answer, in ms, beyond the time the request takes on the
+        // wire: short for the calls of the 20 ms scan, longer for what the user asks for
         const int answerWait = 5;
+        const int commandWait = 50;
         const int flashWait = 100;
         const int statusWait = 300;
         const int readChunk = 1024;
@@ -138,42 +139,29 @@ namespace libR5
             declaration = new Declaration();
             profile = new PROFILE("");
             byte[] a = Exchange(port, dev, cmdDeclaration, new byte[0], answerWait, out byte answer);
-            if (a == null || answer != cmdDeclaration || a.Length < 15) return false;
+            if (a == null || answer != cmdDeclaration || a.Length < 13) return false;
 
             declaration.Defrosted = Declaration.DeviceIsProgramed(a[0]);
             declaration.ReadProtection = (a[0] & Declaration.statusProtected) != 0;
             declaration.FlashProgramLength = BitConverter.ToUInt32(a, 1);
             declaration.Workload = a[5];
             declaration.Time = RTCC.TextOf7bytes(a, 6);
-            int days = BitConverter.ToUInt16(a, 13);
-            int at = 15;
-            string version = TakeText(a, ref at);
-            string name = TakeText(a, ref at);
-            string descriptor = TakeText(a, ref at);
-            if (descriptor == null) return true;
-            profile = ProfileFromBoard(name, version, days, descriptor);
+            profile.SuccessfullyCreatedFromCode = ReadDescriptor(profile, Encoding.Default.GetString(a, 13, a.Length - 13));
             return true;
         }
 
-        // The profile a board describes: its descriptor is the text of a hardware profile file.
-        static PROFILE ProfileFromBoard(string name, string version, int days, string descriptor)
+        // until the profile reads its descriptor: the name, firmware and date lines
+        static bool ReadDescriptor(PROFILE profile, string text)
         {
-            var profile = new PROFILE("");
-            profile.extractedName = name;
-            profile.VersionText = version;
-            profile.creationDays = days;
-            profile.SuccessfullyCreatedFromCode = name != "";
-            return profile;
-        }
-
-        static string TakeText(byte[] a, ref int at)
-        {
-            if (at + 2 > a.Length) return null;
-            int n = BitConverter.ToUInt16(a, at);
-            if (at + 2 + n > a.Length) return null;
-            string s = Encoding.Default.GetString(a, at + 2, n);
-            at += 2 + n;
-            return s;
+            foreach (string raw in text.Split('\n'))
+            {
+                string[] kv = raw.Trim().Split(new[] { ": " }, 2, StringSplitOptions.None);
+                if (kv.Length != 2) continue;
+                if (kv[0] == "name") profile.extractedName = kv[1];
+                if (kv[0] == "firmware") profile.VersionText = kv[1];
+                if (kv[0] == "date") profile.creationDays = (DateTime.Parse(kv[1], System.Globalization.CultureInfo.InvariantCulture) - new DateTime(2000, 1, 1)).TotalDays;
+            }
+            return profile.extractedName != "";
         }
 
         /// <summary>
@@ -213,7 +201,7 @@ namespace libR5
                 byte[] request = new byte[6];
                 BitConverter.GetBytes(at).CopyTo(request, 0);
                 BitConverter.GetBytes((ushort)count).CopyTo(request, 4);
-                byte[] a = Exchange(port, dev, cmdRead, request, answerWait, out byte answer);
+                byte[] a = Exchange(port, dev, cmdRead, request, commandWait, out byte answer);
                 refused = answer == cmdRefused;
                 if (a == null || answer != cmdRead || a.Length != count) return null;
                 flash.AddRange(a);
@@ -241,7 +229,7 @@ namespace libR5
         /// </summary>
         public CONNECTION.Confirmation WriteClock(byte[] clock, int dev)
         {
-            byte[] a = Exchange(port, dev, cmdClock, clock, answerWait, out byte answer);
+            byte[] a = Exchange(port, dev, cmdClock, clock, commandWait, out byte answer);
             return a != null && answer == cmdClock ? Confirmation.ANSWER : Confirmation.noAnswer;
         }
 
@@ -250,7 +238,7 @@ namespace libR5
         /// </summary>
         public CONNECTION.Confirmation WriteControl(CONNECTION.BusControlCommand cmd, int dev, out byte status)
         {
-            return Control((byte)cmd, dev, answerWait, out status);
+            return Control((byte)cmd, dev, commandWait, out status);
         }
 
         /// <summary>
@@ -288,7 +276,7 @@ namespace libR5
         /// <summary>
         /// A frame with its checksum.
         /// </summary>
-        public static byte[] Frame(byte start, int dev, byte cmd, byte[] payload)
+        static byte[] Frame(byte start, int dev, byte cmd, byte[] payload)
         {
             byte[] f = new byte[6 + payload.Length];
             f[0] = start;

@@ -428,9 +428,9 @@ namespace base5
                         if (extractedC)
                         {
                             string proj_text = Encoding.Default.GetString(c, 0, c.Length);
-                            var p = new PROJECT(proj_text);
+                            DateTime timeFromFlash = DateTime.MinValue;
                             string projectName = null;
-                            bool extracted = OP.ExtractProjectNameAndDate(data, ref projectName, ref p.TimeFromFlash);
+                            bool extracted = OP.ExtractProjectNameAndDate(data, ref projectName, ref timeFromFlash);
                             if (extracted)
                             {
                                 // The previous project name is kept before the tables are replaced
@@ -705,8 +705,8 @@ namespace base5
             int dnumber = devNumber_fromMenu;
             byte status;
             var ans = COM.WriteControl(CONNECTION.BusControlCommand.FREEZE_THE_DEVICE, dnumber, out status);
-            // A successful freeze is judged by the status no longer reporting a programmed device.
-            if (!Declaration.DeviceIsProgramed(status)) Sound.Ok();
+            // A successful freeze is an answer whose status no longer reports a programmed device.
+            if (ans == CONNECTION.Confirmation.ANSWER && !Declaration.DeviceIsProgramed(status)) Sound.Ok();
             else Sound.Fail();
         }
         private void defrost_ItemClicked(object sender, EventArgs e)

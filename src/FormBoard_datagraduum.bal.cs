@@ -540,7 +540,7 @@ namespace base5
                 // devices count as absent.
                 if (OK && scand.profile.SuccessfullyCreatedFromCode)
                 {
-                    ProjectFull pfl = ReadFlash(i);
+                    ProjectFull pfl = COM.ReadText(i, scand.declaration.FlashProgramLength);
                     string ptext = pfl.text;
                     string pname = pfl.name;
 
@@ -598,10 +598,13 @@ namespace base5
             else
             {
                 // The current project name is kept so that turning observation off can reload it.
-                projectBeforeObserving = Project.Name;
+                string before = Project.Name;
                 // The table is built from the first stored value, and the project name is then set
-                // from the second.
+                // from the second. Building it switches to creation mode, which closes the port:
+                // realisation mode is set again, and only then the name to return to.
                 CreateProjectFromText_FillTables(nameProject, 0);
+                Dmode = Design.Programing;
+                projectBeforeObserving = before;
                 Project.Name = projecttime;
                 for (int i = 0; i < S.Length; i++) PROJECT.Devices[i].scanedData = S[i];
                 ObservationMode = true;

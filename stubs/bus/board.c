@@ -6,12 +6,11 @@
  * master flag, clock, workload and live RAM values. It runs no program: the RAM values are
  * counters that advance while the board is defrosted.
  *
- *   board PTY DESCRIPTOR_FILE NUMBERS [VERSION [DAYS]]
+ *   board PTY DESCRIPTOR_FILE NUMBERS
  *     PTY              the board end of the pty pair (socat's second link)
- *     DESCRIPTOR_FILE  the hardware descriptor, the same text as a hardware profile file;
- *                      the profile name is the file's name without its extension
+ *     DESCRIPTOR_FILE  the hardware descriptor (profile name, firmware, date, ports...), the
+ *                      same text as a hardware profile file
  *     NUMBERS          the board numbers present at start, e.g. "1,2"
- *     VERSION, DAYS    firmware version text and build date (days since 2000-01-01)
  *
  * Frame, both ways: start (0xA5 to a board, 0x5A back), board number, command, payload length
  * (2 bytes, low first), payload, checksum (the bytes from the board number on sum to 0).
@@ -54,9 +53,6 @@ struct board
 
 static struct board boards[BOARDS];
 static char *descriptor = "";
-static char profile_name[256];
-static char *version = "1.0";
-static int days = 9000;
 static int fd;
 
 static int64_t now_ms(void)
@@ -131,15 +127,6 @@ static void clock_bytes(struct board *b, uint8_t *t)
     t[6] = tm.tm_year % 100;
 }
 
-static int put_string(uint8_t *p, const char *s)
-{
-    int n = strlen(s);
-    p[0] = n & 0xFF;
-    p[1] = n >> 8;
-    memcpy(p + 2, s, n);
-    return 2 + n;
-}
-
 static void answer_declaration(struct board *b)
 {
     static uint8_t a[65536];
@@ -153,12 +140,10 @@ static void answer_declaration(struct board *b)
     a[n++] = workload;
     clock_bytes(b, a + n);
     n += 7;
-    a[n++] = days & 0xFF;
-    a[n++] = days >> 8;
-    n += put_string(a + n, version);
-    n += put_string(a + n, profile_name);
-    n += put_string(a + n, descriptor);
-    reply(b->number, 'D', a, n);
+    int len = strlen(descriptor);
+    if (len > (int)sizeof a - n) len = sizeof a - n;
+    memcpy(a + n, descriptor, len);
+    reply(b->number, 'D', a, n + len);
 }
 
 /* the image in flash is kept when its header is sound: byte 0 is 0, bytes 1-4 the length */
@@ -298,17 +283,10 @@ int main(int argc, char **argv)
 {
     if (argc < 4)
     {
-        fprintf(stderr, "usage: board PTY DESCRIPTOR_FILE NUMBERS [VERSION [DAYS]]\n");
+        fprintf(stderr, "usage: board PTY DESCRIPTOR_FILE NUMBERS\n");
         return 2;
     }
     descriptor = read_file(argv[2]);
-    const char *base = strrchr(argv[2], '/');
-    base = base ? base + 1 : argv[2];
-    snprintf(profile_name, sizeof profile_name, "%s", base);
-    char *dot = strrchr(profile_name, '.');
-    if (dot) *dot = 0;
-    if (argc > 4) version = argv[4];
-    if (argc > 5) days = atoi(argv[5]);
 
     for (char *s = argv[3]; *s; s++)
     {
@@ -330,7 +308,7 @@ int main(int argc, char **argv)
         cfmakeraw(&tio);
         tcsetattr(fd, TCSANOW, &tio);
     }
-    printf("board: %s, profile \"%s\", numbers %s\n", argv[1], profile_name, argv[3]);
+    printf("board: %s, descriptor %s, numbers %s\n", argv[1], argv[2], argv[3]);
     fflush(stdout);
 
     static uint8_t payload[65536];

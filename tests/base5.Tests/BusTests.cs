@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -45,6 +46,216 @@ namespace base5.Tests
             {
                 Finish(form);
             }
+        }
+
+        [Fact]
+        public void ScanMenuFreezesDefrostsAndClearsABoard()
+        {
+            FormBoard form = StartRealisation();
+            try
+            {
+                Program(form, 1, Image("x", "i7freeze", false));
+                Declaration d = PROJECT.Devices[1].scanedData.declaration;
+                Assert.True(d.Defrosted);
+
+                Set(form, "devNumber_fromMenu", 1);
+                FormRunner.Call(form, "freeze_ItemClicked", null, EventArgs.Empty);
+                Until(() => !(d = PROJECT.Devices[1].scanedData.declaration).Defrosted, 2000);
+                Assert.False(d.Defrosted);
+                Assert.NotEqual(0u, d.FlashProgramLength);
+
+                FormRunner.Call(form, "defrost_ItemClicked", null, EventArgs.Empty);
+                Until(() => (d = PROJECT.Devices[1].scanedData.declaration).Defrosted, 2000);
+                Assert.True(d.Defrosted);
+
+                FormRunner.Call(form, "clearDevice_ItemClicked", null, EventArgs.Empty);
+                Until(() => (d = PROJECT.Devices[1].scanedData.declaration).FlashProgramLength == 0, 2000);
+                Assert.Equal(0u, d.FlashProgramLength);
+                Assert.True(Scanned(1));
+            }
+            finally
+            {
+                Finish(form);
+            }
+        }
+
+        [Fact]
+        public void MigrateAndDragRenumberABoardButNotOntoAnAnsweringOne()
+        {
+            FormBoard form = StartRealisation();
+            try
+            {
+                // board 1 answers: dropping board 2 on its row is refused
+                Drop(form, 2, 1);
+                Assert.True(form.COM.ReadDeviceProfile(2, out _, out _));
+
+                Set(form, "devNumber_fromMenu", 2);
+                FormRunner.Call(form, "renumerateDnumber_DropDownItemClicked", null,
+                    new ToolStripItemClickedEventArgs(new ToolStripMenuItem("5") { Tag = 5 }));
+                Until(() => Scanned(5) && !Scanned(2), 2000);
+                Assert.True(Scanned(5));
+                Assert.False(Scanned(2));
+
+                Drop(form, 5, 2);
+                Until(() => Scanned(2) && !Scanned(5), 2000);
+                Assert.True(Scanned(2));
+                Assert.False(Scanned(5));
+            }
+            finally
+            {
+                for (int n = 3; n < 8; n++) form.COM.WriteControl_waitStatus((byte)((int)CONNECTION.BusControlCommand.SET_DEVnumber | 2), n, out _);
+                Finish(form);
+            }
+        }
+
+        [Fact]
+        public void SetTheClockOfAllBoards()
+        {
+            FormBoard form = StartRealisation();
+            try
+            {
+                byte[] old = { 0, 0, 12, 1, 1, 1, 1 };
+                foreach (int n in new[] { 1, 2 }) Assert.Equal(CONNECTION.Confirmation.ANSWER, form.COM.WriteClock(old, n));
+                FormRunner.Call(form, "TimeSynchro_ItemClicked", null,
+                    new ToolStripItemClickedEventArgs(new ToolStripMenuItem("all") { Tag = -1 }));
+                string today = DateTime.Now.ToString("dd.MM.yy");
+                Until(() => PROJECT.Devices[1].scanedData.declaration.Time.EndsWith(today)
+                    && PROJECT.Devices[2].scanedData.declaration.Time.EndsWith(today), 2000);
+                Assert.EndsWith(today, PROJECT.Devices[1].scanedData.declaration.Time);
+                Assert.EndsWith(today, PROJECT.Devices[2].scanedData.declaration.Time);
+            }
+            finally
+            {
+                Finish(form);
+            }
+        }
+
+        [Fact]
+        public void ReadAProjectBackFromABoardUnlessProtectedOrEmpty()
+        {
+            FormBoard form = StartRealisation();
+            var said = new System.Collections.Generic.List<string>();
+            try
+            {
+                mWindow.AutoAnswer = text => { said.Add(text); return Reply.None; };
+                Clear(form, 1);
+                Select(form, 1);
+                FormRunner.Call(form, "button_readDevice_MouseDown", null, Left);
+                Assert.Contains("not programed", said[0]);
+
+                string text = projectText.Replace("V2", "W7");
+                Program(form, 2, Image(text, "i7read", true));
+                Program(form, 1, Image(text, "i7read", false));
+                Assert.True(PROJECT.Devices[2].scanedData.declaration.ReadProtection);
+
+                Select(form, 2);
+                FormRunner.Call(form, "button_readDevice_MouseDown", null, Left);
+                Assert.Contains("protected", said[1]);
+                Assert.Equal(project, form.Project.Name);
+
+                Select(form, 1);
+                FormRunner.Call(form, "button_readDevice_MouseDown", null, Left);
+                Assert.Equal("i7read", form.Project.Name);
+                Assert.Contains("W7", PROJECT.Elements.Keys);
+                Assert.True(form.RequestSave);
+            }
+            finally
+            {
+                Clear(form, 1, 2);
+                Finish(form);
+            }
+        }
+
+        [Fact]
+        public void FindTheBoardsThatHoldTheOpenProject()
+        {
+            FormBoard form = StartRealisation();
+            string said = null;
+            try
+            {
+                Program(form, 1, Image(form.Project.Text, form.Project.Name, false));
+                Program(form, 2, Image(form.Project.Text, "another", false));
+                mWindow.AutoAnswer = text => { said = text; return Reply.None; };
+                FormRunner.Call(form, "progOneDevicefindSameProject_ItemClicked", null, EventArgs.Empty);
+                Assert.EndsWith(": 1 (#1)", said);
+            }
+            finally
+            {
+                Clear(form, 1, 2);
+                Finish(form);
+            }
+        }
+
+        [Fact]
+        public void ObservationReadsTheProjectFromTheBoardsAndShowsLiveValues()
+        {
+            FormBoard form = StartRealisation();
+            try
+            {
+                string text = projectText.Replace("V2", "W8");
+                foreach (int n in new[] { 1, 2 }) Program(form, n, Image(text, "i7observed", false));
+
+                FormRunner.Call(form, "toolStripButton_observe_Click", null, EventArgs.Empty);
+                Assert.True(form.ObservationMode);
+                Assert.Equal("i7observed", form.Project.Name);
+                Assert.Contains("W8", PROJECT.Elements.Keys);
+                // the board's live values arrive, one board per 20 ms tick, and change
+                ScanedData live = PROJECT.Devices[1].scanedData;
+                Until(() => live.dataOK, 2000);
+                Assert.Equal(PROJECT.Devices[1].RAM.Count, live.data.Count);
+                int first = live.data[PROJECT.Devices[1].RAM["W8"].index];
+                Until(() => live.data[PROJECT.Devices[1].RAM["W8"].index] != first, 2000);
+                Assert.NotEqual(first, live.data[PROJECT.Devices[1].RAM["W8"].index]);
+
+                FormRunner.Call(form, "toolStripButton_observe_Click", null, EventArgs.Empty);
+                Assert.False(form.ObservationMode);
+                Assert.Equal(project, form.Project.Name);
+            }
+            finally
+            {
+                Clear(form, 1, 2);
+                Finish(form);
+            }
+        }
+
+        // The frame: start, board, command, length low and high, payload, and a checksum that
+        // makes the bytes from the board on sum to 0.
+        [Fact]
+        public void FrameCarriesBoardCommandLengthAndChecksum()
+        {
+            byte[] f = (byte[])typeof(CONNECTION).GetMethod("Frame", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(null, new object[] { (byte)0xA5, 3, (byte)'K', new byte[] { 0x85 } });
+            Assert.Equal(new byte[] { 0xA5, 3, (byte)'K', 1, 0, 0x85 }, f.Take(6).ToArray());
+            Assert.Equal(0, f.Skip(1).Sum(b => b) & 0xFF);
+        }
+
+        // No port open: every call answers at once, with nothing. An absent board: the same,
+        // within a few milliseconds.
+        [Fact]
+        public void CallsWithoutAPortOrToAnAbsentBoardGiveNoAnswerAtOnce()
+        {
+            var c = new CONNECTION();
+            Assert.False(c.ReadDeviceProfile(1, out Declaration d, out PROFILE p));
+            Assert.Equal(0u, d.FlashProgramLength);
+            Assert.Equal("", p.extractedName);
+            Assert.Equal(CONNECTION.Confirmation.noAnswer, c.WriteControl(CONNECTION.BusControlCommand.FREEZE_THE_DEVICE, 1, out byte status));
+            Assert.Equal(0, status);
+            Assert.Empty(c.ReadCode(1, 100));
+            Assert.Equal("", c.ReadText(1, 100).text);
+
+            var time = System.Diagnostics.Stopwatch.StartNew();
+            for (int i = 0; i < 20 && !c.Opened; i++) c.Connect();
+            Assert.True(c.Opened);
+            Assert.True(c.ReadDeviceProfile(1, out d, out p));
+            time.Restart();
+            Assert.False(c.ReadDeviceProfile(4, out d, out p));
+            Assert.InRange(time.ElapsedMilliseconds, 0, 30);
+            Assert.Equal("", p.extractedName);
+            var sd = new ScanedData();
+            c.ReadRegular(4, ref sd, 3);
+            Assert.False(sd.dataOK);
+            c.Disconnect();
+            Assert.False(c.Opened);
         }
 
         #region helpers
@@ -96,6 +307,79 @@ namespace base5.Tests
                 using (Graphics g = Graphics.FromImage(b)) g.CopyFromScreen(form.Location, Point.Empty, form.Size);
                 b.Save(Path.Combine(dir, name + ".png"), ImageFormat.Png);
             }
+        }
+
+        static readonly MouseEventArgs Left = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+
+        // A flash image as PROJECT.MakeCode makes it (see OP): header, then the project text,
+        // name and date piles.
+        static System.Collections.Generic.List<byte> Image(string text, string name, bool protect)
+        {
+            var image = new System.Collections.Generic.List<byte> { 0, 0, 0, 0, 0, (byte)(protect ? 1 : 0), 0, 0 };
+            Pile(image, 'C', Encoding.Default.GetBytes(text));
+            Pile(image, 'N', Encoding.Default.GetBytes(name));
+            Pile(image, 'D', Encoding.ASCII.GetBytes("2024-06-03 14:05:09"));
+            image.Add(0);
+            byte[] length = BitConverter.GetBytes(image.Count);
+            for (int i = 0; i < 4; i++) image[1 + i] = length[i];
+            return image;
+        }
+
+        static void Pile(System.Collections.Generic.List<byte> image, char letter, byte[] bytes)
+        {
+            image.Add((byte)letter);
+            image.AddRange(BitConverter.GetBytes(bytes.Length));
+            image.AddRange(bytes);
+        }
+
+        // Writes the image to the board as the form does, and waits for the scan to report it.
+        static void Program(FormBoard form, int n, System.Collections.Generic.List<byte> image)
+        {
+            PROJECT.Devices[n].flash = image;
+            Assert.True((bool)FormRunner.Call(form, "TryProgramDevice", n));
+            Until(() => PROJECT.Devices[n].scanedData.declaration.FlashProgramLength == (uint)image.Count, 2000);
+        }
+
+        // Clears the boards (block 0 starting with 0xFF), also after the form closed the port,
+        // and waits for the scan to report them empty.
+        static void Clear(FormBoard form, params int[] boards)
+        {
+            for (int i = 0; i < 20 && !form.COM.Opened; i++) form.COM.Connect();
+            foreach (int n in boards)
+            {
+                byte[] block = new byte[1024];
+                block[0] = 0xFF;
+                block[7] = (byte)n;
+                form.COM.WriteFlash1024(block, 0, n);
+                Until(() => !form.COM.activated || PROJECT.Devices[n].scanedData.declaration.FlashProgramLength == 0, 2000);
+            }
+        }
+
+        // Selects one board's row (under Mono selecting a row keeps the others selected).
+        static void Select(FormBoard form, int n)
+        {
+            DataGridView table = Get<DataGridView>(form, "devtable");
+            table.Rows[n].Selected = true;
+            for (int pass = 0; pass < 3 && table.SelectedRows.Count != 1; pass++)
+                foreach (DataGridViewRow row in table.Rows)
+                    if (row.Index != n) row.Selected = false;
+            FormRunner.Pump(30);
+        }
+
+        // A scan cell dragged from one row and dropped on another.
+        static void Drop(FormBoard form, int from, int to)
+        {
+            Set(form, "dragRowSource", "" + from);
+            Set(form, "dragRowDest", to);
+            FormRunner.Call(form, "devtable_DragDrop", null, null);
+        }
+
+        static void Set(object target, string name, object value)
+        {
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            FieldInfo f = target.GetType().GetField(name, all);
+            if (f != null) f.SetValue(target, value);
+            else target.GetType().GetProperty(name, all).SetValue(target, value);
         }
 
         static T Get<T>(object target, string name)
