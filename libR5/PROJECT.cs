@@ -91,10 +91,47 @@ namespace libR5
         public List<TabletSchema> tablets { get; set; } = new List<TabletSchema>();
         public List<SCREEN> screens { get; set; } = new List<SCREEN>();
         public DateTime TimeFromFlash;
-        public SCREEN GetScreenByName(string name) { throw new NotImplementedException(); }
-        public SCREEN GetScreenByName(string name, out bool existed) { throw new NotImplementedException(); }
-        public List<string> GetScreensNamesList() { throw new NotImplementedException(); }
-        public TabletSchema GetTabletSchemaByName(string name) { throw new NotImplementedException(); }
+        /// <summary>
+        /// A working copy of the project's screen of that name, so edits reach the project only
+        /// when the screen is saved; an empty screen of that name (ScreenType.none) when there is
+        /// none.
+        /// </summary>
+        public SCREEN GetScreenByName(string name)
+        {
+            bool existed;
+            SCREEN s = GetScreenByName(name, out existed);
+            if (existed) return new SCREEN(s.TextWithMeta());
+            return s;
+        }
+        /// <summary>
+        /// The project's own screen of that name (the first one), or a new empty one with
+        /// existed false.
+        /// </summary>
+        public SCREEN GetScreenByName(string name, out bool existed)
+        {
+            existed = true;
+            foreach (SCREEN s in screens)
+                if (s.name == name) return s;
+            existed = false;
+            return new SCREEN(ScreenType.none, name);
+        }
+        /// <summary>The names of the project's screens, in their order.</summary>
+        public List<string> GetScreensNamesList()
+        {
+            var names = new List<string>();
+            foreach (SCREEN s in screens) names.Add(s.name);
+            return names;
+        }
+        /// <summary>
+        /// The first tablet design with the name, or a new empty design (Name "") that is not in
+        /// the project when none has it.
+        /// </summary>
+        public TabletSchema GetTabletSchemaByName(string name)
+        {
+            foreach (TabletSchema tablet in tablets)
+                if (tablet.Name == name) return tablet;
+            return new TabletSchema("");
+        }
         public bool MakeCode() { throw new NotImplementedException(); }
 
         /// <summary>
@@ -125,7 +162,24 @@ namespace libR5
                 d.Scenario.syntaxError = error;
             }
         }
-        public void SetElementsReferencesInProfilePortTemplates() { throw new NotImplementedException(); }
+        /// <summary>
+        /// Rebuilds which element each port of each board's profile holds: every template is
+        /// freed, then each port element names itself in the template of its board and port mark.
+        /// So a port an element left loses it and the port it went to gains it.
+        /// </summary>
+        public void SetElementsReferencesInProfilePortTemplates()
+        {
+            foreach (DEVICE d in Devices)
+                foreach (PORTtemplate t in d.Profile.PortTemplates.Values)
+                    t.element = "";
+            foreach (var pair in Elements)
+            {
+                ELEMENT E = pair.Value;
+                if (!E.IsPort || E.Device < 0 || E.Device >= Devices.Length) continue;
+                PORTtemplate t;
+                if (Devices[E.Device].Profile.PortTemplates.TryGetValue(E.portmark, out t)) t.element = pair.Key;
+            }
+        }
 
         /// <summary>
         /// The boards 0..7.

@@ -197,6 +197,7 @@ namespace base5
                         SCREEN p = new SCREEN(l[1]);
                         ToolStripItem smi = tsmi.DropDownItems.Add(p.name);
                         smi.BackColor = Farbs.menuBackcolor;
+                        if (projects[i] != Project.Name) smi.Tag = p;
                         if (projects[i] == Project.Name && CurrentDevice.screenName == p.name) smi.ForeColor = Color.Maroon;
                     }
                 }
@@ -218,7 +219,14 @@ namespace base5
 
         private void loadPanelmenu_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            CurrentScreenAdj = Project.GetScreenByName(e.ClickedItem.Text);
+            // A screen of another project comes from its file and waits to be saved here.
+            if (e.ClickedItem.Tag is SCREEN other)
+            {
+                CurrentScreenAdj = other;
+                requestScreenSave = true;
+            }
+            else
+                CurrentScreenAdj = Project.GetScreenByName(e.ClickedItem.Text);
         }
 
         private void S_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -247,6 +255,7 @@ namespace base5
                 if (item.name == EditBox_screenName.Text)
                 {
                     screens.Remove(item);
+                    StoreCurrentEvent(MessageType.delmember, item.name + " (" + Project.Name + ")");
                     break;
                 }
 
@@ -505,9 +514,7 @@ namespace base5
             switch (action)
             {
                 case 1: // delete
-                    // Clears the tracker at pointedTracker, which is set by a left click and not
-                    // by the right-click that opened this menu.
-                    do4all(M => M.lamps[pointedTracker].TrackElement = "");
+                    do4all(M => M.lamps[clickedLamp].TrackElement = "");
                     break;
             }
 
@@ -551,6 +558,14 @@ namespace base5
             if (requestScreenSave)
             {
                 string pname = EditBox_screenName.Text;
+                // A new name in the box renames the screen, and the boards that show it follow.
+                var renamed = Project.GetScreenByName(CurrentScreenAdj.name, out bool hadOld);
+                if (hadOld && CurrentScreenAdj.name != pname)
+                {
+                    Project.screens.Remove(renamed);
+                    foreach (DEVICE d in PROJECT.Devices) if (d.screenName == CurrentScreenAdj.name) d.screenName = pname;
+                }
+                CurrentScreenAdj.name = pname;
                 // удаляем старый экран с сохраняемым именем
                 var screenSaved = Project.GetScreenByName(pname, out bool existed);
                 if (existed) Project.screens.Remove(screenSaved);
@@ -596,6 +611,7 @@ namespace base5
         private void SelectDmode(ToolStripItem item)
         {
             Dmode = (Design)item.Tag;
+            if (Dmode != (Design)item.Tag) return;
             toolStripMenuItem_Dmode.Width = item.Width;
             toolStripMenuItem_Dmode.Text = item.Text;
             toolStripMenuItem_Dmode.BackColor = item.BackColor;
@@ -654,11 +670,12 @@ namespace base5
         {
             if (e.KeyChar == '\r')
             {
-                // The project file is renamed on disk before Project.Name changes; if the target
-                // exists or the name is empty, File.Move throws and the name stays as it was.
+                // The project file is renamed on disk before Project.Name changes; if the name is
+                // empty or the move fails (the target exists), the name stays as it was.
                 string prevName = Work.FolderPROJECTS + Project.Name + PROJECT.fileExtention_project;
                 string renamedName = Work.FolderPROJECTS + toolStripTextBox_rename.Text + PROJECT.fileExtention_project;
-                File.Move(prevName, renamedName);
+                if (toolStripTextBox_rename.Text == "") { Sound.Error2(); return; }
+                try { File.Move(prevName, renamedName); } catch (IOException) { Sound.Error2(); return; }
                 Project.Name = toolStripTextBox_rename.Text;
                 Sound.Camera();
                 toolStripMenuItem_Pname.HideDropDown();
@@ -767,7 +784,7 @@ namespace base5
             string data = File.ReadAllText(Work.FolderArchiveDeleted + fileName, Encoding.Default);
             // A loaded autosave is stored as a new chronology entry, so it can be returned to like
             // any other state.
-            var ch = new Chron(MessageType.FileLoaded, new ProjectFull(fileName, data), 0, fileName);
+            var ch = new Chron(MessageType.FileLoaded, new ProjectFull(e.ClickedItem.Text, data), 0, fileName);
             StoreChrone(ch);
             ExtractChronology(CurrentChrone);
             Project.Name = e.ClickedItem.Text;
@@ -791,7 +808,6 @@ namespace base5
             ESBox = (DataGridViewTextBoxEditingControl)e.Control;
             ESBox.BackColor = Farbs.editor_backActive;
             ESBox.ContextMenu = new ContextMenu();
-            EPISODE Ep = EpisodeFromDgvRow(dgv_scenario.CurrentCell.RowIndex);
             // KeyPress is added each time an editor is shown; editing controls can be reused, so
             // one control may get the handler several times.
             ESBox.KeyPress += ESBox_KeyPress;
@@ -811,9 +827,8 @@ namespace base5
             }
             else if (PointsTable.CurrentCell.ColumnIndex == PointsTable.Columns["Y"].Index)
             {
-                // In Y, a key is blocked only when the text already holds a decimal separator and
-                // the key is neither a digit, a separator nor backspace.
-                e.Handled = !dig && !pointer && ESBox.Text.Contains(separ) && !backing;
+                // Y accepts digits, backspace, a minus sign and one decimal separator.
+                e.Handled = !dig && !backing && e.KeyChar != '-' && !(pointer && !ESBox.Text.Contains(separ));
             }
         }
     }
