@@ -40,10 +40,14 @@ namespace libR5
         string probeName = "";
         int probeNumber;
 
+        // the boards that answered their last scan
+        readonly bool[] answered = new bool[8];
+
         // waits for the first byte of an answer, in ms, beyond the time the request takes on the
-        // wire: short for the calls of the 20 ms scan, longer for what the user asks for
+        // wire: short for the calls of the 20 ms scan to a board that did not answer last time,
+        // longer for a board that did and for what the user asks for
         const int answerWait = 5;
-        const int commandWait = 50;
+        const int commandWait = 100;
         const int flashWait = 100;
         const int statusWait = 300;
         const int readChunk = 1024;
@@ -138,30 +142,22 @@ namespace libR5
         {
             declaration = new Declaration();
             profile = new PROFILE("");
-            byte[] a = Exchange(port, dev, cmdDeclaration, new byte[0], answerWait, out byte answer);
-            if (a == null || answer != cmdDeclaration || a.Length < 13) return false;
+            byte[] a = Exchange(port, dev, cmdDeclaration, new byte[0], ScanWait(dev), out byte answer);
+            answered[dev & 7] = a != null && answer == cmdDeclaration && a.Length >= 13;
+            if (!answered[dev & 7]) return false;
 
             declaration.Defrosted = Declaration.DeviceIsProgramed(a[0]);
             declaration.ReadProtection = (a[0] & Declaration.statusProtected) != 0;
             declaration.FlashProgramLength = BitConverter.ToUInt32(a, 1);
             declaration.Workload = a[5];
             declaration.Time = RTCC.TextOf7bytes(a, 6);
-            profile.SuccessfullyCreatedFromCode = ReadDescriptor(profile, Encoding.Default.GetString(a, 13, a.Length - 13));
+            profile.SuccessfullyCreatedFromCode = profile.ReadHardwareDescriptor(Encoding.Default.GetString(a, 13, a.Length - 13));
             return true;
         }
 
-        // until the profile reads its descriptor: the name, firmware and date lines
-        static bool ReadDescriptor(PROFILE profile, string text)
+        int ScanWait(int dev)
         {
-            foreach (string raw in text.Split('\n'))
-            {
-                string[] kv = raw.Trim().Split(new[] { ": " }, 2, StringSplitOptions.None);
-                if (kv.Length != 2) continue;
-                if (kv[0] == "name") profile.extractedName = kv[1];
-                if (kv[0] == "firmware") profile.VersionText = kv[1];
-                if (kv[0] == "date") profile.creationDays = (DateTime.Parse(kv[1], System.Globalization.CultureInfo.InvariantCulture) - new DateTime(2000, 1, 1)).TotalDays;
-            }
-            return profile.extractedName != "";
+            return answered[dev & 7] ? commandWait : answerWait;
         }
 
         /// <summary>
@@ -216,7 +212,7 @@ namespace libR5
         public void ReadRegular(int dev, ref ScanedData data, int bytes)
         {
             data.dataOK = false;
-            byte[] a = Exchange(port, dev, cmdRAM, BitConverter.GetBytes((ushort)bytes), answerWait, out byte answer);
+            byte[] a = Exchange(port, dev, cmdRAM, BitConverter.GetBytes((ushort)bytes), ScanWait(dev), out byte answer);
             if (a == null || answer != cmdRAM || a.Length != 4 * bytes) return;
             var values = new List<int>(bytes);
             for (int i = 0; i < bytes; i++) values.Add(BitConverter.ToInt32(a, 4 * i));
@@ -341,7 +337,12 @@ namespace libR5
             while (done < count)
             {
                 int left = deadline - Environment.TickCount;
-                if (left <= 0) return false;
+                if (left <= 0)
+                {
+                    // past the time, what has arrived is still taken (the caller may have been paused)
+                    if (sp.BytesToRead == 0) return false;
+                    left = 1;
+                }
                 sp.ReadTimeout = left;
                 try
                 {

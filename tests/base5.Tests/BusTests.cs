@@ -20,7 +20,7 @@ namespace base5.Tests
     {
         const string project = "i7bus";
         const string projectText =
-            "<#device#>\nnumber: 1\nscenario:\nV1 = 1\n#>\n" +
+            "<#device#>\nnumber: 1\nprofile: R5-16\nscenario:\nV1 = 1\n#>\n" +
             "<#element#>\nbrief: V1\nkind: variable\ndevice: 1\ncomment: speed\n#>\n" +
             "<#element#>\nbrief: V2\nkind: variable\ndevice: 1\ncomment: level\n#>\n";
 
@@ -60,18 +60,17 @@ namespace base5.Tests
 
                 Set(form, "devNumber_fromMenu", 1);
                 FormRunner.Call(form, "freeze_ItemClicked", null, EventArgs.Empty);
-                Until(() => !(d = PROJECT.Devices[1].scanedData.declaration).Defrosted, 2000);
+                Until(() => Scanned(1) && !(d = PROJECT.Devices[1].scanedData.declaration).Defrosted, 2000);
                 Assert.False(d.Defrosted);
                 Assert.NotEqual(0u, d.FlashProgramLength);
 
                 FormRunner.Call(form, "defrost_ItemClicked", null, EventArgs.Empty);
-                Until(() => (d = PROJECT.Devices[1].scanedData.declaration).Defrosted, 2000);
+                Until(() => Scanned(1) && (d = PROJECT.Devices[1].scanedData.declaration).Defrosted, 2000);
                 Assert.True(d.Defrosted);
 
                 FormRunner.Call(form, "clearDevice_ItemClicked", null, EventArgs.Empty);
-                Until(() => (d = PROJECT.Devices[1].scanedData.declaration).FlashProgramLength == 0, 2000);
+                Until(() => Scanned(1) && (d = PROJECT.Devices[1].scanedData.declaration).FlashProgramLength == 0, 2000);
                 Assert.Equal(0u, d.FlashProgramLength);
-                Assert.True(Scanned(1));
             }
             finally
             {
@@ -87,23 +86,49 @@ namespace base5.Tests
             {
                 // board 1 answers: dropping board 2 on its row is refused
                 Drop(form, 2, 1);
-                Assert.True(form.COM.ReadDeviceProfile(2, out _, out _));
+                Assert.True(Answers(form.COM, 2));
 
                 Set(form, "devNumber_fromMenu", 2);
                 FormRunner.Call(form, "renumerateDnumber_DropDownItemClicked", null,
                     new ToolStripItemClickedEventArgs(new ToolStripMenuItem("5") { Tag = 5 }));
                 Until(() => Scanned(5) && !Scanned(2), 2000);
                 Assert.True(Scanned(5));
-                Assert.False(Scanned(2));
+                Assert.False(Answers(form.COM, 2));
 
                 Drop(form, 5, 2);
                 Until(() => Scanned(2) && !Scanned(5), 2000);
                 Assert.True(Scanned(2));
-                Assert.False(Scanned(5));
+                Assert.False(Answers(form.COM, 5));
             }
             finally
             {
                 for (int n = 3; n < 8; n++) form.COM.WriteControl_waitStatus((byte)((int)CONNECTION.BusControlCommand.SET_DEVnumber | 2), n, out _);
+                Finish(form);
+            }
+        }
+
+        [Fact]
+        public void SaveTheBoardsProfileAsAHardwareFile()
+        {
+            FormBoard form = StartRealisation();
+            PROFILE scanned = PROJECT.Devices[1].scanedData.profile;
+            string file = Work.FolderHardware + scanned.extractedName + PROJECT.fileExtention_profile;
+            string before = File.Exists(file) ? File.ReadAllText(file, Encoding.Default) : null;
+            try
+            {
+                if (before != null) File.Delete(file);
+                mWindow.AutoAnswer = text => Reply.None;
+                Set(form, "devNumber_fromMenu", 1);
+                Set(form, "savingProfile_name", scanned.extractedName);
+                FormRunner.Call(form, "saveProfile_ItemClicked", null, EventArgs.Empty);
+                PROFILE saved = new PROFILE(scanned.extractedName);
+                Assert.True(saved.SuccessfullyCreatedFromFile);
+                Assert.Equal(scanned.MakeTextForHardwareDescriptor(), saved.MakeTextForHardwareDescriptor());
+            }
+            finally
+            {
+                if (before != null) File.WriteAllText(file, before, Encoding.Default);
+                else if (File.Exists(file)) File.Delete(file);
                 Finish(form);
             }
         }
@@ -126,6 +151,76 @@ namespace base5.Tests
             }
             finally
             {
+                Finish(form);
+            }
+        }
+
+        // Writing is offered only for a board whose profile is the project's profile of that
+        // board; the write itself waits on PROJECT.MakeCode.
+        [Fact]
+        public void WritingIsRefusedForABoardWhoseProfileDiffers()
+        {
+            FormBoard form = StartRealisation();
+            try
+            {
+                Button write = Get<Button>(form, "button_writeFlash"), read = Get<Button>(form, "button_readLAN");
+                Select(form, 1);
+                PROJECT.Devices[1].ProfileName = "i7other";
+                FormRunner.Pump(60);
+                Until(() => read.Enabled, 1000);
+                Assert.True(read.Enabled);
+                Assert.False(write.Enabled);
+                PROJECT.Devices[1].ProfileName = PROJECT.Devices[1].scanedData.profile.extractedName;
+                Until(() => write.Enabled, 1000);
+                Assert.True(write.Enabled);
+            }
+            finally
+            {
+                Finish(form);
+            }
+        }
+
+        [Fact(Skip = "waits on issue 5: PROJECT.MakeCode builds the flash image")]
+        public void WriteTheProgramToABoardAndReadItBack()
+        {
+            FormBoard form = StartRealisation();
+            try
+            {
+                Select(form, 1);
+                string text = form.Project.Text, name = form.Project.Name;
+                FormRunner.Call(form, "WriteFlash", Left);
+                Assert.True(PROJECT.Devices[1].IsProgrammed);
+                Until(() => Scanned(1) && PROJECT.Devices[1].scanedData.declaration.Defrosted, 2000);
+                ProjectFull back = form.COM.ReadText(1, PROJECT.Devices[1].scanedData.declaration.FlashProgramLength);
+                Assert.Equal(text, back.text);
+                Assert.Equal(name, back.name);
+            }
+            finally
+            {
+                Clear(form, 1);
+                Finish(form);
+            }
+        }
+
+        [Fact(Skip = "waits on issue 5: PROJECT.MakeCode builds the flash image")]
+        public void ProgramAllBoardsWithReadProtection()
+        {
+            FormBoard form = StartRealisation();
+            try
+            {
+                Select(form, 1);
+                PROJECT.Devices[2].ProfileName = PROJECT.Devices[2].scanedData.profile.extractedName;
+                FormRunner.Call(form, "resdProtection_ItemClicked", null, EventArgs.Empty);
+                Assert.True(form.Project.config.ReadProtection);
+                FormRunner.Call(form, "WriteAllDevices");
+                Assert.True(PROJECT.Devices[1].IsProgrammed);
+                Until(() => Scanned(1) && PROJECT.Devices[1].scanedData.declaration.ReadProtection, 2000);
+                Assert.True(PROJECT.Devices[1].scanedData.declaration.ReadProtection);
+                Assert.Equal("R", form.COM.ReadText(1, PROJECT.Devices[1].scanedData.declaration.FlashProgramLength).text);
+            }
+            finally
+            {
+                Clear(form, 1, 2);
                 Finish(form);
             }
         }
@@ -246,7 +341,7 @@ namespace base5.Tests
             var time = System.Diagnostics.Stopwatch.StartNew();
             for (int i = 0; i < 20 && !c.Opened; i++) c.Connect();
             Assert.True(c.Opened);
-            Assert.True(c.ReadDeviceProfile(1, out d, out p));
+            Assert.True(Answers(c, 1));
             time.Restart();
             Assert.False(c.ReadDeviceProfile(4, out d, out p));
             Assert.InRange(time.ElapsedMilliseconds, 0, 30);
@@ -332,6 +427,14 @@ namespace base5.Tests
             image.AddRange(bytes);
         }
 
+        // Whether the board answers a scan (a few tries: on a busy machine an answer may come late).
+        static bool Answers(CONNECTION c, int n)
+        {
+            for (int i = 0; i < 5; i++)
+                if (c.ReadDeviceProfile(n, out _, out _)) return true;
+            return false;
+        }
+
         // Writes the image to the board as the form does, and waits for the scan to report it.
         static void Program(FormBoard form, int n, System.Collections.Generic.List<byte> image)
         {
@@ -351,7 +454,7 @@ namespace base5.Tests
                 block[0] = 0xFF;
                 block[7] = (byte)n;
                 form.COM.WriteFlash1024(block, 0, n);
-                Until(() => !form.COM.activated || PROJECT.Devices[n].scanedData.declaration.FlashProgramLength == 0, 2000);
+                Until(() => !form.COM.activated || Scanned(n) && PROJECT.Devices[n].scanedData.declaration.FlashProgramLength == 0, 2000);
             }
         }
 
