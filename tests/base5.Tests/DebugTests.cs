@@ -606,8 +606,7 @@ namespace base5.Tests
             Assert.False(PROJECT.Elements["V2"].W.Holds(0));
         }
 
-        // passes with the pile reader of issue 7 (OP.GetBytePileByLetter, OP.ExtractProjectNameAndDate)
-        [Fact(Skip = "waits on issue 7: OP.GetBytePileByLetter, OP.ExtractProjectNameAndDate")]
+        [Fact]
         public void FlashImageHoldsProgramProjectNameDateAndProtection()
         {
             var p = new PROJECT("<#config#>\nreadProtection: 1\n#>\n<#device#>\nnumber: 3\nscenario:\nV1 : K1\n#>\n" + Element("V1", 3) + Element("K1", -1, "constant", "Kvalue: 25\n"));
