@@ -1,14 +1,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
 using System.IO;
-using System.IO.Ports;
 using System.Media;
 using System.Threading;
-using System.Windows.Forms;
-using USBconsole;
 
 namespace libR5
 {

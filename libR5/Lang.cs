@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
-using System.IO.Ports;
 using System.Text;
-using System.Windows.Forms;
-using USBconsole;
 
 namespace libR5
 {

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using System.IO.Ports;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using USBconsole;
 
 namespace libR5
 {

@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Text;
-using System.Globalization;
 using System.IO;
-using System.IO.Ports;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using USBconsole;
