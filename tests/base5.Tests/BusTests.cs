@@ -180,7 +180,7 @@ namespace base5.Tests
             }
         }
 
-        [Fact(Skip = "waits on issue 5: PROJECT.MakeCode builds the flash image")]
+        [Fact]
         public void WriteTheProgramToABoardAndReadItBack()
         {
             FormBoard form = StartRealisation();
@@ -202,7 +202,7 @@ namespace base5.Tests
             }
         }
 
-        [Fact(Skip = "waits on issue 5: PROJECT.MakeCode builds the flash image")]
+        [Fact]
         public void ProgramAllBoardsWithReadProtection()
         {
             FormBoard form = StartRealisation();
