@@ -358,6 +358,7 @@ namespace base5.Tests
         // does; returns once boards 1 and 2 have been scanned.
         static FormBoard StartRealisation()
         {
+            Work.createWorkDirectoriesIfNecessary();
             File.WriteAllText(Work.FolderPROJECTS + project + PROJECT.fileExtention_project, projectText, Encoding.Default);
             OP.writeParametersListToGeneralConfigFile(new[] { project, "1" }, "project:");
             FormBoard form = FormRunner.Start();
