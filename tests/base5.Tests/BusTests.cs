@@ -301,6 +301,10 @@ namespace base5.Tests
                 int first = live.data[PROJECT.Devices[1].RAM["W8"].index];
                 Until(() => live.data[PROJECT.Devices[1].RAM["W8"].index] != first, 2000);
                 Assert.NotEqual(first, live.data[PROJECT.Devices[1].RAM["W8"].index]);
+                // and the element's value shown in its row follows
+                int shown = PROJECT.Devices[1].RAM["W8"].A;
+                Until(() => PROJECT.Devices[1].RAM["W8"].A != shown, 2000);
+                Assert.NotEqual(shown, PROJECT.Devices[1].RAM["W8"].A);
 
                 FormRunner.Call(form, "toolStripButton_observe_Click", null, EventArgs.Empty);
                 Assert.False(form.ObservationMode);
