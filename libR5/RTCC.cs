@@ -1,10 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 using System.Globalization;
-using System.IO.Ports;
-using System.Windows.Forms;
-using USBconsole;
 
 namespace libR5
 {
@@ -41,6 +36,15 @@ namespace libR5
                 (byte)t.Month,
                 (byte)(t.Year % 100)
             };
+        }
+
+        /// <summary>
+        /// A board's clock, 7 bytes in the order above from offset at, as text: "14:05:09 03.06.24".
+        /// </summary>
+        public static string TextOf7bytes(byte[] t, int at)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "{0:00}:{1:00}:{2:00} {3:00}.{4:00}.{5:00}",
+                t[at + 2], t[at + 1], t[at], t[at + 4], t[at + 5], t[at + 6]);
         }
 
         /// <summary>

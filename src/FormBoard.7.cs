@@ -159,7 +159,7 @@ namespace base5
             {
                 if (devtable.SelectedRows.Count == 0) return;
                 int dev = SelectedDeviceIndex;
-                if (COM.WriteControl(CONNECTION.BusControlCommand.run, dev, out byte _) == CONNECTION.Confirmation.ok) Sound.Ok();
+                if (COM.WriteControl(CONNECTION.BusControlCommand.run, dev, out byte _) == CONNECTION.Confirmation.ANSWER) Sound.Ok();
             }
             else
             {
@@ -751,6 +751,9 @@ namespace base5
             // Selecting the target row runs the selection handler, which refreshes the view for
             // that board.
             devtable.Rows[devB0].Selected = true;
+            // The grid is refilled also when the target row was selected already.
+            FillEpisodesTwoTables();
+            StoreCurrentEvent(MessageType.change, devA0 + " <-> " + devB0);
             Sound.Ok();
         }
     }

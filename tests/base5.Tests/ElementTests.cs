@@ -10,7 +10,6 @@ namespace base5.Tests
 {
     // The element jobs: add of the chosen kind, delete, comment and unit, change of kind, move to
     // another board, the table views, a constant's value and limits.
-    [Collection("FormBoard")]
     public class ElementTests
     {
         static void ChooseKind(FormBoard form, string kind)
@@ -53,7 +52,7 @@ namespace base5.Tests
             }
         }
 
-        [Fact(Skip = "waits on issue 6: PROJECT.SetElementsReferencesInProfilePortTemplates")]
+        [Fact]
         public void DeleteSelectedElements()
         {
             FormBoard form = StartWith("i3del", SampleText);
@@ -114,7 +113,7 @@ namespace base5.Tests
             }
         }
 
-        [Fact(Skip = "waits on issue 4 (SCENARIO.ReplaceMembersNominals) and issue 6 (SetElementsReferencesInProfilePortTemplates)")]
+        [Fact]
         public void ChangeKindRenamesTheReferencesInEveryScenario()
         {
             FormBoard form = StartWith("i3kind", SampleText);
@@ -133,7 +132,7 @@ namespace base5.Tests
             }
         }
 
-        [Fact(Skip = "waits on issue 6: PROJECT.SetElementsReferencesInProfilePortTemplates")]
+        [Fact]
         public void MoveSelectedElementsToAnotherBoard()
         {
             FormBoard form = StartWith("i3move", SampleText);
