@@ -31,11 +31,8 @@ namespace libR5
             MENUitem M = null;
             foreach (string line in text.Split('\n'))
             {
-                int colon = line.IndexOf(':');
-                if (colon < 0) continue;
-                string key = line.Substring(0, colon);
-                string value = line.Substring(colon + 1).TrimEnd('\r');
-                if (value.StartsWith(" ")) value = value.Substring(1);
+                string key, value;
+                if (!Syntax.SplitKeyValue(line, out key, out value)) continue;
                 switch (key)
                 {
                     case keyName: name = value; break;

@@ -105,5 +105,20 @@ namespace libR5
                 if (!char.IsLetterOrDigit(c)) return false;
             return true;
         }
+
+        /// <summary>
+        /// A "key: value" line of the screen and tablet texts: false without a colon; the value
+        /// loses one leading space and a line-end \r.
+        /// </summary>
+        public static bool SplitKeyValue(string line, out string key, out string value)
+        {
+            key = value = null;
+            int colon = line.IndexOf(':');
+            if (colon < 0) return false;
+            key = line.Substring(0, colon);
+            value = line.Substring(colon + 1).TrimEnd('\r');
+            if (value.StartsWith(" ")) value = value.Substring(1);
+            return true;
+        }
     }
 }

@@ -29,11 +29,8 @@ namespace USBconsole
             USBpage page = null;
             foreach (string line in text.Split('\n'))
             {
-                int colon = line.IndexOf(':');
-                if (colon < 0) continue;
-                string key = line.Substring(0, colon);
-                string value = line.Substring(colon + 1).TrimEnd('\r');
-                if (value.StartsWith(" ")) value = value.Substring(1);
+                string key, value;
+                if (!libR5.Syntax.SplitKeyValue(line, out key, out value)) continue;
                 int n;
                 bool number = int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out n);
 
