@@ -147,7 +147,7 @@ namespace base5
 			this.button_typeVK = new System.Windows.Forms.Button();
 			this.button_deleteElement = new System.Windows.Forms.Button();
 			this.button_addElement = new System.Windows.Forms.Button();
-			this.windowElements = new System.Windows.Forms.DataGridView();
+			this.windowElements = new SortCompareGrid();
 			this.icon = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.devnum = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.brief = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -32,6 +32,7 @@ namespace base5
         private Dictionary<Control, string> tips = new Dictionary<Control, string>();             // текущие подсказки - при переключении устройства должны меняться
         private Dictionary<ToolStripItem, string> tipsB = new Dictionary<ToolStripItem, string>();               // ToolStripItem не является наследником Control, поэтому для него свои списки
         public int SelectedDeviceIndex = 0;             // выбранноое в чистом проекте устройство. номер от нуля до 6
+        int startDevice = 0;                            // the board saved in the config, selected when the window loads
         List<DGVtip> TipsDGV = new List<DGVtip>();
 
         #region EQUAL rows in SCENARIO and ELEMENTS
@@ -579,7 +580,7 @@ namespace base5
                 if (projectsNamesList.Contains(section))
                 {
                     LoadProjectFromDirectory(section);
-                    devtable.Rows[devNum].Selected = true;
+                    startDevice = devNum;
                 }
                 else
                 {

@@ -132,6 +132,8 @@ namespace base5
         private void FormBuilder_Load(object sender, EventArgs e)
         {
             timer_status.Start();
+            // Showing the window resets the device table's selection, so the saved board is selected here.
+            devtable.Rows[startDevice].Selected = true;
         }
 
         /// <summary>

@@ -107,7 +107,7 @@ namespace base5 {
         private ToolStripProgressBar toolStripProgressBar2;
         private ToolStripButton toolStripButton_sensors;
         private ToolStripButton toolStripButton_connect;
-        public DataGridView windowElements;
+        public SortCompareGrid windowElements;
         private ImageList imageList_sound;
         /// <summary>
         /// Written as System.Windows.Forms.Timer because the file also imports System.Threading,

@@ -159,8 +159,13 @@ namespace base5.Tests
         {
             FormBoard form = StartWith("i3view", SampleText);
             var grid = Get<DataGridView>(form, "windowElements");
+            Func<string> order = () => string.Join(",", grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Tag));
             try
             {
+                // sorted by kind (the icon column) when filled, by board after a click on the "dev" header
+                Assert.Equal("K1,R1,V1", order());
+                Invoke(grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(grid.Columns["devnum"].Index, -1, 5, 5, Click(MouseButtons.Left)));
+                Assert.Equal("V1", order().Substring(0, 2));
                 Invoke(form, "windowElements_CellMouseDown", grid,
                     new DataGridViewCellMouseEventArgs(grid.Columns["comment"].Index, -1, 0, 0, Click(MouseButtons.Right)));
                 var menu = Get<ContextMenuStrip>(form, "ETableMenu");

@@ -32,7 +32,7 @@ namespace base5.Tests
         }
 
         // In creation mode only boards with a profile are shown, so the saved board has the shipped one.
-        [Fact(Skip = "the saved board is selected in devtable but the start ends on board 0: open")]
+        [Fact]
         public void StartReopensTheSavedBoard()
         {
             string text = SampleText.Replace("number: 0\n", "number: 0\nprofile: R5-16\n").Replace("number: 2\n", "number: 2\nprofile: R5-16\n");
