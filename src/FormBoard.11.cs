@@ -147,7 +147,7 @@ namespace base5
 			this.button_typeVK = new System.Windows.Forms.Button();
 			this.button_deleteElement = new System.Windows.Forms.Button();
 			this.button_addElement = new System.Windows.Forms.Button();
-			this.windowElements = new SortCompareGrid();
+			this.windowElements = new MonoDataGridView();
 			this.icon = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.devnum = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.brief = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -157,7 +157,7 @@ namespace base5
 			this.past = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.value = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.port = new System.Windows.Forms.DataGridViewTextBoxColumn();
-			this.devtable = new System.Windows.Forms.DataGridView();
+			this.devtable = new MonoDataGridView();
 			this.pnumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.pdevice = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.pflash = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -107,7 +107,7 @@ namespace base5 {
         private ToolStripProgressBar toolStripProgressBar2;
         private ToolStripButton toolStripButton_sensors;
         private ToolStripButton toolStripButton_connect;
-        public SortCompareGrid windowElements;
+        public MonoDataGridView windowElements;
         private ImageList imageList_sound;
         /// <summary>
         /// Written as System.Windows.Forms.Timer because the file also imports System.Threading,
@@ -185,7 +185,7 @@ namespace base5 {
         private ImageList imageList_auxMenuItems;
         private ImageList imageList_ports;
         private ImageList imageList_numbers;
-        private DataGridView devtable;
+        private MonoDataGridView devtable;
         private ImageList imageList_connect;
         private System.Windows.Forms.Timer timer_scan;
         private ImageList imageList_frost;
