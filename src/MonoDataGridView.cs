@@ -33,8 +33,9 @@ namespace base5
 
         protected override void SetSelectedRowCore(int rowIndex, bool selected)
         {
-            var others = SelectedRows.Cast<DataGridViewRow>().Where(r => r.Index != rowIndex).ToList();
-            if (!selected || MultiSelect || selecting || others.Count == 0)
+            var others = !selected || MultiSelect || selecting ? null
+                : SelectedRows.Cast<DataGridViewRow>().Where(r => r.Index != rowIndex).ToList();
+            if (others == null || others.Count == 0)
             {
                 base.SetSelectedRowCore(rowIndex, selected);
                 return;
