@@ -334,16 +334,16 @@ namespace base5 {
             get { return editBox_Formula.BackColor == Farbs.editor_textChanged; }
         }
         /// <summary>
-        /// edpos reads CurrentCell before the null check on the next line. Because of that, the
-        /// empty-text branch is reached only if CurrentCell was not null in the first place.
+        /// Under Mono a mouse-down on another row raises SelectionChanged while no row is selected;
+        /// the episode is taken at the next one, which selects the clicked row.
         /// </summary>
         private void ExtractCurrentEpisodeToEditorWindows() {
+            if (dgv_scenario.SelectedRows.Count == 0) return;
             dontHandleTextChange = true;
-            int edpos = dgv_scenario.CurrentCell.RowIndex;
             if (dgv_scenario.CurrentCell == null)
                 editBox_Formula.Text = "";
             else {
-                EPISODE epi = EpisodeFromDgvRow(edpos);
+                EPISODE epi = EpisodeFromDgvRow(dgv_scenario.CurrentCell.RowIndex);
                 if (epi.IsComment) {
                     editBox_Formula.ForeColor = Farbs.episode_CommentFore;
                     editBox_Formula.Font = fontComments;
@@ -357,7 +357,7 @@ namespace base5 {
             // The edited position is taken from the first selected row, not from the current cell.
             // The Wmode setter makes the two match before calling this method.
             editedEpisodePosition = dgv_scenario.SelectedRows[0].Index;
-            label_editEpisodeNumber.Text = edpos.ToString("D4");
+            label_editEpisodeNumber.Text = editedEpisodePosition.ToString("D4");
         }
         /// <summary>
         /// While the text is set, text-change handling is suppressed so the episode is not marked

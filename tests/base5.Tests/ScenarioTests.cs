@@ -158,6 +158,21 @@ namespace base5.Tests
         }
 
         [Fact]
+        public void ARowClickWhileEditingOpensThatRow()
+        {
+            using (var b = new Board("V1 : 1\nV2 : 2\n"))
+            {
+                int formula = b.Grid.Columns["formula"].Index;
+                b.Select(b.Grid, 0);
+                b.Call("dgv_scenario_CellDoubleClick", b.Grid, new DataGridViewCellEventArgs(formula, 0));
+                // under Mono the press deselects the old row, with none selected, before the new one
+                Rectangle cell = b.Grid.GetCellDisplayRectangle(formula, 1, false);
+                ProjectTestKit.Invoke(b.Grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
+                Assert.Equal(b.Episodes[1].Text, FormRunner.Field<RichTextBox>(b.form, "editBox_Formula").Text);
+            }
+        }
+
+        [Fact]
         public void EditFormulaInEditor()
         {
             using (var b = new Board("0\nV2 : 1\n"))
