@@ -463,6 +463,8 @@ namespace base5
 
         private void devtable_SelectionChanged(object sender, EventArgs e)
         {
+            // Disposing the form clears this table's selection after the scenario grids are gone.
+            if (Disposing) return;
             // Keeps exactly one row selected, because the code below always reads SelectedRows[0].
             // When none or several rows are selected, row 0 is forced.
             if (devtable.SelectedRows.Count != 1) devtable.Rows[0].Selected = true;

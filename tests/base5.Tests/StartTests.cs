@@ -40,5 +40,15 @@ namespace base5.Tests
             Assert.Equal(8, PROJECT.Devices.Length);
             Assert.Contains("project: project", File.ReadAllText(config));
         }
+
+        [Fact]
+        public void ClosingTheWindowDisposesItWithoutError()
+        {
+            FormBoard form = ProjectTestKit.StartWith("i15close", ProjectTestKit.SampleText);
+            // an error while the grids are disposed stops the disposing
+            form.Close();
+            ProjectTestKit.DeleteProjects("i15close");
+            Assert.True(form.IsDisposed);
+        }
     }
 }
