@@ -23,6 +23,7 @@ namespace base5
             this.asmnum.Frozen = true;
             this.asmnum.HeaderText = "asm";
             this.asmnum.Name = "asmnum";
+            this.asmnum.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.asmnum.Visible = false;
             this.asmnum.Width = 35;
 
@@ -770,6 +771,7 @@ namespace base5
             this.asmnum2.Frozen = true;
 			this.asmnum2.HeaderText = "asm";
 			this.asmnum2.Name = "asmnum2";
+			this.asmnum2.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 			this.asmnum2.Visible = false;
 			this.asmnum2.Width = 35;
 

@@ -189,6 +189,29 @@ namespace base5.Tests
         }
 
         [Fact]
+        public void AClickOnTheAsmHeaderKeepsTheRowOrder()
+        {
+            FormBoard form = Open();
+            try
+            {
+                var grid = Grid(form);
+                Func<object[]> order = () => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Tag).ToArray();
+                object[] before = order();
+                var header = grid.GetCellDisplayRectangle(grid.Columns["asmnum"].Index, -1, false);
+                // a click's down, up and click; Mono sorts on the click
+                var at = new MouseEventArgs(MouseButtons.Left, 1, header.X + 5, header.Y + 5, 0);
+                Invoke(grid, "OnMouseDown", at);
+                Invoke(grid, "OnMouseUp", at);
+                Invoke(grid, "OnMouseClick", at);
+                Assert.Equal(before, order());
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
         public void StepOneOperation()
         {
             FormBoard form = Open();
