@@ -590,8 +590,10 @@ namespace base5
             #endregion
 
             #region START MODE
-            // The editor starts in design mode once the project is loaded.
+            // The editor starts in design mode once the project is loaded; the mode change resets
+            // the filters, so the loaded project's, kept from the last exit, are put back.
             SelectDmode(toolStripMenuItem_design);
+            for (int i = 0; i < Chron.filters.Count; i++) Chron.filters[i].state = CurrentChrone.filterStates[i];
             #endregion
 
             COMactivation = false;          // * COM window *

@@ -92,6 +92,26 @@ namespace base5.Tests
         }
 
         [Fact]
+        public void AFilterIsKeptOverARestart()
+        {
+            FormBoard form = StartWith("i15filter", SampleText);
+            Func<ToolStripButton_Filter> used = () => Get<ToolStripButton_Filter>(form, "toolStripButton_filterUsed");
+            used().state = FilterState.Positive;
+            form.Close();
+            form = StartWith("i15filter", SampleText);
+            try
+            {
+                Assert.Equal(FilterState.Positive, used().state);
+            }
+            finally
+            {
+                used().state = FilterState.No;
+                Finish(form);
+                DeleteProjects("i15filter");
+            }
+        }
+
+        [Fact]
         public void LanguageFromTheShippedFile()
         {
             string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "language", "russian" + Lang.languageExtention);
