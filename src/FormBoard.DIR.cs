@@ -255,6 +255,7 @@ namespace base5
                 if (item.name == EditBox_screenName.Text)
                 {
                     screens.Remove(item);
+                    foreach (DEVICE d in PROJECT.Devices) if (d.screenName == item.name) d.screenName = "";
                     StoreCurrentEvent(MessageType.delmember, item.name + " (" + Project.Name + ")");
                     break;
                 }

@@ -230,15 +230,23 @@ namespace base5.Tests
         }
 
         [Fact]
-        public void DeleteAScreen_AsksForSaving()
+        public void DeleteAScreen_AsksForSavingAndLeavesNoBoardOnIt()
         {
             form.Project.screens.Add(new SCREEN(ScreenType.single, "gone"));
             form.Project.screens.Add(new SCREEN(ScreenType.single, "kept"));
+            PROJECT.Devices[1].screenName = "gone";
             Call("loadPanelmenu_DropDownItemClicked", null, Clicked("gone"));
             form.RequestSave = false;
-            Call("deleteScreen_ItemClicked", null, EventArgs.Empty);
+            // a right click on the name, then the last entry of the menu shown (found among Mono's tool strips)
+            EditBox box = Get<EditBox>("EditBox_screenName");
+            ProjectTestKit.Invoke(box, "OnMouseDown", Mouse(MouseButtons.Right));
+            var strips = (List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var menu = strips.ConvertAll(w => w.Target as ContextMenuStrip).FindLast(m => m != null && m.Visible);
+            menu.Items[menu.Items.Count - 1].PerformClick();
+            menu.Close();
             Assert.Equal(new List<string> { "kept" }, form.Project.GetScreensNamesList());
             Assert.Equal("kept", Screen.name);
+            Assert.Equal("", PROJECT.Devices[1].screenName);
             Assert.True(form.RequestSave);
         }
 
