@@ -126,10 +126,13 @@ namespace base5.Tests
                 var language = Get<ToolStripMenuItem>(form, "ToolStripMenuItem_language");
                 ToolStripItem russian = language.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "russian");
                 Assert.NotNull(russian.Image);
-                Invoke(form, "lang_ItemClicked", language, new ToolStripItemClickedEventArgs(russian));
+                russian.PerformClick();
                 Assert.Equal("создать новый", Get<ToolStripMenuItem>(form, "ToolStripMenuItem_newProject").Text);
                 Assert.Equal("russian", OP.getParameterFromGeneralConfigFile("language:"));
                 Assert.NotNull(Lang.countryFLAG);
+                // the shipped English file, with its blank flag, leads back
+                language.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "english").PerformClick();
+                Assert.Equal("create new", Get<ToolStripMenuItem>(form, "ToolStripMenuItem_newProject").Text);
             }
             finally
             {
