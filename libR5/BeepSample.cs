@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.IO;
 using System.Media;
 using System.Threading;
@@ -10,21 +9,15 @@ namespace libR5
     /// <summary>
     /// Short tones made in memory as PCM WAV and played one after another on a background thread,
     /// so the caller never waits and consecutive beeps keep their order. Silent while
-    /// Common.soundON is off, when the machine has no audio device, and after the first playback
-    /// failure; nothing here throws to the caller.
+    /// Common.soundON is off and when the machine has no audio device; nothing here throws to
+    /// the caller.
     /// </summary>
     public static class BeepSample
     {
         private const int sampleRate = 44100;
-        // Tones asked for while more than this is still waiting are dropped, so a caller that
-        // beeps faster than the sound plays cannot pile up a backlog.
-        private const int maximumQueuedMs = 2000;
 
-        private static readonly BlockingCollection<KeyValuePair<byte[], int>> queue = new BlockingCollection<KeyValuePair<byte[], int>>();
-        private static readonly object sync = new object();
+        private static readonly BlockingCollection<byte[]> queue = new BlockingCollection<byte[]>();
         private static Thread player;
-        private static int queuedMs;
-        private static bool failed;
         private static readonly bool audioPresent = AudioDevicePresent();
 
         /// <summary>A sine tone of the given frequency (Hz) and duration (ms).</summary>
@@ -61,52 +54,38 @@ namespace libR5
         /// <summary>Queues the parts, joined, as one sound.</summary>
         internal static void Play(params short[][] parts)
         {
-            try
-            {
-                if (!Common.soundON || !audioPresent || failed) return;
-                int count = 0;
-                foreach (short[] p in parts) count += p.Length;
-                int ms = count * 1000 / sampleRate;
-                lock (sync)
+            if (!Common.soundON || !audioPresent) return;
+            lock (queue)
+                if (player == null)
                 {
-                    if (queuedMs + ms > maximumQueuedMs) return;
-                    queuedMs += ms;
-                    if (player == null)
-                    {
-                        player = new Thread(PlayQueue) { IsBackground = true, Name = "BeepSample" };
-                        player.Start();
-                    }
+                    player = new Thread(PlayQueue) { IsBackground = true, Name = "BeepSample" };
+                    player.Start();
                 }
-                queue.Add(new KeyValuePair<byte[], int>(Wave(parts, count), ms));
-            }
-            catch
-            {
-                failed = true;
-            }
+            queue.Add(Wave(parts));
         }
 
         private static void PlayQueue()
         {
-            foreach (KeyValuePair<byte[], int> sound in queue.GetConsumingEnumerable())
+            foreach (byte[] sound in queue.GetConsumingEnumerable())
             {
                 try
                 {
-                    if (!failed)
-                        using (MemoryStream ms = new MemoryStream(sound.Key))
-                        using (SoundPlayer sp = new SoundPlayer(ms))
-                            sp.PlaySync();
+                    using (MemoryStream ms = new MemoryStream(sound))
+                    using (SoundPlayer sp = new SoundPlayer(ms))
+                        sp.PlaySync();
                 }
                 catch
                 {
-                    failed = true;
+                    // a sound that cannot play is skipped; an exception here would end the program
                 }
-                lock (sync) queuedMs -= sound.Value;
             }
         }
 
         // 16-bit mono PCM in a RIFF/WAVE container.
-        private static byte[] Wave(short[][] parts, int count)
+        private static byte[] Wave(short[][] parts)
         {
+            int count = 0;
+            foreach (short[] p in parts) count += p.Length;
             int dataBytes = count * 2;
             using (MemoryStream ms = new MemoryStream(44 + dataBytes))
             using (BinaryWriter w = new BinaryWriter(ms))
@@ -131,6 +110,7 @@ namespace libR5
         }
 
         // Windows always has a sound output; elsewhere a sound card shows up as /dev/snd or /dev/dsp.
+        // Without one, Mono's SoundPlayer.PlaySync never returns and keeps a core busy.
         private static bool AudioDevicePresent()
         {
             if (Environment.OSVersion.Platform == PlatformID.Win32NT) return true;

@@ -88,7 +88,7 @@ namespace libR5
                         break;
                     }
             }
-            text = Unescape(body);
+            text = Syntax.Unescape(body);
             Parse();
         }
 
@@ -111,7 +111,7 @@ namespace libR5
         {
             get
             {
-                string body = Escape(text);
+                string body = Syntax.Escape(text);
                 if (!isComment && pass == PassType.NOT_SET && (text.Length == 0 || text[0] != headerBegin)) return body;
                 return headerBegin + (isComment ? commentCode : "") + passCodes[pass] + headerEnd + body;
             }
@@ -598,28 +598,5 @@ namespace libR5
             if (!errors.Contains(message)) errors.Add(message);
         }
         #endregion
-
-        private static string Escape(string s)
-        {
-            return s.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", "\\r");
-        }
-
-        private static string Unescape(string s)
-        {
-            var sb = new StringBuilder();
-            for (int i = 0; i < s.Length; i++)
-            {
-                char c = s[i];
-                if (c == '\\' && i + 1 < s.Length)
-                {
-                    char n = s[i + 1];
-                    if (n == 'n') { sb.Append('\n'); i++; continue; }
-                    if (n == 'r') { sb.Append('\r'); i++; continue; }
-                    if (n == '\\') { sb.Append('\\'); i++; continue; }
-                }
-                sb.Append(c);
-            }
-            return sb.ToString();
-        }
     }
 }

@@ -12,7 +12,8 @@ namespace libR5
     ///     flag: (the country flag, an image file in base64)
     ///     source text = translated text
     /// Empty lines and lines starting with '#' are skipped. In the texts "\n" stands for a line
-    /// break and "\\" for a backslash. The name of the language is the file name.
+    /// break, "\r" for a carriage return and "\\" for a backslash (Syntax.Unescape). The name of
+    /// the language is the file name.
     /// A text with no translation is shown as it is.
     /// </summary>
     public static class Lang
@@ -92,7 +93,7 @@ namespace libR5
                     }
                     int s = line.IndexOf(separator, StringComparison.Ordinal);
                     if (s <= 0) continue;
-                    entries[Unescape(line.Substring(0, s))] = Unescape(line.Substring(s + separator.Length));
+                    entries[Syntax.Unescape(line.Substring(0, s))] = Syntax.Unescape(line.Substring(s + separator.Length));
                 }
             }
         }
@@ -115,21 +116,6 @@ namespace libR5
             {
                 return null;
             }
-        }
-
-        static string Unescape(string text)
-        {
-            var sb = new StringBuilder();
-            for (int i = 0; i < text.Length; i++)
-            {
-                if (text[i] == '\\' && i + 1 < text.Length)
-                {
-                    i++;
-                    sb.Append(text[i] == 'n' ? '\n' : text[i]);
-                }
-                else sb.Append(text[i]);
-            }
-            return sb.ToString();
         }
     }
 }

@@ -34,7 +34,7 @@ namespace libR5
             {
                 if (line == header) return "";
                 if (line.StartsWith(header + " ", StringComparison.Ordinal))
-                    return Unescape(line.Substring(header.Length + 1));
+                    return Syntax.Unescape(line.Substring(header.Length + 1));
             }
             return "";
         }
@@ -47,7 +47,7 @@ namespace libR5
             string path = GeneralConfigPath;
             var lines = new List<string>();
             if (File.Exists(path)) lines.AddRange(File.ReadAllLines(path, Encoding.UTF8));
-            string entry = header + " " + Escape(value);
+            string entry = header + " " + Syntax.Escape(value);
             bool written = false;
             for (int i = 0; i < lines.Count; i++)
             {
@@ -104,30 +104,6 @@ namespace libR5
         static string[] SplitList(string value)
         {
             return value.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
-        }
-
-        static string Escape(string value)
-        {
-            return value.Replace("\\", "\\\\").Replace("\r", "\\r").Replace("\n", "\\n");
-        }
-
-        static string Unescape(string text)
-        {
-            var sb = new StringBuilder();
-            for (int i = 0; i < text.Length; i++)
-            {
-                char c = text[i];
-                if (c == '\\' && i + 1 < text.Length)
-                {
-                    i++;
-                    char n = text[i];
-                    if (n == 'n') sb.Append('\n');
-                    else if (n == 'r') sb.Append('\r');
-                    else sb.Append(n);
-                }
-                else sb.Append(c);
-            }
-            return sb.ToString();
         }
         #endregion
 
@@ -200,18 +176,7 @@ namespace libR5
             return stem + n;
         }
 
-        // A board's flash image (PROJECT.MakeCode builds it, CONNECTION writes it and reads it back):
-        //     byte 0     0 = a program is there (0xFF = cleared board)
-        //     bytes 1-4  the image's length in bytes, header included (little-endian)
-        //     byte 5     1 = protected from reading
-        //     byte 6     0
-        //     byte 7     the board's number
-        //     then piles up to the length: a letter, the pile's length (4 bytes, little-endian),
-        //     its bytes; a letter 0 ends them. 'C' = the project text, 'N' = the project name
-        //     (both Encoding.Default), 'D' = the date the image was made, as text
-        //     "yyyy-MM-dd HH:mm:ss"; the program's own piles have other letters.
-        const int flashHeader = 8;
-        const string flashDateFormat = "yyyy-MM-dd HH:mm:ss";
+        // The flash image's layout is told at PROJECT.FlashImage.
 
         /// <summary>
         /// The project name and date stored in a flash image; false when either is missing.
@@ -222,7 +187,7 @@ namespace libR5
             byte[] n = GetBytePileByLetter('N', flash, ref hasName);
             byte[] d = GetBytePileByLetter('D', flash, ref hasDate);
             if (!hasName || !hasDate) return false;
-            if (!DateTime.TryParseExact(Encoding.Default.GetString(d), flashDateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime t))
+            if (!DateTime.TryParseExact(Encoding.Default.GetString(d), PROJECT.flashDateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime t))
                 return false;
             name = Encoding.Default.GetString(n);
             time = t;
@@ -236,7 +201,7 @@ namespace libR5
         public static byte[] GetBytePileByLetter(char letter, byte[] flash, ref bool extracted)
         {
             extracted = false;
-            int at = flashHeader;
+            int at = PROJECT.flashHeader;
             while (at + 5 <= flash.Length && flash[at] != 0)
             {
                 long n = BitConverter.ToUInt32(flash, at + 1);

@@ -111,6 +111,7 @@ namespace libR5
             var ports = new Dictionary<string, PORTtemplate>();
             foreach (string raw in text.Split('\n'))
             {
+                // not Syntax.SplitKeyValue: a board's descriptor may pad its lines, and every line must be a known key
                 string line = raw.Trim();
                 if (line == "") continue;
                 int colon = line.IndexOf(':');

@@ -76,7 +76,7 @@ namespace libR5
                     DEVICE d = Devices[i];
                     string scenario = d.Scenario.Text;
                     if (d.ProfileName == "" && d.screenName == "" && !d.connectedToLAN && scenario == "") continue;
-                    AppendRecord(sb, recordDevice, Line("number", Number(i)) + Line("profile", d.ProfileName)
+                    AppendRecord(sb, recordDevice, Line("number", Syntax.Number(i)) + Line("profile", d.ProfileName)
                         + Line("screen", d.screenName) + Line("LAN", d.connectedToLAN ? "1" : "0")
                         + scenarioLine + "\n" + scenario);
                 }
@@ -93,7 +93,6 @@ namespace libR5
         public ProjectConfig config { get; set; } = new ProjectConfig();
         public List<TabletSchema> tablets { get; set; } = new List<TabletSchema>();
         public List<SCREEN> screens { get; set; } = new List<SCREEN>();
-        public DateTime TimeFromFlash;
         /// <summary>
         /// A working copy of the project's screen of that name, so edits reach the project only
         /// when the screen is saved; an empty screen of that name (ScreenType.none) when there is
@@ -192,8 +191,8 @@ namespace libR5
         //         else 0), the port mark (1 byte length, then its characters)
         //     'N' the project name, 'C' the project text (both Encoding.Default)
         //     'D' the date the image was made, "yyyy-MM-dd HH:mm:ss"
-        private const int flashHeader = 8;
-        private const string flashDateFormat = "yyyy-MM-dd HH:mm:ss";
+        internal const int flashHeader = 8;
+        internal const string flashDateFormat = "yyyy-MM-dd HH:mm:ss";
         // bytes a RAM value takes on the board
         private const int ramCellSize = 4;
 
@@ -412,7 +411,7 @@ namespace libR5
             foreach (ELEMENT E in Elements.Values) taken.Add(E.comment);
             for (int n = 1; ; n++)
             {
-                string name = ELEMENT.briefPrefix[k] + Number(n);
+                string name = ELEMENT.briefPrefix[k] + Syntax.Number(n);
                 if (!taken.Contains(name)) return name;
             }
         }
@@ -480,26 +479,21 @@ namespace libR5
             return key + ": " + value + "\n";
         }
 
-        private static string Number(long n)
-        {
-            return n.ToString(CultureInfo.InvariantCulture);
-        }
-
         private static string ElementText(string brief, ELEMENT E)
         {
             return Line("brief", brief)
                 + Line("kind", E.TypeText)
-                + Line("device", Number(E.Device))
+                + Line("device", Syntax.Number(E.Device))
                 + Line("comment", E.comment)
                 + Line("unit", E.UnitSign)
                 + Line("port", E.portmark)
                 + Line("portSetting", E.portParameter.P64.ToString(CultureInfo.InvariantCulture))
-                + Line("average", Number(E.portParameter.Average))
+                + Line("average", Syntax.Number(E.portParameter.Average))
                 + Line("sensor", E.sensorName)
-                + Line("Kmax", Number(E.K_max))
-                + Line("Kmin", Number(E.K_min))
-                + Line("Kstep", Number(E.K_step))
-                + Line("Kvalue", Number(E.K_value))
+                + Line("Kmax", Syntax.Number(E.K_max))
+                + Line("Kmin", Syntax.Number(E.K_min))
+                + Line("Kstep", Syntax.Number(E.K_step))
+                + Line("Kvalue", Syntax.Number(E.K_value))
                 + Line("saved", E.savedValue);
         }
 
@@ -511,11 +505,8 @@ namespace libR5
             var values = new Dictionary<string, string>();
             foreach (string line in lines)
             {
-                int colon = line.IndexOf(':');
-                if (colon < 0) continue;
-                string value = line.Substring(colon + 1);
-                if (value.StartsWith(" ")) value = value.Substring(1);
-                values[line.Substring(0, colon)] = value;
+                string key, value;
+                if (Syntax.SplitKeyValue(line, out key, out value)) values[key] = value;
             }
             return values;
         }
@@ -525,13 +516,6 @@ namespace libR5
             string value;
             if (values.TryGetValue(key, out value)) return value;
             return "";
-        }
-
-        private static int Int(Dictionary<string, string> values, string key, int missing)
-        {
-            int n;
-            if (int.TryParse(Value(values, key), NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n;
-            return missing;
         }
 
         private void ReadConfig(string body)
@@ -546,7 +530,7 @@ namespace libR5
             int i = 0;
             while (i < lines.Length && lines[i] != scenarioLine) i++;
             var values = ReadValues(new ArraySegment<string>(lines, 0, i));
-            int number = Int(values, "number", -1);
+            int number = Syntax.Int(Value(values, "number"), -1);
             if (number < 0 || number >= Devices.Length) return;
             DEVICE d = Devices[number];
             d.ProfileName = Value(values, "profile");
@@ -564,19 +548,19 @@ namespace libR5
             var E = new ELEMENT();
             KIND kind;
             if (Enum.TryParse(Value(values, "kind"), out kind)) E.Type = kind;
-            E.Device = Int(values, "device", -1);
+            E.Device = Syntax.Int(Value(values, "device"), -1);
             E.comment = Value(values, "comment");
             E.UnitSign = Value(values, "unit");
             E.portmark = Value(values, "port");
             ulong setting;
             if (ulong.TryParse(Value(values, "portSetting"), NumberStyles.Integer, CultureInfo.InvariantCulture, out setting))
                 E.portParameter.P64 = setting;
-            E.portParameter.Average = Int(values, "average", 0);
+            E.portParameter.Average = Syntax.Int(Value(values, "average"));
             E.sensorName = Value(values, "sensor");
-            E.K_max = Int(values, "Kmax", E.K_max);
-            E.K_min = Int(values, "Kmin", E.K_min);
-            E.K_step = Int(values, "Kstep", E.K_step);
-            E.K_value = Int(values, "Kvalue", E.K_value);
+            E.K_max = Syntax.Int(Value(values, "Kmax"), E.K_max);
+            E.K_min = Syntax.Int(Value(values, "Kmin"), E.K_min);
+            E.K_step = Syntax.Int(Value(values, "Kstep"), E.K_step);
+            E.K_value = Syntax.Int(Value(values, "Kvalue"), E.K_value);
             E.savedValue = Value(values, "saved");
             Elements[brief] = E;
         }

@@ -36,21 +36,21 @@ namespace libR5
                 switch (key)
                 {
                     case keyName: name = value; break;
-                    case keyType: type = (ScreenType)Int(value); break;
+                    case keyType: type = (ScreenType)Syntax.Int(value); break;
                     case keyAlarm: AlarmEnabled = value == "1"; break;
-                    case keyBrightness: Brightness = Int(value); break;
-                    case keyTimeout: Timeout = (byte)Int(value); break;
+                    case keyBrightness: Brightness = Syntax.Int(value); break;
+                    case keyTimeout: Timeout = (byte)Syntax.Int(value); break;
                     case keyItem:
                         {
                             string[] f = value.Split(new[] { ' ' }, 7);
                             if (f.Length < 7) break;
                             M = new MENUitem
                             {
-                                level = Int(f[0]),
-                                Type = (MenuItemType)Int(f[1]),
+                                level = Syntax.Int(f[0]),
+                                Type = (MenuItemType)Syntax.Int(f[1]),
                                 TimeoutEnabled = f[2] == "1",
                                 HideComa = f[3] == "1",
-                                maskEnableBits = Int(f[4]),
+                                maskEnableBits = Syntax.Int(f[4]),
                                 maskArray = Long(f[5]),
                                 brief = f[6],
                             };
@@ -61,14 +61,14 @@ namespace libR5
                         {
                             string[] f = value.Split(new[] { ' ' }, 7);
                             if (M == null || f.Length < 7) break;
-                            int place = Int(f[0]);
+                            int place = Syntax.Int(f[0]);
                             if (place < 0 || place >= M.lamps.Count) break;
                             MenuLampUnit L = M.lamps[place];
-                            L.B0.ColorIndex = Int(f[1]);
-                            L.B0.Blink = Int(f[2]);
-                            L.B1.ColorIndex = Int(f[3]);
-                            L.B1.Blink = Int(f[4]);
-                            L.Sound = Int(f[5]);
+                            L.B0.ColorIndex = Syntax.Int(f[1]);
+                            L.B0.Blink = Syntax.Int(f[2]);
+                            L.B1.ColorIndex = Syntax.Int(f[3]);
+                            L.B1.Blink = Syntax.Int(f[4]);
+                            L.Sound = Syntax.Int(f[5]);
                             L.TrackElement = f[6];
                             break;
                         }
@@ -102,21 +102,21 @@ namespace libR5
         {
             var sb = new StringBuilder();
             Line(sb, keyName, name);
-            Line(sb, keyType, Number((int)type));
+            Line(sb, keyType, Syntax.Number((int)type));
             Line(sb, keyAlarm, AlarmEnabled ? "1" : "0");
-            Line(sb, keyBrightness, Number(Brightness));
-            Line(sb, keyTimeout, Number(Timeout));
+            Line(sb, keyBrightness, Syntax.Number(Brightness));
+            Line(sb, keyTimeout, Syntax.Number(Timeout));
             foreach (MENUitem M in items)
             {
-                Line(sb, keyItem, Number(M.level) + " " + Number((int)M.Type) + " " + (M.TimeoutEnabled ? "1" : "0")
-                    + " " + (M.HideComa ? "1" : "0") + " " + Number(M.maskEnableBits)
-                    + " " + M.maskArray.ToString(CultureInfo.InvariantCulture) + " " + M.brief);
+                Line(sb, keyItem, Syntax.Number(M.level) + " " + Syntax.Number((int)M.Type) + " " + (M.TimeoutEnabled ? "1" : "0")
+                    + " " + (M.HideComa ? "1" : "0") + " " + Syntax.Number(M.maskEnableBits)
+                    + " " + Syntax.Number(M.maskArray) + " " + M.brief);
                 for (int i = 0; i < M.lamps.Count; i++)
                 {
                     MenuLampUnit L = M.lamps[i];
                     if (L.IsDefault) continue;
-                    Line(sb, keyLamp, Number(i) + " " + Number(L.B0.ColorIndex) + " " + Number(L.B0.Blink)
-                        + " " + Number(L.B1.ColorIndex) + " " + Number(L.B1.Blink) + " " + Number(L.Sound)
+                    Line(sb, keyLamp, Syntax.Number(i) + " " + Syntax.Number(L.B0.ColorIndex) + " " + Syntax.Number(L.B0.Blink)
+                        + " " + Syntax.Number(L.B1.ColorIndex) + " " + Syntax.Number(L.B1.Blink) + " " + Syntax.Number(L.Sound)
                         + " " + L.TrackElement);
                 }
             }
@@ -145,22 +145,10 @@ namespace libR5
             sb.Append(key).Append(": ").Append(value).Append('\n');
         }
 
-        private static string Number(int n)
-        {
-            return n.ToString(CultureInfo.InvariantCulture);
-        }
-
         private static long Long(string s)
         {
             long n;
             long.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out n);
-            return n;
-        }
-
-        private static int Int(string s)
-        {
-            int n;
-            int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out n);
             return n;
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Text;
 
 namespace libR5
 {
@@ -107,7 +108,7 @@ namespace libR5
         }
 
         /// <summary>
-        /// A "key: value" line of the screen and tablet texts: false without a colon; the value
+        /// A "key: value" line of the project, screen and tablet texts: false without a colon; the value
         /// loses one leading space and a line-end \r.
         /// </summary>
         public static bool SplitKeyValue(string line, out string key, out string value)
@@ -119,6 +120,46 @@ namespace libR5
             value = line.Substring(colon + 1).TrimEnd('\r');
             if (value.StartsWith(" ")) value = value.Substring(1);
             return true;
+        }
+
+        /// <summary>
+        /// A text kept on one line of a file: a backslash is written "\\", a line break "\n", a
+        /// carriage return "\r".
+        /// </summary>
+        public static string Escape(string text)
+        {
+            return text.Replace("\\", "\\\\").Replace("\r", "\\r").Replace("\n", "\\n");
+        }
+
+        /// <summary>The inverse of Escape; a backslash before any other character stays.</summary>
+        public static string Unescape(string text)
+        {
+            var sb = new StringBuilder();
+            for (int i = 0; i < text.Length; i++)
+            {
+                char n = i + 1 < text.Length ? text[i + 1] : ' ';
+                if (text[i] == '\\' && (n == 'n' || n == 'r' || n == '\\'))
+                {
+                    sb.Append(n == 'n' ? '\n' : n == 'r' ? '\r' : '\\');
+                    i++;
+                }
+                else sb.Append(text[i]);
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>A number as the files write it, whatever the culture.</summary>
+        public static string Number(long n)
+        {
+            return n.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>A number of a file; missing when the text is no int.</summary>
+        public static int Int(string text, int missing = 0)
+        {
+            int n;
+            if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out n)) return n;
+            return missing;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Text;
+using libR5;
 
 namespace USBconsole
 {
@@ -30,7 +31,7 @@ namespace USBconsole
             foreach (string line in text.Split('\n'))
             {
                 string key, value;
-                if (!libR5.Syntax.SplitKeyValue(line, out key, out value)) continue;
+                if (!Syntax.SplitKeyValue(line, out key, out value)) continue;
                 int n;
                 bool number = int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out n);
 
@@ -47,7 +48,7 @@ namespace USBconsole
                 else if (key == "page") page = number && n >= 0 && n < maximumPages ? group.pages[n] : null;
                 else if (page == null) continue;
                 else if (key == "color" && number) page.buttonColor = n;
-                else if (key == "comment") page.comment = Unescape(value);
+                else if (key == "comment") page.comment = Syntax.Unescape(value);
                 else if (key == "element") page.Elements.Add(value);
             }
         }
@@ -63,19 +64,19 @@ namespace USBconsole
             {
                 var sb = new StringBuilder();
                 sb.Append("name: ").Append(Name).Append('\n');
-                sb.Append("service: ").Append(Number(servicePassword)).Append('\n');
+                sb.Append("service: ").Append(Syntax.Number(servicePassword)).Append('\n');
                 for (int g = 0; g < groups.Length; g++)
                 {
-                    sb.Append("group: ").Append(Number(g)).Append('\n');
-                    sb.Append("password: ").Append(Number(groups[g].password)).Append('\n');
+                    sb.Append("group: ").Append(Syntax.Number(g)).Append('\n');
+                    sb.Append("password: ").Append(Syntax.Number(groups[g].password)).Append('\n');
                     for (int i = 0; i < groups[g].pages.Length; i++)
                     {
                         USBpage page = groups[g].pages[i];
                         if (!page.used && page.comment == ""
                             && page.buttonColor == USBgroup.defaultButtonColors[i].ToArgb()) continue;
-                        sb.Append("page: ").Append(Number(i)).Append('\n');
-                        sb.Append("color: ").Append(Number(page.buttonColor)).Append('\n');
-                        sb.Append("comment: ").Append(Escape(page.comment)).Append('\n');
+                        sb.Append("page: ").Append(Syntax.Number(i)).Append('\n');
+                        sb.Append("color: ").Append(Syntax.Number(page.buttonColor)).Append('\n');
+                        sb.Append("comment: ").Append(Syntax.Escape(page.comment)).Append('\n');
                         foreach (string brief in page.Elements) sb.Append("element: ").Append(brief).Append('\n');
                     }
                 }
@@ -112,32 +113,5 @@ namespace USBconsole
         /// Pages of a group, one button each.
         /// </summary>
         public static int maximumPages { get; } = 10;
-
-        private static string Number(int n)
-        {
-            return n.ToString(CultureInfo.InvariantCulture);
-        }
-
-        private static string Escape(string text)
-        {
-            return text.Replace("\\", "\\\\").Replace("\r", "\\r").Replace("\n", "\\n");
-        }
-
-        private static string Unescape(string text)
-        {
-            var sb = new StringBuilder();
-            for (int i = 0; i < text.Length; i++)
-            {
-                if (text[i] == '\\' && i + 1 < text.Length)
-                {
-                    i++;
-                    if (text[i] == 'n') sb.Append('\n');
-                    else if (text[i] == 'r') sb.Append('\r');
-                    else sb.Append(text[i]);
-                }
-                else sb.Append(text[i]);
-            }
-            return sb.ToString();
-        }
     }
 }

@@ -14,9 +14,6 @@ namespace libR5
     /// </summary>
     public class mWindow : Form
     {
-        // Test hook, set only by tests: when not null, every Show returns its answer for the text without showing a window.
-        public static Func<string, Reply> AutoAnswer;
-
         private Reply answer;
         private Button defaultButton;
 
@@ -122,7 +119,6 @@ namespace libR5
 
         private static Reply Ask(string text, string caption, Icon icon, Reply[] replies, Reply defaultReply, Form owner)
         {
-            if (AutoAnswer != null) return AutoAnswer(text);
             using (Bitmap image = icon.ToBitmap())
             using (mWindow w = new mWindow(text, caption, image, replies, defaultReply, replies == ok))
             {

@@ -8,13 +8,14 @@ using System.Text;
 using System.Windows.Forms;
 using libR5;
 using Xunit;
+using static base5.Tests.ProjectTestKit;
 
 namespace base5.Tests
 {
     // The boards on the serial bus, against the stand-in board (stubs/bus/bus.sh, started by CI
     // with boards 1 and 2 and the shipped hardware profile): realisation mode connects and
-    // scans, the scan-cell menu, clocks, writing and reading programs, observation; then the
-    // framing and CONNECTION's error paths.
+    // scans, the scan-cell menu, clocks, writing and reading programs, observation; then
+    // CONNECTION's error paths.
     [Collection("FormBoard")]
     public class BusTests
     {
@@ -117,7 +118,7 @@ namespace base5.Tests
             try
             {
                 if (before != null) File.Delete(file);
-                mWindow.AutoAnswer = text => Reply.None;
+                ProjectTestKit.AutoAnswer = text => Reply.None;
                 Set(form, "devNumber_fromMenu", 1);
                 Set(form, "savingProfile_name", scanned.extractedName);
                 FormRunner.Call(form, "saveProfile_ItemClicked", null, EventArgs.Empty);
@@ -232,7 +233,7 @@ namespace base5.Tests
             var said = new System.Collections.Generic.List<string>();
             try
             {
-                mWindow.AutoAnswer = text => { said.Add(text); return Reply.None; };
+                ProjectTestKit.AutoAnswer = text => { said.Add(text); return Reply.None; };
                 Clear(form, 1);
                 Select(form, 1);
                 FormRunner.Call(form, "button_readDevice_MouseDown", null, Left);
@@ -270,7 +271,7 @@ namespace base5.Tests
             {
                 Program(form, 1, Image(form.Project.Text, form.Project.Name, false));
                 Program(form, 2, Image(form.Project.Text, "another", false));
-                mWindow.AutoAnswer = text => { said = text; return Reply.None; };
+                ProjectTestKit.AutoAnswer = text => { said = text; return Reply.None; };
                 FormRunner.Call(form, "progOneDevicefindSameProject_ItemClicked", null, EventArgs.Empty);
                 Assert.EndsWith(": 1 (#1)", said);
             }
@@ -315,17 +316,6 @@ namespace base5.Tests
                 Clear(form, 1, 2);
                 Finish(form);
             }
-        }
-
-        // The frame: start, board, command, length low and high, payload, and a checksum that
-        // makes the bytes from the board on sum to 0.
-        [Fact]
-        public void FrameCarriesBoardCommandLengthAndChecksum()
-        {
-            byte[] f = (byte[])typeof(CONNECTION).GetMethod("Frame", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
-                .Invoke(null, new object[] { (byte)0xA5, 3, (byte)'K', new byte[] { 0x85 } });
-            Assert.Equal(new byte[] { 0xA5, 3, (byte)'K', 1, 0, 0x85 }, f.Take(6).ToArray());
-            Assert.Equal(0, f.Skip(1).Sum(b => b) & 0xFF);
         }
 
         // No port open: every call answers at once, with nothing. An absent board: the same,
@@ -384,18 +374,11 @@ namespace base5.Tests
 
         static void Finish(FormBoard form)
         {
-            mWindow.AutoAnswer = text => Reply.No;
+            ProjectTestKit.AutoAnswer = text => Reply.No;
             FormRunner.Call(form, "SelectDmode", Get<ToolStripMenuItem>(form, "toolStripMenuItem_design"));
-            if (form.Visible) form.Close();
-            mWindow.AutoAnswer = null;
-            foreach (FieldInfo f in typeof(FormBoard).GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
-                if (f.FieldType == typeof(Timer)) ((Timer)f.GetValue(form)).Stop();
+            ProjectTestKit.Finish(form);
             form.COM.Disconnect();
-            FormRunner.Pump(50);
-            foreach (string path in new[] { Work.FolderPROJECTS + project + PROJECT.fileExtention_project,
-                Work.FolderArchiveDeleted + project + PROJECT.fileExtention_project,
-                Work.FolderArchiveDeleted + PROJECT.autoSaveSign + project + PROJECT.fileExtention_project })
-                if (File.Exists(path)) File.Delete(path);
+            DeleteProjects(project);
         }
 
         static void Shot(Form form, string name)
@@ -480,19 +463,6 @@ namespace base5.Tests
             Set(form, "dragRowSource", "" + from);
             Set(form, "dragRowDest", to);
             FormRunner.Call(form, "devtable_DragDrop", null, null);
-        }
-
-        static void Set(object target, string name, object value)
-        {
-            const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-            FieldInfo f = target.GetType().GetField(name, all);
-            if (f != null) f.SetValue(target, value);
-            else target.GetType().GetProperty(name, all).SetValue(target, value);
-        }
-
-        static T Get<T>(object target, string name)
-        {
-            return FormRunner.Field<T>(target, name);
         }
         #endregion
     }

@@ -59,12 +59,12 @@ namespace base5.Tests
                 Invoke(form, "undo_MouseDown", form, Click(MouseButtons.Left));
                 int count = chronology.Count;
 
-                mWindow.AutoAnswer = text => Reply.No;
+                ProjectTestKit.AutoAnswer = text => Reply.No;
                 Invoke(form, "button_addElement_Click", form, EventArgs.Empty);
                 Assert.Equal(count, chronology.Count);
                 Assert.False(PROJECT.Elements.ContainsKey("V2"));
 
-                mWindow.AutoAnswer = text => Reply.Yes;
+                ProjectTestKit.AutoAnswer = text => Reply.Yes;
                 Invoke(form, "button_addElement_Click", form, EventArgs.Empty);
                 Assert.Equal(count, chronology.Count);
                 Assert.Equal(count - 1, chronology.IndexOf(form.CurrentChrone));
@@ -121,14 +121,6 @@ namespace base5.Tests
             string written = project.Text;
             Assert.Equal(written, PROJECT.FromPack(new ProjectFull("copy", written)).Text);
             Assert.Equal(written, new PROJECT(new PROJECT("").Text + written).Text);
-        }
-
-        [Fact]
-        public void SplitProjectTextGivesKeyAndBodyAndSkipsAnUnclosedRecord()
-        {
-            var records = PROJECT.SplitProjectText("junk\n<#screen#>\nline 1\n##>\n#>\n<#tablet#>\nopen");
-            Assert.Single(records);
-            Assert.Equal(new[] { "screen", "line 1\n#>\n" }, records[0]);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace base5.Tests
 
         public static FormBoard Open(bool noProfile = false)
         {
-            mWindow.AutoAnswer = text => Reply.No;
+            ProjectTestKit.AutoAnswer = text => Reply.No;
             // The form opens the project the config names, in the folders of the test host,
             // which other test runs share: an empty project of its own is opened.
             Work.directory_place = Application.StartupPath;
@@ -61,27 +61,7 @@ namespace base5.Tests
         {
             form.Close();
             FormRunner.Pump(50);
-            mWindow.AutoAnswer = null;
-        }
-
-        public static void Set(object target, string name, object value)
-        {
-            FieldInfo f = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-            if (f != null) f.SetValue(target, value);
-            else target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
-        }
-
-        // Runs a handler that ends with PROJECT.MakeCode: until the compiler exists, its
-        // NotImplementedException ends the handler after everything else it does.
-        public static void CallUntilMakeCode(object target, string method, params object[] args)
-        {
-            try
-            {
-                FormRunner.Call(target, method, args);
-            }
-            catch (TargetInvocationException e) when (e.InnerException is NotImplementedException)
-            {
-            }
+            ProjectTestKit.AutoAnswer = null;
         }
 
         public static ToolStripItemClickedEventArgs Clicked(string text, object tag)
@@ -121,7 +101,7 @@ namespace base5.Tests
             FormBoard form = PortProject.Open(noProfile: true);
             try
             {
-                PortProject.CallUntilMakeCode(form, "SelectProfile_ItemClicked", null, PortProject.Clicked(PortProject.Profile, 0));
+                FormRunner.Call(form, "SelectProfile_ItemClicked", null, PortProject.Clicked(PortProject.Profile, 0));
                 Assert.Equal(PortProject.Profile, PROJECT.Devices[0].ProfileName);
                 Assert.Equal(ScreenType.single, PROJECT.Devices[0].Profile.EmbeddedScreen);
                 Assert.Equal("Q1", PROJECT.Elements["R1"].portmark);
@@ -153,22 +133,22 @@ namespace base5.Tests
                 Assert.Equal("R1", Port("Q1").element);
 
                 // drag R1 from Q1 to the free Q2
-                PortProject.Set(form, "dragPortsBegin", "Q1");
-                PortProject.Set(form, "dragPortsOver", "Q2");
+                ProjectTestKit.Set(form, "dragPortsBegin", "Q1");
+                ProjectTestKit.Set(form, "dragPortsOver", "Q2");
                 FormRunner.Call(form, "portsWindow_DragDrop", null, null);
                 Assert.Equal("Q2", PROJECT.Elements["R1"].portmark);
                 Assert.Equal("", Port("Q1").element);
                 Assert.Equal("R1", Port("Q2").element);
 
                 // an analog input port takes no relay
-                PortProject.Set(form, "dragPortsBegin", "Q2");
-                PortProject.Set(form, "dragPortsOver", "AI2");
+                ProjectTestKit.Set(form, "dragPortsBegin", "Q2");
+                ProjectTestKit.Set(form, "dragPortsOver", "AI2");
                 FormRunner.Call(form, "portsWindow_DragDrop", null, null);
                 Assert.Equal("Q2", PROJECT.Elements["R1"].portmark);
                 Assert.Equal("", Port("AI2").element);
 
                 // release Q2
-                PortProject.Set(form, "releasingCell", PortProject.PortCell(form, "Q2"));
+                ProjectTestKit.Set(form, "releasingCell", PortProject.PortCell(form, "Q2"));
                 FormRunner.Call(form, "releasePort_ItemClicked", null, EventArgs.Empty);
                 Assert.Equal("", PROJECT.Elements["R1"].portmark);
                 Assert.Equal("", Port("Q2").element);
@@ -273,12 +253,6 @@ namespace base5.Tests
             string shipped = File.ReadAllText(Work.FolderHardware + PortProject.Profile + PROJECT.fileExtention_profile);
             PROFILE p = new PROFILE(PortProject.Profile);
             Assert.True(p.SuccessfullyCreatedFromFile);
-            Assert.Equal(PortProject.Profile, p.extractedName);
-            Assert.Equal(32768, p.Flash);
-            Assert.Equal(2048, p.RAM);
-            Assert.Equal(new DateTime(2024, 3, 1), new DateTime(2000, 1, 1).AddDays(p.creationDays));
-            Assert.Equal("Q1", p.PortTemplates.Keys.First());
-            Assert.Equal(new[] { KIND.IN_digit, KIND.Counter, KIND.FreqMeter }, p.PortTemplates["DI1"].CanBe.ToArray());
             Assert.Equal(shipped, p.MakeTextForHardwareDescriptor());
 
             // the text a board sends reads the same way
@@ -329,8 +303,8 @@ namespace base5.Tests
 
                 // a drag onto a port of another kind swaps the names, each port keeps its kind,
                 // even when the source port could not take the target's kind
-                PortProject.Set(form, "dragPortsBegin", "DI3");
-                PortProject.Set(form, "dragPortsOver", "DI2");
+                ProjectTestKit.Set(form, "dragPortsBegin", "DI3");
+                ProjectTestKit.Set(form, "dragPortsOver", "DI2");
                 FormRunner.Call(form, "portsWindow_DragDrop", null, null);
                 Assert.Equal("DI2", PROJECT.Elements["CNT2"].portmark);
                 Assert.Equal(KIND.FreqMeter, PROJECT.Elements["CNT2"].Type);

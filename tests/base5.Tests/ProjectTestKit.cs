@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -67,12 +68,48 @@ namespace base5.Tests
             FormRunner.Pump(50);
         }
 
+        static Func<string, Reply> answer;
+        static Timer answerTimer;
+        static Form answered;
+
+        // Answers the message windows as a user does: while set, a timer clicks the button of
+        // each open mWindow that the function gives for its message, or closes the window when
+        // it has no such button.
+        public static Func<string, Reply> AutoAnswer
+        {
+            set
+            {
+                answer = value;
+                if (answerTimer == null)
+                {
+                    answerTimer = new Timer { Interval = 20 };
+                    answerTimer.Tick += (s, e) => AnswerOpenWindow();
+                }
+                answerTimer.Stop();
+                if (value != null) answerTimer.Start();
+            }
+        }
+
+        static void AnswerOpenWindow()
+        {
+            foreach (Form w in Application.OpenForms)
+                if (w is mWindow && w.Visible && w != answered)
+                {
+                    answered = w;
+                    Reply reply = answer(w.Controls.OfType<Label>().First().Text);
+                    Button b = w.Controls.OfType<Button>().FirstOrDefault(x => (Reply)x.Tag == reply);
+                    if (b != null) b.PerformClick();
+                    else w.Close();
+                    return;
+                }
+        }
+
         // Closes the form without questions and without leaving its project in the config.
         public static void Finish(FormBoard form)
         {
-            mWindow.AutoAnswer = text => Reply.No;
+            AutoAnswer = text => Reply.No;
             if (form.Visible) form.Close();
-            mWindow.AutoAnswer = null;
+            AutoAnswer = null;
             // Mono hides a closed form without disposing it: its timers are stopped so that they
             // do not tick in later tests.
             foreach (FieldInfo f in typeof(FormBoard).GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))

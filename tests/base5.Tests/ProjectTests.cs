@@ -60,10 +60,10 @@ namespace base5.Tests
             try
             {
                 form.RequestSave = true;
-                mWindow.AutoAnswer = text => { asked.Add(text); return Reply.Cancel; };
+                ProjectTestKit.AutoAnswer = text => { asked.Add(text); return Reply.Cancel; };
                 PickProject(form, "i3other");
                 Assert.Equal("i3switch", form.Project.Name);
-                mWindow.AutoAnswer = text => { asked.Add(text); return Reply.No; };
+                ProjectTestKit.AutoAnswer = text => { asked.Add(text); return Reply.No; };
                 PickProject(form, "i3other");
                 Assert.Equal("i3other", form.Project.Name);
                 Assert.Empty(PROJECT.Elements);
@@ -111,10 +111,10 @@ namespace base5.Tests
             FormBoard form = StartWith("i3gone", SampleText);
             try
             {
-                mWindow.AutoAnswer = text => Reply.No;
+                ProjectTestKit.AutoAnswer = text => Reply.No;
                 Invoke(form, "ProjectDelete_DropDownItemClicked", form, EventArgs.Empty);
                 Assert.True(File.Exists(ProjectFile("i3gone")));
-                mWindow.AutoAnswer = text => Reply.Yes;
+                ProjectTestKit.AutoAnswer = text => Reply.Yes;
                 Invoke(form, "ProjectDelete_DropDownItemClicked", form, EventArgs.Empty);
                 Assert.False(File.Exists(ProjectFile("i3gone")));
                 Assert.Equal(SampleText, File.ReadAllText(Work.FolderArchiveDeleted + "i3gone" + PROJECT.fileExtention_project, Encoding.Default));
@@ -140,10 +140,10 @@ namespace base5.Tests
                 Assert.Contains("brief: V1\n", File.ReadAllText(ProjectFile("i3save"), Encoding.Default));
 
                 Invoke(form, "button_addElement_Click", form, EventArgs.Empty);
-                mWindow.AutoAnswer = text => Reply.Cancel;
+                ProjectTestKit.AutoAnswer = text => Reply.Cancel;
                 form.Close();
                 Assert.True(form.Visible);
-                mWindow.AutoAnswer = text => Reply.Yes;
+                ProjectTestKit.AutoAnswer = text => Reply.Yes;
                 Invoke(form, "ToolStripMenuItem_exit_Click", form, EventArgs.Empty);
                 Assert.False(form.Visible);
                 Assert.Equal(2, new PROJECT(File.ReadAllText(ProjectFile("i3save"), Encoding.Default)).Text.Split(new[] { "<#element#>" }, StringSplitOptions.None).Length - 1);
@@ -193,10 +193,10 @@ namespace base5.Tests
             FormBoard form = StartWith("i3open", "");
             try
             {
-                mWindow.AutoAnswer = text => Reply.No;
+                ProjectTestKit.AutoAnswer = text => Reply.No;
                 OpenWithDialog(form, outside);
                 Assert.Empty(PROJECT.Elements);
-                mWindow.AutoAnswer = text => Reply.Yes;
+                ProjectTestKit.AutoAnswer = text => Reply.Yes;
                 OpenWithDialog(form, outside);
                 Assert.Equal("i3open", form.Project.Name);
                 Assert.Equal(3, PROJECT.Elements.Count);

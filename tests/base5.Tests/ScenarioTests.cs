@@ -22,7 +22,7 @@ namespace base5.Tests
 
             public Board(string scenario, string scenario1 = "")
             {
-                mWindow.AutoAnswer = text => Reply.No;
+                ProjectTestKit.AutoAnswer = text => Reply.No;
                 form = FormRunner.Start();
                 oldName = form.Project.Name;
                 FormRunner.Call(form, "CreateProjectFromText_FillTables", ProjectText(scenario, scenario1), 0);
@@ -78,7 +78,7 @@ namespace base5.Tests
                 form.Project.Name = oldName;
                 form.RequestSave = false;
                 form.Close();
-                mWindow.AutoAnswer = null;
+                ProjectTestKit.AutoAnswer = null;
             }
         }
 

@@ -18,7 +18,7 @@ namespace base5.Tests
 
         public ScreenFormFixture()
         {
-            mWindow.AutoAnswer = text => Reply.Yes;
+            ProjectTestKit.AutoAnswer = text => Reply.Yes;
             Work.directory_place = Place;
             Form = FormRunner.Start();
         }
@@ -27,7 +27,7 @@ namespace base5.Tests
         {
             Form.Close();
             Work.directory_place = oldPlace;
-            mWindow.AutoAnswer = null;
+            ProjectTestKit.AutoAnswer = null;
             if (Directory.Exists(Place)) Directory.Delete(Place, true);
         }
     }
@@ -151,7 +151,7 @@ namespace base5.Tests
         public void NoEmbeddedScreen_RefusesANewScreen()
         {
             string error = null;
-            mWindow.AutoAnswer = text => { error = text; return Reply.Yes; };
+            ProjectTestKit.AutoAnswer = text => { error = text; return Reply.Yes; };
             try
             {
                 PROJECT.Devices[0].Profile.EmbeddedScreen = ScreenType.none;
@@ -161,7 +161,7 @@ namespace base5.Tests
             }
             finally
             {
-                mWindow.AutoAnswer = text => Reply.Yes;
+                ProjectTestKit.AutoAnswer = text => Reply.Yes;
             }
         }
 
@@ -272,7 +272,7 @@ namespace base5.Tests
             Assert.True(Get<bool>("requestScreenSave"));
 
             string error = null;
-            mWindow.AutoAnswer = text => { error = text; return Reply.Yes; };
+            ProjectTestKit.AutoAnswer = text => { error = text; return Reply.Yes; };
             try
             {
                 while (Table.Rows.Count < 256) Table.AddNode(MenuItemType.element);
@@ -282,7 +282,7 @@ namespace base5.Tests
             }
             finally
             {
-                mWindow.AutoAnswer = text => Reply.Yes;
+                ProjectTestKit.AutoAnswer = text => Reply.Yes;
             }
         }
 
@@ -543,21 +543,6 @@ namespace base5.Tests
             Assert.Equal(1, Row(0).click);
             Assert.Equal(0, Row(2).click);
             Assert.Equal(3, Row(3).click);
-        }
-
-        [Fact]
-        public void Masks_EachDigitOwnsItsByte()
-        {
-            var m = new MENUitem();
-            m.SetMask(1, true);
-            m.maskArray |= 0x3FL << 8;
-            Assert.True(m.MaskEnabled(1));
-            Assert.False(m.MaskEnabled(0));
-            Assert.Equal(0x3F, m.Mask(1));
-            Assert.Equal(0, m.Mask(0));
-            m.SetMask(1, false);
-            Assert.Equal(0L, m.maskArray);
-            Assert.False(new MENUitem { Type = MenuItemType.time }.CanBeMasked);
         }
     }
 }

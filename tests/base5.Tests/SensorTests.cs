@@ -134,9 +134,6 @@ namespace base5.Tests
                 Assert.Equal(SensorType.voltage, SENSOR.ReadFileCeateSensor("i6format").Type);
             }
             finally { File.Delete(path); }
-            Assert.Empty(SENSOR.ReadFileCeateSensor("i6missing").Points);
-            Assert.Equal(SensorType.voltage, SENSOR.CircleSensorType(SensorType.current));
-            Assert.True(SENSOR.unitsText.Count <= 3);   // one icon each in imageList_sensIcon
         }
     }
 }

@@ -21,7 +21,7 @@ namespace base5.Tests
             try
             {
                 // boards with episodes but no profile cannot be debugged
-                mWindow.AutoAnswer = text => { refusal = text; return Reply.Yes; };
+                ProjectTestKit.AutoAnswer = text => { refusal = text; return Reply.Yes; };
                 Invoke(form, "SelectDmode", Get<ToolStripMenuItem>(form, "toolStripMenuItem_debug"));
                 Assert.Equal("device profile is not selected", refusal);
                 Assert.Equal(shown, head.Text);

@@ -19,7 +19,7 @@ namespace base5.Tests
             if (File.Exists(config)) File.Delete(config);
 
             List<string> asked = new List<string>();
-            mWindow.AutoAnswer = text => { asked.Add(text); return Reply.No; };
+            ProjectTestKit.AutoAnswer = text => { asked.Add(text); return Reply.No; };
             try
             {
                 FormBoard form = FormRunner.Start();
@@ -31,7 +31,7 @@ namespace base5.Tests
             }
             finally
             {
-                mWindow.AutoAnswer = null;
+                ProjectTestKit.AutoAnswer = null;
             }
             Assert.Empty(asked);
             string file = Work.FolderPROJECTS + "project" + PROJECT.fileExtention_project;

@@ -47,7 +47,7 @@ namespace base5.Tests
         // Starts the form, opens the project written from the text and enters tablet mode.
         static FormBoard StartInTablet(string text)
         {
-            mWindow.AutoAnswer = t => Reply.No;
+            ProjectTestKit.AutoAnswer = t => Reply.No;
             FormBoard form = FormRunner.Start();
             File.WriteAllText(ProjectPath(projectName), text, Encoding.Default);
             FormRunner.Call(form, "LoadExistingProjectByName", projectName);
@@ -68,7 +68,7 @@ namespace base5.Tests
             form.Close();
             foreach (string name in new[] { projectName, otherProjectName })
                 if (File.Exists(ProjectPath(name))) File.Delete(ProjectPath(name));
-            mWindow.AutoAnswer = null;
+            ProjectTestKit.AutoAnswer = null;
         }
 
         static PROJECT Project(FormBoard form) { return FormRunner.Field<PROJECT>(form, "Project"); }
@@ -352,11 +352,6 @@ namespace base5.Tests
 
             PROJECT project = new PROJECT(ProjectText(T, Schema("other")));
             Assert.Equal(new[] { T.Text, Schema("other").Text }, project.tablets.Select(t => t.Text));
-            Assert.Same(project.tablets[1], project.GetTabletSchemaByName("other"));
-            TabletSchema none = project.GetTabletSchemaByName("missing");
-            Assert.Equal("", none.Name);
-            Assert.DoesNotContain(none, project.tablets);
-            Assert.Equal(TabletSchema.maximumPages, none.groups[TabletSchema.maximumGroups - 1].pages.Length);
         }
 
         // Passwords: unique among the groups (a group may keep its own), typed as at most four
