@@ -71,7 +71,7 @@ namespace base5
 			this.button_activeLevel = new System.Windows.Forms.Button();
 			this.button_AC = new System.Windows.Forms.Button();
 			this.button_PWMfreq = new System.Windows.Forms.Button();
-			this.portsWindow = new System.Windows.Forms.DataGridView();
+			this.portsWindow = new libR5.DGV();
 			this.ports10 = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.ports72 = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.ports33 = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -147,7 +147,7 @@ namespace base5
 			this.button_typeVK = new System.Windows.Forms.Button();
 			this.button_deleteElement = new System.Windows.Forms.Button();
 			this.button_addElement = new System.Windows.Forms.Button();
-			this.windowElements = new MonoDataGridView();
+			this.windowElements = new libR5.DGV();
 			this.icon = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.devnum = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.brief = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -157,7 +157,7 @@ namespace base5
 			this.past = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.value = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.port = new System.Windows.Forms.DataGridViewTextBoxColumn();
-			this.devtable = new MonoDataGridView();
+			this.devtable = new libR5.DGV();
 			this.pnumber = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.pdevice = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.pflash = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -207,7 +207,7 @@ namespace base5
 			this.button_digit8 = new System.Windows.Forms.Button();
 			this.panel_chronology = new System.Windows.Forms.Panel();
 			this.button_chronologyDown = new System.Windows.Forms.Button();
-			this.outputW = new System.Windows.Forms.DataGridView();
+			this.outputW = new libR5.DGV();
 			this.time = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.device = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.message = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -247,7 +247,7 @@ namespace base5
 			this.radioButton_password1 = new System.Windows.Forms.RadioButton();
 			this.radioButton_0 = new System.Windows.Forms.RadioButton();
 			this.EditBox_tabletName = new libR5.EditBox();
-			this.tablet_Ewindow = new System.Windows.Forms.DataGridView();
+			this.tablet_Ewindow = new libR5.DGV();
 			this.elmt = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.imageList_circle20 = new System.Windows.Forms.ImageList(this.components);
 			this.imageList_up = new System.Windows.Forms.ImageList(this.components);

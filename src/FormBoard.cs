@@ -107,7 +107,7 @@ namespace base5 {
         private ToolStripProgressBar toolStripProgressBar2;
         private ToolStripButton toolStripButton_sensors;
         private ToolStripButton toolStripButton_connect;
-        public MonoDataGridView windowElements;
+        public DGV windowElements;
         private ImageList imageList_sound;
         /// <summary>
         /// Written as System.Windows.Forms.Timer because the file also imports System.Threading,
@@ -172,7 +172,7 @@ namespace base5 {
         public Button button_AC;
         public Button button_PWMfreq;
         private ImageList imageList_front;
-        public DataGridView portsWindow;
+        public DGV portsWindow;
         private DataGridViewTextBoxColumn ports10;
         private DataGridViewTextBoxColumn ports72;
         private DataGridViewTextBoxColumn ports33;
@@ -185,7 +185,7 @@ namespace base5 {
         private ImageList imageList_auxMenuItems;
         private ImageList imageList_ports;
         private ImageList imageList_numbers;
-        private MonoDataGridView devtable;
+        private DGV devtable;
         private ImageList imageList_connect;
         private System.Windows.Forms.Timer timer_scan;
         private ImageList imageList_frost;
@@ -201,7 +201,7 @@ namespace base5 {
         private ImageList imageList_del_red;
         private ImageList imageList_add_3;
         private EditBox EditBox_tabletName;
-        public DataGridView tablet_Ewindow;
+        public DGV tablet_Ewindow;
         private ImageList imageList_tabletPagesIcins;
         private Button button_closeTabletPanel;
         private Panel panel_groupPage;
@@ -254,7 +254,7 @@ namespace base5 {
         private ToolStripMenuItem toolStripMenuItem_Pname;
         private ToolStripMenuItem ToolStripMenuItem_tips;
         private ImageList imageList_split;
-        private DataGridView outputW;
+        private DGV outputW;
         private DataGridViewTextBoxColumn time;
         private DataGridViewTextBoxColumn device;
         private DataGridViewTextBoxColumn message;
