@@ -1,5 +1,7 @@
 using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace libR5
@@ -15,10 +17,80 @@ namespace libR5
     /// Single selection: with MultiSelect off, Mono leaves the rows selected before when another
     /// row is selected. Here the others are deselected first and SelectionChanged is raised once,
     /// after.
+    /// Mouse input: a press on a column header raises CellMouseDown with row -1, and the pointer on
+    /// a column header CellMouseEnter/CellMouseLeave with row -1 (Mono raises neither). A press of
+    /// another button than the left keeps the selection and the current cell (Mono moves both to
+    /// the cell under the pointer); only the grid's CellMouseDown handlers may change them. A press
+    /// on the current cell starts no edit in a grid whose EditMode is EditProgrammatically (Mono
+    /// starts one whatever the EditMode).
     /// </summary>
     public class DGV : DataGridView
     {
         bool selecting = false;
+        bool keep = false;
+        int header = -1;
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            HitTestInfo hit = HitTest(e.X, e.Y);
+            keep = e.Button != MouseButtons.Left && hit.Type == DataGridViewHitTestType.Cell;
+            base.OnMouseDown(e);
+            keep = false;
+            if (hit.Type != DataGridViewHitTestType.ColumnHeader) return;
+            Rectangle r = GetCellDisplayRectangle(hit.ColumnIndex, -1, false);
+            Raise("CellMouseDownEvent", new DataGridViewCellMouseEventArgs(hit.ColumnIndex, -1, e.X - r.X, e.Y - r.Y, e));
+        }
+
+        protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e)
+        {
+            bool kept = keep;
+            keep = false;
+            base.OnCellMouseDown(e);
+            keep = kept;
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            HitTestInfo hit = HitTest(e.X, e.Y);
+            Hover(hit.Type == DataGridViewHitTestType.ColumnHeader ? hit.ColumnIndex : -1);
+        }
+
+        protected override void OnMouseLeave(System.EventArgs e)
+        {
+            base.OnMouseLeave(e);
+            Hover(-1);
+        }
+
+        void Hover(int column)
+        {
+            if (column == header) return;
+            if (header >= 0) Raise("CellMouseLeaveEvent", new DataGridViewCellEventArgs(header, -1));
+            header = column;
+            if (header >= 0) Raise("CellMouseEnterEvent", new DataGridViewCellEventArgs(header, -1));
+        }
+
+        /// <summary>
+        /// Mono's OnCellMouseDown/Enter/Leave look the cell up in row -1 and throw, so a header's
+        /// event goes to the handlers from here, found under Mono's key. (WinForms names its keys
+        /// otherwise, and raises the header's events itself.)
+        /// </summary>
+        void Raise(string key, System.EventArgs e)
+        {
+            FieldInfo f = typeof(DataGridView).GetField(key, BindingFlags.NonPublic | BindingFlags.Static);
+            if (f != null) Events[f.GetValue(null)]?.DynamicInvoke(this, e);
+        }
+
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            return keep || base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell,
+                throughMouseClick && EditMode != DataGridViewEditMode.EditProgrammatically);
+        }
+
+        protected override void SetSelectedCellCore(int columnIndex, int rowIndex, bool selected)
+        {
+            if (!keep) base.SetSelectedCellCore(columnIndex, rowIndex, selected);
+        }
 
         public override void Sort(DataGridViewColumn column, ListSortDirection direction)
         {
@@ -41,6 +113,7 @@ namespace libR5
 
         protected override void SetSelectedRowCore(int rowIndex, bool selected)
         {
+            if (keep) return;
             var others = !selected || MultiSelect || selecting ? null
                 : SelectedRows.Cast<DataGridViewRow>().Where(r => r.Index != rowIndex).ToList();
             if (others == null || others.Count == 0)

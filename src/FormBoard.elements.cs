@@ -496,16 +496,13 @@ namespace base5 {
         }
 
         /// <summary>
-        /// The editor opens only in Create mode.
+        /// The editor opens only in Create mode, and only when no cell is being edited in place.
         /// </summary>
         private void dgv_scenario_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {
             if (e.RowIndex == -1)
                 return;
-            if (Dmode != Design.Create)
+            if (Dmode != Design.Create || dgv_scenario.IsCurrentCellInEditMode)
                 return;
-            // Mono starts a cell edit on a click on the current cell, whatever the EditMode; the
-            // edit is ended (not committed) so the editor opens.
-            dgv_scenario.EndEdit();
             editedEpisodePosition = -1;
             Wmode = auxWindowModes.editor;
             editBox_Formula.Focus();

@@ -36,6 +36,15 @@ namespace base5.Tests
             return m.Invoke(target, args);
         }
 
+        // The mouse at the middle of a grid's cell (row -1: the column's header), through the grid's
+        // own input: OnMouseDown, or OnMouseMove and the like.
+        public static void MouseAt(DataGridView grid, int column, int row, MouseButtons button, string input = "OnMouseDown")
+        {
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(column, row, false);
+            typeof(Control).GetMethod(input, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(grid, new object[] { new MouseEventArgs(button, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
+        }
+
         public static T Field<T>(object target, string name)
         {
             FieldInfo f = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);

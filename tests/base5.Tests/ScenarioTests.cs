@@ -148,6 +148,10 @@ namespace base5.Tests
                     Assert.True(red);
                 }
 
+                // the pointer on the formula header lights it up
+                FormRunner.MouseAt(g, g.Columns["formula"].Index, -1, MouseButtons.None, "OnMouseMove");
+                Assert.Equal(Farbs.activedDGVheader, g.Columns["formula"].HeaderCell.Style.ForeColor);
+
                 // a left click on the formula header switches briefs and comments
                 bool brief = Common.namePresentationBrief;
                 b.Call("dgv_scenario_CellMouseDown", g, new DataGridViewCellMouseEventArgs(g.Columns["formula"].Index, -1, 0, 0, Mouse(MouseButtons.Left)));
@@ -162,12 +166,10 @@ namespace base5.Tests
         {
             using (var b = new Board("0\nV2 : 1\n"))
             {
-                // a double click on the current cell: under Mono its first press starts a cell edit
+                // a double click on the current cell: its first press starts no cell edit
                 int formula = b.Grid.Columns["formula"].Index;
                 b.Grid.CurrentCell = b.Grid[formula, 0];
-                Rectangle cell = b.Grid.GetCellDisplayRectangle(formula, 0, false);
-                typeof(DataGridView).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Invoke(b.Grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0) });
+                FormRunner.MouseAt(b.Grid, formula, 0, MouseButtons.Left);
                 b.Call("dgv_scenario_CellDoubleClick", b.Grid, new DataGridViewCellEventArgs(formula, 0));
                 Assert.True(FormRunner.Field<bool>(b.form, "editorActive"));
                 var box = FormRunner.Field<RichTextBox>(b.form, "editBox_Formula");
@@ -301,7 +303,9 @@ namespace base5.Tests
         {
             using (var b = new Board("V1 > 1\nV2 : 1\nV2 : 2\nV2 : 3\n"))
             {
+                // IF from the pass menu of a right click in the selected block
                 b.Select(b.Grid, 0, 1, 2, 3);
+                FormRunner.MouseAt(b.Grid, b.Grid.Columns["pass"].Index, 0, MouseButtons.Right);
                 b.Call("pass_if_MouseClick", null, EventArgs.Empty);
                 b.Select(b.Grid, 2);
                 b.Call("pass_else_MouseClick", null, EventArgs.Empty);
@@ -393,7 +397,7 @@ namespace base5.Tests
                 Assert.Equal(2, b.Grid.Rows.Count);
 
                 bool hide = FormRunner.Field<bool>(b.form, "HideUnusedDevices");
-                b.Call("devtable_CellMouseDown", devtable, new DataGridViewCellMouseEventArgs(devtable.Columns["pdevice"].Index, -1, 0, 0, Mouse(MouseButtons.Left)));
+                FormRunner.MouseAt(devtable, devtable.Columns["pdevice"].Index, -1, MouseButtons.Left);
                 Assert.Equal(!hide, FormRunner.Field<bool>(b.form, "HideUnusedDevices"));
 
                 // swap into the board that is selected: the grid follows, the swap is in the history
