@@ -20,9 +20,10 @@ namespace libR5
     /// Mouse input: a press on a column header raises CellMouseDown with row -1, and the pointer on
     /// a column header CellMouseEnter/CellMouseLeave with row -1 (Mono raises neither). A press of
     /// another button than the left keeps the selection and the current cell (Mono moves both to
-    /// the cell under the pointer); only the grid's CellMouseDown handlers may change them. A press
-    /// on the current cell starts no edit in a grid whose EditMode is EditProgrammatically (Mono
-    /// starts one whatever the EditMode).
+    /// the cell under the pointer); only the grid's CellMouseDown handlers may change them, and a
+    /// header click of that button does not sort (Mono sorts on any button). A press on the
+    /// current cell starts no edit in a grid whose EditMode is EditProgrammatically (Mono starts
+    /// one whatever the EditMode).
     /// </summary>
     public class DGV : DataGridView
     {
@@ -39,6 +40,12 @@ namespace libR5
             if (hit.Type != DataGridViewHitTestType.ColumnHeader) return;
             Rectangle r = GetCellDisplayRectangle(hit.ColumnIndex, -1, false);
             Raise("CellMouseDownEvent", new DataGridViewCellMouseEventArgs(hit.ColumnIndex, -1, e.X - r.X, e.Y - r.Y, e));
+        }
+
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left) base.OnColumnHeaderMouseClick(e);
+            else Raise("ColumnHeaderMouseClickEvent", e);
         }
 
         protected override void OnCellMouseDown(DataGridViewCellMouseEventArgs e)

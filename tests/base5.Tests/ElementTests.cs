@@ -166,8 +166,10 @@ namespace base5.Tests
                 Assert.Equal("K1,R1,V1", order());
                 Invoke(grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(grid.Columns["devnum"].Index, -1, 5, 5, Click(MouseButtons.Left)));
                 Assert.Equal("V1", order().Substring(0, 2));
-                Invoke(form, "windowElements_CellMouseDown", grid,
-                    new DataGridViewCellMouseEventArgs(grid.Columns["comment"].Index, -1, 0, 0, Click(MouseButtons.Right)));
+                // a right click on the comment header opens the view menu and does not sort
+                FormRunner.MouseAt(grid, grid.Columns["comment"].Index, -1, MouseButtons.Right);
+                FormRunner.MouseAt(grid, grid.Columns["comment"].Index, -1, MouseButtons.Right, "OnMouseClick");
+                Assert.Equal("V1", order().Substring(0, 2));
                 var menu = Get<ContextMenuStrip>(form, "ETableMenu");
                 Invoke(form, "selectElementTableView_ItemClicked", menu, new ToolStripItemClickedEventArgs(menu.Items[0]));
                 Assert.Equal("speed", PROJECT.GetElementNameText_briefORcomment("V1"));
