@@ -154,7 +154,7 @@ namespace base5.Tests
 
                 // a left click on the formula header switches briefs and comments
                 bool brief = Common.namePresentationBrief;
-                b.Call("dgv_scenario_CellMouseDown", g, new DataGridViewCellMouseEventArgs(g.Columns["formula"].Index, -1, 0, 0, Mouse(MouseButtons.Left)));
+                FormRunner.MouseAt(g, g.Columns["formula"].Index, -1, MouseButtons.Left);
                 Assert.Equal(!brief, Common.namePresentationBrief);
                 Assert.Equal("Temp", PROJECT.GetElementNameText_briefORcomment("V1", false));
                 Common.namePresentationBrief = brief;
