@@ -71,7 +71,7 @@ namespace base5
 			this.button_activeLevel = new System.Windows.Forms.Button();
 			this.button_AC = new System.Windows.Forms.Button();
 			this.button_PWMfreq = new System.Windows.Forms.Button();
-			this.portsWindow = new System.Windows.Forms.DataGridView();
+			this.portsWindow = new libR5.DGV();
 			this.ports10 = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.ports72 = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.ports33 = new System.Windows.Forms.DataGridViewTextBoxColumn();

@@ -13,7 +13,7 @@ namespace base5
     /// Single selection: with MultiSelect off, Mono leaves the rows selected before when another row is
     /// selected. Here the others are deselected first and SelectionChanged is raised once, after.
     /// </summary>
-    public class MonoDataGridView : DataGridView
+    public class MonoDataGridView : libR5.DGV
     {
         bool selecting = false;
 

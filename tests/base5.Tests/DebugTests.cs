@@ -30,16 +30,16 @@ namespace base5.Tests
 
         #region form helpers
         // The project in Debug, with the shipped profile in the work folder for the boards table.
-        static FormBoard Open(string watches = "")
+        static FormBoard Open(string watches = "", string text = Text)
         {
             mWindow.AutoAnswer = text => Reply.No;
             Work.directory_place = Application.StartupPath;
             Work.createWorkDirectoriesIfNecessary();
             copiedProfile = !File.Exists(Profile);
             if (copiedProfile) File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(typeof(DebugTests).Assembly.CodeBase).LocalPath), "hardware", "R5-16.txt"), Profile);
-            FormBoard form = StartWith(Name, Text);
+            FormBoard form = StartWith(Name, text);
             OP.writeParameterToGeneralConfigFile_multiProject(Name, watches, "debugWatch:");
-            Invoke(form, "SelectDmode", Get<ToolStripMenuItem>(form, "toolStripMenuItem_debug"));
+            Get<ToolStripMenuItem>(form, "toolStripMenuItem_debug").PerformClick();
             Tick(form);
             return form;
         }
@@ -347,6 +347,42 @@ namespace base5.Tests
                 Assert.Equal(new object[] { 0, -1, ASMresult.no }, new object[] { Board0.PC, Board0.wStack.position, Board0.ASMstatus });
                 Board0.ExecuteScenarioUntilPoint(0);
                 Assert.Equal(10, RAM("V5").A);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void TheValueColumnIsOnScreen()
+        {
+            // the columns that debugging shows are laid out with the mode switch, not at a resize
+            FormBoard form = Open();
+            try
+            {
+                FormRunner.Pump(100);
+                var elements = Get<DataGridView>(form, "windowElements");
+                Assert.InRange(elements.GetColumnDisplayRectangle(elements.Columns["value"].Index, false).Right, 1, elements.ClientSize.Width);
+            }
+            finally
+            {
+                Close(form);
+            }
+        }
+
+        [Fact]
+        public void TheExecutionPointStaysInView()
+        {
+            // 40 more formulas: the last ones lie below the view, where F8 puts the execution point
+            FormBoard form = Open("", Text.Replace("V5 : INIT\n", string.Concat(Enumerable.Repeat("V5 : V5 + 1\n", 40))));
+            try
+            {
+                var grid = Grid(form);
+                Select(form, RowOfLine(form, 40));
+                FormRunner.Call(form, "OnKeyDown", new KeyEventArgs(Keys.F8));
+                FormRunner.Pump(100);
+                Assert.InRange(grid.GetRowDisplayRectangle(RowOfStep(form, Board0.PC), false).Bottom, 1, grid.ClientSize.Height);
             }
             finally
             {

@@ -210,12 +210,12 @@ namespace base5.Tests
                 Assert.Equal("", Port("Q1").element);
                 Assert.Equal("R1", Port("Q3").element);
 
-                // a double click on the port cell selects the port in the map
+                // a double click on the port cell selects the port in the map, and that port alone
                 DataGridView ports = FormRunner.Field<DataGridView>(form, "portsWindow");
-                ports.ClearSelection();
+                PortProject.SelectPort(form, "Q1");
                 DataGridView elements = FormRunner.Field<DataGridView>(form, "windowElements");
                 int row = elements.Rows.Cast<DataGridViewRow>().First(r => (string)r.Tag == "R1").Index;
-                FormRunner.Call(form, "windowElements_CellDoubleClick", null, new DataGridViewCellEventArgs(elements.Columns["port"].Index, row));
+                FormRunner.Call(elements, "OnCellDoubleClick", new DataGridViewCellEventArgs(elements.Columns["port"].Index, row));
                 Assert.Equal(new[] { "Q3" }, ports.SelectedCells.Cast<DataGridViewCell>().Select(c => (string)c.Value));
             }
             finally { PortProject.Close(form); }
