@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
@@ -24,6 +25,13 @@ namespace libR5
     /// header click of that button does not sort (Mono sorts on any button). A press on the
     /// current cell starts no edit in a grid whose EditMode is EditProgrammatically (Mono starts
     /// one whatever the EditMode).
+    /// Scrolling: Mono's FirstDisplayedScrollingRowIndex only stores the number (the view follows the
+    /// scroll bar alone) and does not follow the user's scrolling; a number set in code is scrolled to
+    /// at the next paint, and the user's scrolling is stored back.
+    /// Column layout: Mono sizes the Fill columns again only at a resize, not when a column is shown or
+    /// hidden; they are sized again at the paint after such a change.
+    /// In the same way a cell selected in code (CellSelect) leaves the other cells selected in Mono;
+    /// they are deselected.
     /// </summary>
     public class DGV : DataGridView
     {
@@ -138,6 +146,43 @@ namespace libR5
         protected override void OnSelectionChanged(System.EventArgs e)
         {
             if (!selecting) base.OnSelectionChanged(e);
+        }
+
+        // Mono's own members (none under .NET, whose grid needs no such help)
+        static readonly FieldInfo firstRow = typeof(DataGridView).GetField("first_row_index", BindingFlags.Instance | BindingFlags.NonPublic);
+        static readonly MethodInfo vScroll = typeof(DataGridView).GetMethod("OnVScrollBarScroll", BindingFlags.Instance | BindingFlags.NonPublic);
+        int shownFirstRow = 0;
+        string visibleColumns = "";
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            string columns = string.Join(",", Columns.Cast<DataGridViewColumn>().Select(c => c.Visible));
+            if (columns != visibleColumns)
+            {
+                visibleColumns = columns;
+                PerformLayout();
+            }
+            base.OnPaint(e);
+            int first = FirstDisplayedScrollingRowIndex;
+            if (vScroll == null || first == shownFirstRow || first < 0 || first >= Rows.Count) return;
+            int offset = Rows.Cast<DataGridViewRow>().Take(first).Where(r => r.Visible).Sum(r => r.Height);
+            VerticalScrollBar.Value = Math.Min(offset, VerticalScrollBar.Maximum);
+            vScroll.Invoke(this, new object[] { VerticalScrollBar, new ScrollEventArgs(ScrollEventType.ThumbPosition, VerticalScrollBar.Value) });
+            FirstDisplayedScrollingRowIndex = shownFirstRow = (int)firstRow.GetValue(this);
+        }
+
+        protected override void OnScroll(ScrollEventArgs e)
+        {
+            if (firstRow != null) FirstDisplayedScrollingRowIndex = shownFirstRow = (int)firstRow.GetValue(this);
+            base.OnScroll(e);
+        }
+
+        protected override void OnCellStateChanged(DataGridViewCellStateChangedEventArgs e)
+        {
+            if (!MultiSelect && SelectionMode == DataGridViewSelectionMode.CellSelect && e.Cell.Selected)
+                foreach (DataGridViewCell cell in SelectedCells)
+                    if (cell != e.Cell) cell.Selected = false;
+            base.OnCellStateChanged(e);
         }
     }
 }
