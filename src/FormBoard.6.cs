@@ -698,6 +698,8 @@ namespace base5
 
         private void EEBox_KeyDown(object sender, KeyEventArgs e)
         {
+            // WinForms' grid takes a plain Return from the multiline box and ends the edit; Mono's box keeps it.
+            if (e.KeyData == Keys.Return) windowElements.EndEdit();
         }
         #endregion
     }

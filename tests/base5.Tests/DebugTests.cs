@@ -109,7 +109,7 @@ namespace base5.Tests
             grid.CurrentCell = row.Cells[column];
             Invoke(form, "windowElements_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row.Index));
             grid.EditingControl.Text = text;
-            WithReturnHeld(() => grid.EndEdit());
+            Type(form, "\r");
         }
 
         static BufferPair RAM(string brief, int board = 0) => PROJECT.Devices[board].RAM[brief];

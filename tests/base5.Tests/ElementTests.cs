@@ -80,7 +80,7 @@ namespace base5.Tests
             Invoke(form, "windowElements_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row.Index));
             Control box = grid.EditingControl;
             box.Text = text;
-            WithReturnHeld(() => grid.EndEdit());
+            Type(form, "\r");
         }
 
         [Fact]

@@ -10,7 +10,7 @@ namespace base5.Tests
 {
     // Helpers of the project, history and element tests: project files of their own in the work
     // folders, answers to the message windows, private members by exact signature, and the
-    // Return key held down on the X server (the form commits an element edit only then).
+    // Return key held down on the X server (the form commits an element edit only then), keys typed.
     public static class ProjectTestKit
     {
         // Two boards (0 and 2) with a scenario each, a variable, a constant and a port.
@@ -122,7 +122,7 @@ namespace base5.Tests
             return new MouseEventArgs(button, 1, 0, 0, 0);
         }
 
-        #region Return key
+        #region Keys on the X server
         [DllImport("libX11.so.6")]
         static extern IntPtr XOpenDisplay(IntPtr name);
         [DllImport("libX11.so.6")]
@@ -156,6 +156,37 @@ namespace base5.Tests
                 XSync(display, false);
                 FormRunner.Pump(30);
             }
+        }
+
+        // Types the text on the X server into the form's focused control, as a user does: each key
+        // ('\r' is Return) is held while the form handles it, the modifier (an X keysym) around them.
+        public static void Type(Form form, string text, int modifier = 0)
+        {
+            if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            Key(modifier, true);
+            foreach (char c in text)
+            {
+                Key(c == '\r' ? 0xFF0D : c, true);
+                Key(c == '\r' ? 0xFF0D : c, false);
+            }
+            Key(modifier, false);
+        }
+
+        static void Key(int keysym, bool down)
+        {
+            if (keysym == 0) return;
+            XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)keysym), down, IntPtr.Zero);
+            XSync(display, false);
+            FormRunner.Pump(50);
+        }
+
+        // A double click as Mono raises it on the control: two presses, the second of two clicks.
+        public static void DoubleClick(Control control)
+        {
+            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+            Invoke(control, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
         }
         #endregion
     }
