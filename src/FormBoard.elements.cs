@@ -385,9 +385,11 @@ namespace base5 {
                     epi.Text = editBox_Formula.Text;
                 } else
                     Dmode = Design.Create;
-            } else if (e.KeyChar == '\n') {
+            } else if (e.KeyChar == '\n' || e.KeyChar == '\r' && ModifierKeys == Keys.Control) { // Mono: Ctrl+Return is '\r'
                 if (ModifierKeys == Keys.Control)
                     Dmode = Design.Create;
+                // the key adds no line break to the formula left
+                e.Handled = true;
                 return;
             } else {
                 // Only letters, digits and the characters in Syntax.posibleSigns_formula can be

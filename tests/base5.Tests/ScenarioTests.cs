@@ -200,6 +200,21 @@ namespace base5.Tests
         }
 
         [Fact]
+        public void CtrlReturnLeavesTheFormulaEditorWithTheFormula()
+        {
+            using (var b = new Board("V2 : 1\n"))
+            {
+                int formula = b.Grid.Columns["formula"].Index;
+                b.Grid.CurrentCell = b.Grid[formula, 0];
+                b.Call("dgv_scenario_CellDoubleClick", b.Grid, new DataGridViewCellEventArgs(formula, 0));
+                FormRunner.Field<RichTextBox>(b.form, "editBox_Formula").Focus();
+                ProjectTestKit.Type(b.form, "\r", 0xFFE3);
+                Assert.False(FormRunner.Field<bool>(b.form, "editorActive"));
+                Assert.Equal("V2 : 1", b.Episodes[0].Text);
+            }
+        }
+
+        [Fact]
         public void InsertMoveAndDeleteEpisodes()
         {
             using (var b = new Board("V1 : 1\nV1 : 2\nV1 : 3\n"))
