@@ -692,6 +692,12 @@ namespace base5
 
         }
 
+        // Under Mono, Return in the box closes the drop-down as a click on the box, and no key reaches the box.
+        private void toolStripTextBox_rename_Click(object sender, EventArgs e)
+        {
+            if (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.Return)) toolStripTextBox_rename_KeyPress(sender, new KeyPressEventArgs('\r'));
+        }
+
         private void ToolStripMenuItem_rename_DropDownOpening(object sender, EventArgs e)
         {
             projNameBeforeEditing = Project.Name;

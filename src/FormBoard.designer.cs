@@ -322,6 +322,7 @@ namespace base5
             this.toolStripTextBox_rename.TextBoxTextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.toolStripTextBox_rename.Enter += new System.EventHandler(this.toolStripTextBox_rename_Enter);
             this.toolStripTextBox_rename.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.toolStripTextBox_rename_KeyPress);
+            this.toolStripTextBox_rename.Click += new System.EventHandler(this.toolStripTextBox_rename_Click);
             // 
             // toolStripSeparator3
             // 

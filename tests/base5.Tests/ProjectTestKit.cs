@@ -134,6 +134,11 @@ namespace base5.Tests
         [DllImport("libXtst.so.6")]
         static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool down, IntPtr delay);
 
+        [DllImport("libXtst.so.6")]
+        static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
+        [DllImport("libXtst.so.6")]
+        static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool down, IntPtr delay);
+
         static IntPtr display;
 
         // Runs the action while Return is held down on the X server. The keyboard focus is taken
@@ -177,6 +182,22 @@ namespace base5.Tests
         {
             if (keysym == 0) return;
             XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)keysym), down, IntPtr.Zero);
+            XSync(display, false);
+            FormRunner.Pump(50);
+        }
+
+        // A left click of the X pointer in the middle of the control.
+        public static void Click(Control control)
+        {
+            if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
+            System.Drawing.Point p = control.PointToScreen(new System.Drawing.Point(control.Width / 2, control.Height / 2));
+            XTestFakeMotionEvent(display, -1, p.X, p.Y, IntPtr.Zero);
+            foreach (bool down in new[] { true, false })
+            {
+                XSync(display, false);
+                FormRunner.Pump(50);
+                XTestFakeButtonEvent(display, 1, down, IntPtr.Zero);
+            }
             XSync(display, false);
             FormRunner.Pump(50);
         }

@@ -164,9 +164,11 @@ namespace base5.Tests
             var box = Get<ToolStripTextBox>(form, "toolStripTextBox_rename");
             Action<string> rename = name =>
             {
-                Invoke(form, "ToolStripMenuItem_rename_DropDownOpening", form, EventArgs.Empty);
+                Get<ToolStripMenuItem>(form, "toolStripMenuItem_Pname").ShowDropDown();
+                Get<ToolStripMenuItem>(form, "ToolStripMenuItem_rename").ShowDropDown();
+                Click(box.Control);
                 box.Text = name;
-                Invoke(form, "toolStripTextBox_rename_KeyPress", box, new KeyPressEventArgs('\r'));
+                Type(form, "\r");
             };
             try
             {
