@@ -523,7 +523,9 @@ namespace base5
 
         private void EditBox_screenName_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            screensListMenu.Close();
+            // Escape closes the list as a key does: under Mono, Close() leaves the hidden list holding the keyboard.
+            Message esc = Message.Create(screensListMenu.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);
+            screensListMenu.PreProcessMessage(ref esc);
         }
 
         private void button_alarm_Click(object sender, EventArgs e)

@@ -780,17 +780,22 @@ namespace base5
                 demoConsole.selectedTabletPage = selectedTabletPage;            
         }
 
+        ContextMenuStrip tabletsList = new ContextMenuStrip();
         private void EditBox_tabletNamee_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            // As for the screen name: Escape closes the list the first click opened, so the keys reach the box.
+            Message esc = Message.Create(tabletsList.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);
+            tabletsList.PreProcessMessage(ref esc);
         }
 
         private void EditBox_tabletName_MouseDown(object sender, MouseEventArgs e)
         {
             if (EditBox_tabletName.ReadOnly)
             {
-                if (e.Button == MouseButtons.Left)
+                // the second press of a double click opens no second list
+                if (e.Button == MouseButtons.Left && e.Clicks == 1)
                 {
-                    ContextMenuStrip cms = new ContextMenuStrip();
+                    ContextMenuStrip cms = tabletsList = new ContextMenuStrip();
                     cms.ShowImageMargin = false;
                     cms.ShowCheckMargin = false;
                     cms.ItemClicked += selectTablet_ItemClicked;

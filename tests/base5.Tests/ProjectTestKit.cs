@@ -10,7 +10,8 @@ namespace base5.Tests
 {
     // Helpers of the project, history and element tests: project files of their own in the work
     // folders, answers to the message windows, private members by exact signature, and the
-    // Return key held down on the X server (the form commits an element edit only then), keys typed.
+    // Return key held down on the X server (the form commits an element edit only then), keys and
+    // clicks sent through it as a user's.
     public static class ProjectTestKit
     {
         // Two boards (0 and 2) with a scenario each, a variable, a constant and a port.
@@ -133,7 +134,6 @@ namespace base5.Tests
         static extern int XSetInputFocus(IntPtr display, IntPtr focus, int revertTo, IntPtr time);
         [DllImport("libXtst.so.6")]
         static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool down, IntPtr delay);
-
         [DllImport("libXtst.so.6")]
         static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
         [DllImport("libXtst.so.6")]
@@ -200,14 +200,6 @@ namespace base5.Tests
             }
             XSync(display, false);
             FormRunner.Pump(50);
-        }
-
-        // A double click as Mono raises it on the control: two presses, the second of two clicks.
-        public static void DoubleClick(Control control)
-        {
-            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
-            Invoke(control, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
         }
         #endregion
     }

@@ -248,10 +248,11 @@ namespace base5.Tests
             form.Project.screens.Add(new SCREEN(ScreenType.single, "old"));
             PROJECT.Devices[0].screenName = "old";
             Call("loadPanelmenu_DropDownItemClicked", null, Clicked("old"));
+            // a double click on the name, then the name and Return typed
             EditBox box = Get<EditBox>("EditBox_screenName");
-            box.textBeforeEditing = "old";
-            box.Text = "new";
-            Call("EditBox_screenName_KeyPress", box, new KeyPressEventArgs('\r'));
+            ProjectTestKit.Click(box);
+            ProjectTestKit.Click(box);
+            ProjectTestKit.Type(form, "new\r");
             Save();
             Assert.Equal(new List<string> { "new" }, form.Project.GetScreensNamesList());
             Assert.Equal("new", PROJECT.Devices[0].screenName);

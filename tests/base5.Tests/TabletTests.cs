@@ -89,6 +89,15 @@ namespace base5.Tests
             FormRunner.Call(form, handler, B, new KeyPressEventArgs(key));
         }
 
+        // A double click on the name box, then the name and Return typed, as a user does.
+        static void Rename(FormBoard form, string name)
+        {
+            EditBox B = FormRunner.Field<EditBox>(form, "EditBox_tabletName");
+            ProjectTestKit.Click(B);
+            ProjectTestKit.Click(B);
+            ProjectTestKit.Type(form, name + "\r");
+        }
+
         // A left click on the element's row in the elements window.
         static void ClickElement(FormBoard form, string brief)
         {
@@ -127,14 +136,14 @@ namespace base5.Tests
                 Assert.True(form.RequestSave);
 
                 // A rename keeps editing the renamed design.
-                TypeAndPress(form, "EditBox_tabletName", "EditBox_tabletName_KeyPress", "boiler", '\r');
+                Rename(form, "boiler");
                 Assert.Equal("boiler", Project(form).tablets[0].Name);
                 Assert.Same(Project(form).tablets[0], Current(form));
 
                 FormRunner.Call(form, "addTabletConsole_Click", null, EventArgs.Empty);
                 Assert.Equal("console1", Current(form).Name);
                 // A name another design has is refused.
-                TypeAndPress(form, "EditBox_tabletName", "EditBox_tabletName_KeyPress", "boiler", '\r');
+                Rename(form, "boiler");
                 Assert.Equal(new[] { "boiler", "console1" }, Project(form).tablets.Select(t => t.Name));
                 SelectTablet(form, "boiler");
                 Assert.Same(Project(form).tablets[0], Current(form));
