@@ -288,10 +288,7 @@ namespace base5
        
         private void tablet_Ewindow_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Right)
-            {
-                ShowMenuTabletElistActions();
-            }
+            // The list's MouseDown shows the menu, on a cell too (a second one stays open under Mono).
         }
 
 

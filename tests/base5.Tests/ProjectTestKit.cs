@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -186,17 +187,18 @@ namespace base5.Tests
             FormRunner.Pump(50);
         }
 
-        // A left click of the X pointer in the middle of the control.
-        public static void Click(Control control)
+        // A click of the X pointer's button (1 left, 3 right) in the middle of the control or of a part of it.
+        public static void Click(Control control, uint button = 1, Rectangle part = default(Rectangle))
         {
             if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
-            System.Drawing.Point p = control.PointToScreen(new System.Drawing.Point(control.Width / 2, control.Height / 2));
+            if (part.IsEmpty) part = control.ClientRectangle;
+            Point p = control.PointToScreen(new Point(part.X + part.Width / 2, part.Y + part.Height / 2));
             XTestFakeMotionEvent(display, -1, p.X, p.Y, IntPtr.Zero);
             foreach (bool down in new[] { true, false })
             {
                 XSync(display, false);
                 FormRunner.Pump(50);
-                XTestFakeButtonEvent(display, 1, down, IntPtr.Zero);
+                XTestFakeButtonEvent(display, button, down, IntPtr.Zero);
             }
             XSync(display, false);
             FormRunner.Pump(50);

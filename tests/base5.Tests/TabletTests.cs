@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using base5;
@@ -261,7 +262,12 @@ namespace base5.Tests
                 Assert.False(HasRed(list, 0));
                 Assert.True(HasRed(list, 1));
 
-                FormRunner.Call(form, "deleteUnusedTabletElements_ItemClicked", null, EventArgs.Empty);
+                // a right click on a row opens one menu; its first item deletes the missing
+                ProjectTestKit.Click(list, 3, list.GetCellDisplayRectangle(0, 0, false));
+                var menus = ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.Static | BindingFlags.NonPublic)
+                    .GetValue(null)).Select(w => w.Target as ContextMenuStrip).Where(m => m != null && m.Visible).ToList();
+                Assert.Single(menus);
+                menus[0].Items[0].PerformClick();
                 Assert.Equal(new[] { "tv1" }, Current(form).groups[0].pages[0].Elements);
             }
             finally { Stop(form); }
