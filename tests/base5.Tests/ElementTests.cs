@@ -76,6 +76,7 @@ namespace base5.Tests
         {
             var grid = Get<DataGridView>(form, "windowElements");
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Tag == brief);
+            CloseMenus();
             grid.CurrentCell = row.Cells[column];
             Invoke(form, "windowElements_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row.Index));
             Control box = grid.EditingControl;

@@ -187,6 +187,13 @@ namespace base5.Tests
             FormRunner.Pump(50);
         }
 
+        // Mono's part of a click in the program outside its menus: they close. Menus earlier tests
+        // left open would keep the keyboard.
+        public static void CloseMenus()
+        {
+            typeof(ToolStripManager).GetMethod("FireAppClicked", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+        }
+
         // A click of the X pointer's button (1 left, 3 right) in the middle of the control or of a part of it.
         public static void Click(Control control, uint button = 1, Rectangle part = default(Rectangle))
         {

@@ -206,6 +206,7 @@ namespace base5.Tests
             {
                 int formula = b.Grid.Columns["formula"].Index;
                 b.Grid.CurrentCell = b.Grid[formula, 0];
+                ProjectTestKit.CloseMenus();
                 b.Call("dgv_scenario_CellDoubleClick", b.Grid, new DataGridViewCellEventArgs(formula, 0));
                 FormRunner.Field<RichTextBox>(b.form, "editBox_Formula").Focus();
                 ProjectTestKit.Type(b.form, "\r", 0xFFE3);

@@ -263,6 +263,7 @@ namespace base5.Tests
                 Assert.True(HasRed(list, 1));
 
                 // a right click on a row opens one menu; its first item deletes the missing
+                ProjectTestKit.CloseMenus();
                 ProjectTestKit.Click(list, 3, list.GetCellDisplayRectangle(0, 0, false));
                 var menus = ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.Static | BindingFlags.NonPublic)
                     .GetValue(null)).Select(w => w.Target as ContextMenuStrip).Where(m => m != null && m.Visible).ToList();
