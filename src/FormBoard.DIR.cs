@@ -524,7 +524,9 @@ namespace base5
 
         private void EditBox_screenName_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            screensListMenu.Close();
+            // Escape closes the list as a key does: under Mono, Close() leaves the hidden list holding the keyboard.
+            Message esc = Message.Create(screensListMenu.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);
+            screensListMenu.PreProcessMessage(ref esc);
         }
 
         private void button_alarm_Click(object sender, EventArgs e)
@@ -691,6 +693,12 @@ namespace base5
         private void toolStripTextBox_rename_Enter(object sender, EventArgs e)
         {
 
+        }
+
+        // Under Mono, Return in the box closes the drop-down as a click on the box, and no key reaches the box.
+        private void toolStripTextBox_rename_Click(object sender, EventArgs e)
+        {
+            if (System.Windows.Input.Keyboard.IsKeyDown(System.Windows.Input.Key.Return)) toolStripTextBox_rename_KeyPress(sender, new KeyPressEventArgs('\r'));
         }
 
         private void ToolStripMenuItem_rename_DropDownOpening(object sender, EventArgs e)

@@ -106,10 +106,11 @@ namespace base5.Tests
         {
             var grid = Get<DataGridView>(form, "windowElements");
             DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Tag == brief);
+            CloseMenus();
             grid.CurrentCell = row.Cells[column];
             Invoke(form, "windowElements_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns[column].Index, row.Index));
             grid.EditingControl.Text = text;
-            WithReturnHeld(() => grid.EndEdit());
+            Type(form, "\r");
         }
 
         static BufferPair RAM(string brief, int board = 0) => PROJECT.Devices[board].RAM[brief];

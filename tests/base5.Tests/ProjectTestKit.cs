@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -11,7 +12,8 @@ namespace base5.Tests
 {
     // Helpers of the project, history and element tests: project files of their own in the work
     // folders, answers to the message windows, private members by exact signature, and the
-    // Return key held down on the X server (the form commits an element edit only then).
+    // Return key held down on the X server (the form commits an element edit only then), keys and
+    // clicks sent through it as a user's.
     public static class ProjectTestKit
     {
         // Two boards (0 and 2) with a scenario each, a variable, a constant and a port.
@@ -159,7 +161,7 @@ namespace base5.Tests
             return new MouseEventArgs(button, 1, 0, 0, 0);
         }
 
-        #region Return key
+        #region Keys on the X server
         [DllImport("libX11.so.6")]
         static extern IntPtr XOpenDisplay(IntPtr name);
         [DllImport("libX11.so.6")]
@@ -170,6 +172,10 @@ namespace base5.Tests
         static extern int XSetInputFocus(IntPtr display, IntPtr focus, int revertTo, IntPtr time);
         [DllImport("libXtst.so.6")]
         static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool down, IntPtr delay);
+        [DllImport("libXtst.so.6")]
+        static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
+        [DllImport("libXtst.so.6")]
+        static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool down, IntPtr delay);
 
         static IntPtr display;
 
@@ -193,6 +199,53 @@ namespace base5.Tests
                 XSync(display, false);
                 FormRunner.Pump(30);
             }
+        }
+
+        // Types the text on the X server into the form's focused control, as a user does: each key
+        // ('\r' is Return) is held while the form handles it, the modifier (an X keysym) around them.
+        public static void Type(Form form, string text, int modifier = 0)
+        {
+            if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
+            Key(modifier, true);
+            foreach (char c in text)
+            {
+                Key(c == '\r' ? 0xFF0D : c, true);
+                Key(c == '\r' ? 0xFF0D : c, false);
+            }
+            Key(modifier, false);
+        }
+
+        static void Key(int keysym, bool down)
+        {
+            if (keysym == 0) return;
+            XTestFakeKeyEvent(display, XKeysymToKeycode(display, (IntPtr)keysym), down, IntPtr.Zero);
+            XSync(display, false);
+            FormRunner.Pump(50);
+        }
+
+        // Mono's part of a click in the program outside its menus: they close. Menus earlier tests
+        // left open would keep the keyboard.
+        public static void CloseMenus()
+        {
+            typeof(ToolStripManager).GetMethod("FireAppClicked", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+        }
+
+        // A click of the X pointer's button (1 left, 3 right) in the middle of the control or of a part of it.
+        public static void Click(Control control, uint button = 1, Rectangle part = default(Rectangle))
+        {
+            if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
+            if (part.IsEmpty) part = control.ClientRectangle;
+            Point p = control.PointToScreen(new Point(part.X + part.Width / 2, part.Y + part.Height / 2));
+            XTestFakeMotionEvent(display, -1, p.X, p.Y, IntPtr.Zero);
+            foreach (bool down in new[] { true, false })
+            {
+                XSync(display, false);
+                FormRunner.Pump(50);
+                XTestFakeButtonEvent(display, button, down, IntPtr.Zero);
+            }
+            XSync(display, false);
+            FormRunner.Pump(50);
         }
         #endregion
     }

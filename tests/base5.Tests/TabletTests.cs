@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using base5;
@@ -89,6 +90,15 @@ namespace base5.Tests
             FormRunner.Call(form, handler, B, new KeyPressEventArgs(key));
         }
 
+        // A double click on the name box, then the name and Return typed, as a user does.
+        static void Rename(FormBoard form, string name)
+        {
+            EditBox B = FormRunner.Field<EditBox>(form, "EditBox_tabletName");
+            ProjectTestKit.Click(B);
+            ProjectTestKit.Click(B);
+            ProjectTestKit.Type(form, name + "\r");
+        }
+
         // A left click on the element's row in the elements window.
         static void ClickElement(FormBoard form, string brief)
         {
@@ -127,14 +137,14 @@ namespace base5.Tests
                 Assert.True(form.RequestSave);
 
                 // A rename keeps editing the renamed design.
-                TypeAndPress(form, "EditBox_tabletName", "EditBox_tabletName_KeyPress", "boiler", '\r');
+                Rename(form, "boiler");
                 Assert.Equal("boiler", Project(form).tablets[0].Name);
                 Assert.Same(Project(form).tablets[0], Current(form));
 
                 FormRunner.Call(form, "addTabletConsole_Click", null, EventArgs.Empty);
                 Assert.Equal("console1", Current(form).Name);
                 // A name another design has is refused.
-                TypeAndPress(form, "EditBox_tabletName", "EditBox_tabletName_KeyPress", "boiler", '\r');
+                Rename(form, "boiler");
                 Assert.Equal(new[] { "boiler", "console1" }, Project(form).tablets.Select(t => t.Name));
                 SelectTablet(form, "boiler");
                 Assert.Same(Project(form).tablets[0], Current(form));
@@ -252,7 +262,13 @@ namespace base5.Tests
                 Assert.False(HasRed(list, 0));
                 Assert.True(HasRed(list, 1));
 
-                FormRunner.Call(form, "deleteUnusedTabletElements_ItemClicked", null, EventArgs.Empty);
+                // a right click on a row opens one menu; its first item deletes the missing
+                ProjectTestKit.CloseMenus();
+                ProjectTestKit.Click(list, 3, list.GetCellDisplayRectangle(0, 0, false));
+                var menus = ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.Static | BindingFlags.NonPublic)
+                    .GetValue(null)).Select(w => w.Target as ContextMenuStrip).Where(m => m != null && m.Visible).ToList();
+                Assert.Single(menus);
+                menus[0].Items[0].PerformClick();
                 Assert.Equal(new[] { "tv1" }, Current(form).groups[0].pages[0].Elements);
             }
             finally { Stop(form); }
