@@ -23,8 +23,8 @@ namespace libR5
     /// another button than the left keeps the selection and the current cell (Mono moves both to
     /// the cell under the pointer); only the grid's CellMouseDown handlers may change them, and a
     /// header click of that button does not sort (Mono sorts on any button). A press on the
-    /// current cell starts no edit in a grid whose EditMode is EditProgrammatically (Mono starts
-    /// one whatever the EditMode).
+    /// current cell starts no edit in a grid whose EditMode is EditProgrammatically, and neither does
+    /// a key (Mono starts one whatever the EditMode).
     /// Scrolling: Mono's FirstDisplayedScrollingRowIndex only stores the number (the view follows the
     /// scroll bar alone) and does not follow the user's scrolling; a number set in code is scrolled to
     /// at the next paint, and the user's scrolling is stored back.
@@ -37,6 +37,7 @@ namespace libR5
     {
         bool selecting = false;
         bool keep = false;
+        bool typed = false;
         int header = -1;
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -100,6 +101,18 @@ namespace libR5
         {
             return keep || base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell,
                 throughMouseClick && EditMode != DataGridViewEditMode.EditProgrammatically);
+        }
+
+        protected override bool ProcessKeyEventArgs(ref Message m)
+        {
+            typed = EditMode == DataGridViewEditMode.EditProgrammatically;
+            try { return base.ProcessKeyEventArgs(ref m); }
+            finally { typed = false; }
+        }
+
+        public override bool BeginEdit(bool selectAll)
+        {
+            return !typed && base.BeginEdit(selectAll);
         }
 
         protected override void SetSelectedCellCore(int columnIndex, int rowIndex, bool selected)

@@ -404,8 +404,16 @@ namespace base5.Tests
             {
                 var grid = Grid(form);
                 Select(form, RowOfLine(form, 40));
-                FormRunner.Call(form, "OnKeyDown", new KeyEventArgs(Keys.F8));
+                grid.Focus();
+                Type(form, "\uFFC5");                     // F8, with the focus in the table
                 FormRunner.Pump(100);
+                Assert.InRange(grid.GetRowDisplayRectangle(RowOfStep(form, Board0.PC), false).Bottom, 1, grid.ClientSize.Height);
+                // scrolled away, Space brings the execution point back and starts no cell edit
+                grid.FirstDisplayedScrollingRowIndex = 0;
+                FormRunner.Pump(100);
+                Type(form, " ");
+                FormRunner.Pump(100);
+                Assert.False(grid.IsCurrentCellInEditMode);
                 Assert.InRange(grid.GetRowDisplayRectangle(RowOfStep(form, Board0.PC), false).Bottom, 1, grid.ClientSize.Height);
             }
             finally
