@@ -94,6 +94,7 @@ namespace base5
         #region DEVICES TABLE DRAGGING
         string dragRowSource = "";
         int dragRowDest = -1;
+        bool devtableDragging = false;
         #endregion
 
         #region DEVTABLE

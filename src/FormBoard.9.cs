@@ -86,24 +86,27 @@ namespace base5
             if (row.Tag != null)
             {
                 // The Tag is the row's index into chronology, so the grid and the list must stay
-                // in step.
+                // in step. A value is set only when it differs: under Mono setting a cell's value,
+                // even an equal one, repaints the cell, so the grid would repaint itself for ever
+                // (and the Application.DoEvents that ends Mono's DoDragDrop would never return).
+                void SetValue(object value) { if (!Equals(row.Cells[e.ColumnIndex].Value, value)) row.Cells[e.ColumnIndex].Value = value; }
                 Chron CH = chronology[(int)row.Tag];
                 if (e.ColumnIndex == outputW.Columns["time"].Index)
                 {
                     string ss = RTCC.GetSimpleTimeString(CH.time);
-                    row.Cells[e.ColumnIndex].Value = ss;
+                    SetValue(ss);
                 }
                 if (e.ColumnIndex == outputW.Columns["message"].Index)
                 {
-                    row.Cells[e.ColumnIndex].Value = CH.Message;
+                    SetValue(CH.Message);
                 }
                 if (e.ColumnIndex == outputW.Columns["device"].Index)
                 {
                     // Device 0 or below means no device and shows an empty cell.
                     if (CH.device > 0)
-                        row.Cells[e.ColumnIndex].Value = CH.device;
+                        SetValue(CH.device);
                     else
-                        row.Cells[e.ColumnIndex].Value = "";
+                        SetValue("");
                 }
             }
         }

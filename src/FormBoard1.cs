@@ -376,11 +376,14 @@ namespace base5
             if (scanCellPressedIndex != -1 && info.RowIndex != -1)
             {
                 // A drag starts only while a scan cell is pressed and the pointer is over a row.
-                // It begins only over the scan column.
+                // It begins only over the scan column, and not while one runs: Mono's drag loop
+                // still delivers MouseMove, which would nest drags that never return.
                 dragRowSource = "" + scanCellPressedIndex;
-                if (info.ColumnIndex == devtable.Columns["scan"].Index)
+                if (info.ColumnIndex == devtable.Columns["scan"].Index && !devtableDragging)
                 {
+                    devtableDragging = true;
                     devtable.DoDragDrop(dragRowSource, DragDropEffects.Copy);
+                    devtableDragging = false;
                 }
             }
             else dragRowSource = "";

@@ -88,17 +88,18 @@ namespace base5.Tests
                 Drop(form, 2, 1);
                 Assert.True(Answers(form.COM, 2));
 
-                Set(form, "devNumber_fromMenu", 2);
-                FormRunner.Call(form, "renumerateDnumber_DropDownItemClicked", null,
-                    new ToolStripItemClickedEventArgs(new ToolStripMenuItem("5") { Tag = 5 }));
-                Until(() => Scanned(5) && !Scanned(2), 2000);
-                Assert.True(Scanned(5));
+                // dropped on row 3, board 2 answers as 3, and the scan goes on
+                Drop(form, 2, 3);
+                Until(() => Scanned(3) && !Scanned(2), 2000);
+                Assert.True(Scanned(1) && Scanned(3));
                 Assert.False(Answers(form.COM, 2));
 
-                Drop(form, 5, 2);
-                Until(() => Scanned(2) && !Scanned(5), 2000);
+                Set(form, "devNumber_fromMenu", 3);
+                FormRunner.Call(form, "renumerateDnumber_DropDownItemClicked", null,
+                    new ToolStripItemClickedEventArgs(new ToolStripMenuItem("2") { Tag = 2 }));
+                Until(() => Scanned(2) && !Scanned(3), 2000);
                 Assert.True(Scanned(2));
-                Assert.False(Answers(form.COM, 5));
+                Assert.False(Answers(form.COM, 3));
             }
             finally
             {
@@ -474,12 +475,12 @@ namespace base5.Tests
             FormRunner.Pump(30);
         }
 
-        // A scan cell dragged from one row and dropped on another.
+        // A scan cell dragged with the mouse from one row and dropped on another.
         static void Drop(FormBoard form, int from, int to)
         {
-            Set(form, "dragRowSource", "" + from);
-            Set(form, "dragRowDest", to);
-            FormRunner.Call(form, "devtable_DragDrop", null, null);
+            DataGridView table = Get<DataGridView>(form, "devtable");
+            int scan = table.Columns["scan"].Index;
+            Assert.True(ProjectTestKit.Drag(form, ProjectTestKit.CellOnScreen(table, scan, from), ProjectTestKit.CellOnScreen(table, scan, to)));
         }
 
         static void Set(object target, string name, object value)

@@ -152,10 +152,10 @@ namespace base5.Tests
                 Assert.Equal("Q1", ports[0, 0].Value);
                 Assert.Equal("R1", Port("Q1").element);
 
-                // drag R1 from Q1 to the free Q2
-                PortProject.Set(form, "dragPortsBegin", "Q1");
-                PortProject.Set(form, "dragPortsOver", "Q2");
-                FormRunner.Call(form, "portsWindow_DragDrop", null, null);
+                // drag R1 with the mouse, Control held, from Q1 to the free Q2
+                DataGridViewCell q1 = PortProject.PortCell(form, "Q1"), q2 = PortProject.PortCell(form, "Q2");
+                Assert.True(ProjectTestKit.Drag(form, ProjectTestKit.CellOnScreen(ports, q1.ColumnIndex, q1.RowIndex),
+                    ProjectTestKit.CellOnScreen(ports, q2.ColumnIndex, q2.RowIndex), control: true));
                 Assert.Equal("Q2", PROJECT.Elements["R1"].portmark);
                 Assert.Equal("", Port("Q1").element);
                 Assert.Equal("R1", Port("Q2").element);

@@ -10,7 +10,8 @@ namespace base5.Tests
 {
     // Helpers of the project, history and element tests: project files of their own in the work
     // folders, answers to the message windows, private members by exact signature, and the
-    // Return key held down on the X server (the form commits an element edit only then).
+    // Return key held down on the X server (the form commits an element edit only then), and a
+    // mouse drag as real X pointer events.
     public static class ProjectTestKit
     {
         // Two boards (0 and 2) with a scenario each, a variable, a constant and a port.
@@ -156,6 +157,64 @@ namespace base5.Tests
                 XSync(display, false);
                 FormRunner.Pump(30);
             }
+        }
+        #endregion
+
+        #region Pointer
+        [DllImport("libXtst.so.6")]
+        static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, IntPtr delay);
+        [DllImport("libXtst.so.6")]
+        static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool down, IntPtr delay);
+
+        public static System.Drawing.Point CellOnScreen(DataGridView grid, int column, int row)
+        {
+            // the part on screen (Mono lays out a column shown by a mode switch at the next resize)
+            System.Drawing.Rectangle r = System.Drawing.Rectangle.Intersect(grid.GetCellDisplayRectangle(column, row, false), grid.ClientRectangle);
+            return grid.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+        }
+
+        // Drags with the left button from one screen point to another as real X pointer events
+        // (Control held if asked), a step each 30 ms from a timer, which ticks on inside the drag
+        // loop that the program runs meanwhile. Returns whether the program's DoDragDrop came back
+        // within 5 s of the release; if not, the form's timers are stopped, Escape pressed (which
+        // ends Mono's drag loops) and the form hidden (no more painting), so that the test fails
+        // rather than hangs.
+        public static bool Drag(Form form, System.Drawing.Point from, System.Drawing.Point to, bool control = false)
+        {
+            if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
+            uint ctrl = XKeysymToKeycode(display, (IntPtr)0xFFE3), esc = XKeysymToKeycode(display, (IntPtr)0xFF1B);
+            var loop = new ApplicationContext();
+            var timer = new Timer { Interval = 30 };
+            int step = 0;
+            bool back = true;
+            timer.Tick += (s, e) =>
+            {
+                int i = step++;
+                if (i == 0 && control) XTestFakeKeyEvent(display, ctrl, true, IntPtr.Zero);
+                if (i <= 10) XTestFakeMotionEvent(display, -1, from.X + (to.X - from.X) * Math.Max(0, i - 2) / 8, from.Y + (to.Y - from.Y) * Math.Max(0, i - 2) / 8, IntPtr.Zero);
+                if (i == 1 || i == 11) XTestFakeButtonEvent(display, 1, i == 1, IntPtr.Zero);
+                if (i == 11 && control) XTestFakeKeyEvent(display, ctrl, false, IntPtr.Zero);
+                XSync(display, false);
+                // the loop is ended from its own level only: a nested loop (Mono's drag loop, the
+                // DoEvents that ends it) would take the end for its own
+                bool inDrag = Environment.StackTrace.Contains("DoDragDrop");
+                if (i > 11 && !inDrag) { timer.Stop(); loop.ExitThread(); }
+                else if (i == 180)
+                {
+                    back = false;
+                    foreach (FieldInfo f in form.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
+                        if (f.FieldType == typeof(Timer)) ((Timer)f.GetValue(form)).Stop();
+                    XTestFakeKeyEvent(display, esc, true, IntPtr.Zero);
+                    XTestFakeKeyEvent(display, esc, false, IntPtr.Zero);
+                    XSync(display, false);
+                    form.Hide();
+                }
+            };
+            timer.Start();
+            Application.Run(loop);
+            timer.Dispose();
+            FormRunner.Pump(50);
+            return back;
         }
         #endregion
     }
