@@ -806,6 +806,7 @@ namespace base5
                         string nbc = PROJECT.GetElementNameText_briefORcomment(elementName);
                         portsWindow.Cursor = picture.CreateTextCursor(nbc, Font, toolTip1);
                         portsWindow.DoDragDrop(dragPortsBegin, DragDropEffects.Copy);
+                        timer_status.Start();
                     }
                     else dragPortsBegin = "";
                 }
@@ -838,6 +839,9 @@ namespace base5
         }
         private void portsWindow_DragDrop(object sender, DragEventArgs e)
         {
+            // The status tick rests until DoDragDrop returns: Mono's DoDragDrop ends with
+            // Application.DoEvents, which lasts while a tick, due every 20 ms, keeps the queue busy.
+            timer_status.Stop();
             portsWindow.Cursor = Cursors.Default;
             ELEMENT el1 = dragPortsBegin == "" ? null : ElementOfPort(dragPortsBegin);
             if (dragPortsBegin != "" && dragPortsOver != "" && dragPortsBegin != dragPortsOver
