@@ -376,11 +376,14 @@ namespace base5
             if (scanCellPressedIndex != -1 && info.RowIndex != -1)
             {
                 // A drag starts only while a scan cell is pressed and the pointer is over a row.
-                // It begins only over the scan column.
+                // It begins only over the scan column, and not while one runs: Mono's drag loop
+                // still delivers MouseMove, which would nest drags that never return.
                 dragRowSource = "" + scanCellPressedIndex;
-                if (info.ColumnIndex == devtable.Columns["scan"].Index)
+                if (info.ColumnIndex == devtable.Columns["scan"].Index && !devtableDragging)
                 {
+                    devtableDragging = true;
                     devtable.DoDragDrop(dragRowSource, DragDropEffects.Copy);
+                    devtableDragging = false;
                 }
             }
             else dragRowSource = "";
@@ -803,6 +806,7 @@ namespace base5
                         string nbc = PROJECT.GetElementNameText_briefORcomment(elementName);
                         portsWindow.Cursor = picture.CreateTextCursor(nbc, Font, toolTip1);
                         portsWindow.DoDragDrop(dragPortsBegin, DragDropEffects.Copy);
+                        timer_status.Start();
                     }
                     else dragPortsBegin = "";
                 }
@@ -835,6 +839,9 @@ namespace base5
         }
         private void portsWindow_DragDrop(object sender, DragEventArgs e)
         {
+            // The status tick rests until DoDragDrop returns: Mono's DoDragDrop ends with
+            // Application.DoEvents, which lasts while a tick, due every 20 ms, keeps the queue busy.
+            timer_status.Stop();
             portsWindow.Cursor = Cursors.Default;
             ELEMENT el1 = dragPortsBegin == "" ? null : ElementOfPort(dragPortsBegin);
             if (dragPortsBegin != "" && dragPortsOver != "" && dragPortsBegin != dragPortsOver
