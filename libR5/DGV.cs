@@ -25,9 +25,9 @@ namespace libR5
     /// header click of that button does not sort (Mono sorts on any button). A press on the
     /// current cell starts no edit in a grid whose EditMode is EditProgrammatically, and neither does
     /// a key (Mono starts one whatever the EditMode).
-    /// Scrolling: Mono's FirstDisplayedScrollingRowIndex only stores the number (the view follows the
-    /// scroll bar alone) and does not follow the user's scrolling; a number set in code is scrolled to
-    /// at the next paint, and the user's scrolling is stored back.
+    /// Scrolling: Mono's FirstDisplayedScrollingRowIndex and FirstDisplayedCell only store what they are
+    /// given (the view follows the scroll bar alone) and do not follow the user's scrolling; a row or
+    /// cell set in code is scrolled to at the next paint, and the user's scrolling is stored back.
     /// Column layout: Mono sizes the Fill columns again only at a resize, not when a column is shown or
     /// hidden; they are sized again at the paint after such a change.
     /// In the same way a cell selected in code (CellSelect) leaves the other cells selected in Mono;
@@ -165,6 +165,7 @@ namespace libR5
         static readonly FieldInfo firstRow = typeof(DataGridView).GetField("first_row_index", BindingFlags.Instance | BindingFlags.NonPublic);
         static readonly MethodInfo vScroll = typeof(DataGridView).GetMethod("OnVScrollBarScroll", BindingFlags.Instance | BindingFlags.NonPublic);
         int shownFirstRow = 0;
+        DataGridViewCell shownFirstCell;
         string visibleColumns = "";
 
         protected override void OnPaint(PaintEventArgs e)
@@ -176,6 +177,8 @@ namespace libR5
                 PerformLayout();
             }
             base.OnPaint(e);
+            if (FirstDisplayedCell != shownFirstCell && (shownFirstCell = FirstDisplayedCell) != null)
+                FirstDisplayedScrollingRowIndex = shownFirstCell.RowIndex;
             int first = FirstDisplayedScrollingRowIndex;
             if (vScroll == null || first == shownFirstRow || first < 0 || first >= Rows.Count) return;
             int offset = Rows.Cast<DataGridViewRow>().Take(first).Where(r => r.Visible).Sum(r => r.Height);

@@ -41,8 +41,13 @@ namespace base5.Tests
                 ELEMENT K2 = PROJECT.Elements["K2"];
                 Assert.Equal(new object[] { KIND.constant, "K2", 0 }, new object[] { K2.Type, K2.comment, K2.Device });
                 Assert.Equal(KIND.OUT_digit, PROJECT.Elements["R2"].Type);
-                Assert.Equal(5, Get<DataGridView>(form, "windowElements").Rows.Count);
-                Assert.Equal("R2", (string)Get<DataGridView>(form, "windowElements").SelectedRows[0].Tag);
+                var grid = Get<DataGridView>(form, "windowElements");
+                Assert.Equal(5, grid.Rows.Count);
+                Assert.Equal("R2", (string)grid.SelectedRows[0].Tag);
+                // past the table's height the new row is scrolled into view
+                for (int i = 0; i < 30; i++) Invoke(form, "button_addElement_Click", form, EventArgs.Empty);
+                FormRunner.Pump(100);
+                Assert.InRange(grid.GetRowDisplayRectangle(grid.Rows.Count - 1, false).Bottom, 1, grid.ClientSize.Height);
                 Assert.True(form.RequestSave);
             }
             finally
