@@ -198,12 +198,9 @@ namespace base5.Tests
                 var grid = Grid(form);
                 Func<object[]> order = () => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Tag).ToArray();
                 object[] before = order();
-                var header = grid.GetCellDisplayRectangle(grid.Columns["asmnum"].Index, -1, false);
-                // a click's down, up and click; Mono sorts on the click
-                var at = new MouseEventArgs(MouseButtons.Left, 1, header.X + 5, header.Y + 5, 0);
-                Invoke(grid, "OnMouseDown", at);
-                Invoke(grid, "OnMouseUp", at);
-                Invoke(grid, "OnMouseClick", at);
+                // a click's down, up and click on the header; Mono sorts on the click
+                foreach (string input in new[] { "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                    FormRunner.MouseAt(grid, grid.Columns["asmnum"].Index, -1, MouseButtons.Left, input);
                 Assert.Equal(before, order());
             }
             finally

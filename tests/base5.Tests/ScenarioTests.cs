@@ -170,8 +170,7 @@ namespace base5.Tests
                 b.Select(b.Grid, 0);
                 b.Call("dgv_scenario_CellDoubleClick", b.Grid, new DataGridViewCellEventArgs(formula, 0));
                 // under Mono the press deselects the old row, with none selected, before the new one
-                Rectangle cell = b.Grid.GetCellDisplayRectangle(formula, 1, false);
-                ProjectTestKit.Invoke(b.Grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
+                FormRunner.MouseAt(b.Grid, formula, 1, MouseButtons.Left);
                 Assert.Equal(b.Episodes[1].Text, FormRunner.Field<RichTextBox>(b.form, "editBox_Formula").Text);
             }
         }
