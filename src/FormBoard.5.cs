@@ -489,9 +489,12 @@ namespace base5
                 templateTextBox.TextChanged -= templateNameTextbox_TextChanged;
                 templateTextBox.KeyPress += new KeyPressEventHandler(templateNameTextbox_KeyPress);
                 templateTextBox.TextChanged += new EventHandler(templateNameTextbox_TextChanged);
+                templateTextBox.TextBox.PreviewKeyDown -= ReturnIsInput;
+                templateTextBox.TextBox.PreviewKeyDown += ReturnIsInput;
                 templateTextBox.Tag = contextMenu;
 
                 tsmiCreateTemplate.DropDownItems.Add(templateTextBox);
+                tsmiCreateTemplate.DropDown.PreviewKeyDown += ReturnIsInput;
             }
             // Inserting a template is offered only when no selected episode has an error.
             if (selected && files.Count > 0)
@@ -566,6 +569,12 @@ namespace base5
             else
                 tb.ForeColor = Farbs.editor_foreDefault;
         }
+        // Under Mono the menu holding the keyboard takes Return as a click on the item the name box opened from,
+        // and the box passes it on to the menu: for both, Return is input, so it reaches the box's KeyPress.
+        private void ReturnIsInput(object sender, PreviewKeyDownEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return) e.IsInputKey = true;
+        }
         private void templateNameTextbox_KeyPress(object sender, KeyPressEventArgs e)
         {
             // The colour of the text box is the check for a name that is already taken.
@@ -582,9 +591,9 @@ namespace base5
                             t.AddNewEpisode(Ep.TextForFile);
                         }
                     }
-                    // Enter on a free name saves the template and hides the drop-down.
-                    ToolStrip ts = templateTextBox.GetCurrentParent();
-                    ts.Hide();
+                    // Enter on a free name saves the template, closes the menu and gives the keyboard back.
+                    ((ToolStripDropDown)templateTextBox.Tag).Close();
+                    dgv_scenario.Focus();
                 }
             }
             else if (e.KeyChar == '\r')

@@ -310,10 +310,17 @@ namespace base5.Tests
                     b.Select(b.Grid, 0);
                     b.Call("ShowScenarioContextMenu", b.Grid);
                     var box = FormRunner.Field<ToolStripTextBox>(b.form, "templateTextBox");
-                    ((ToolStripMenuItem)box.OwnerItem).ShowDropDown();
+                    // the name is typed into the box of the opened menu item and ended by Return, then the
+                    // keyboard is the window's again: Ctrl+F opens the search panel
+                    ToolStripItem item = box.OwnerItem;
+                    FormRunner.Pump(300);
+                    ProjectTestKit.Click(item.Owner, 1, item.Bounds);
+                    ProjectTestKit.Click(box.Control);
                     box.Text = name;
-                    b.Call("templateNameTextbox_KeyPress", box, new KeyPressEventArgs('\r'));
+                    ProjectTestKit.Type(b.form, "\r");
                     Assert.Equal("R1 : V1 > 5\n", File.ReadAllText(path));
+                    ProjectTestKit.Type(b.form, "f", 0xFFE3);
+                    Assert.True(FormRunner.Field<Panel>(b.form, "panel_search").Visible);
 
                     b.Select(b.Grid, 1);
                     b.Call("InsertTemplate_DropDownItemClicked", null, new ToolStripItemClickedEventArgs(new ToolStripMenuItem(name)));
