@@ -528,7 +528,8 @@ namespace base5
         {
             tips.Remove(C);
             tips.Add(C, tip);
-            toolTip1.SetToolTip(C, tip);
+            // Mono's SetToolTip starts the tip's delay again, even with the same text.
+            if (toolTip1.GetToolTip(C) != tip) toolTip1.SetToolTip(C, tip);
         }
         private void ReplaceTipMessage(ToolStripItem C, string tip)
         {

@@ -58,6 +58,29 @@ namespace base5.Tests
         }
 
         [Fact]
+        public void TheAddButtonShowsItsTipWhenThePointerRestsOnIt()
+        {
+            FormBoard form = StartWith("i3tip", SampleText);
+            try
+            {
+                // the status timer gives the button its tip anew every 20 ms; tips show in the active
+                // window, which the X focus makes the form
+                var button = Get<Control>(form, "button_addElement");
+                Type(form, "");
+                Hover(button, 2500);
+                var tip = Get<ToolTip>(form, "toolTip1");
+                Control window = Get<Control>(tip, "tooltip_window");
+                Assert.True(window.Visible);
+                Assert.Equal(tip.GetToolTip(button), window.Text);
+            }
+            finally
+            {
+                Finish(form);
+                DeleteProjects("i3tip");
+            }
+        }
+
+        [Fact]
         public void DeleteSelectedElements()
         {
             FormBoard form = StartWith("i3del", SampleText);

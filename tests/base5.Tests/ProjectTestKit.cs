@@ -224,6 +224,16 @@ namespace base5.Tests
             XSync(display, false);
             FormRunner.Pump(50);
         }
+
+        // The X pointer moved to the middle of the control and resting there for a while.
+        public static void Hover(Control control, int milliseconds)
+        {
+            if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
+            Point p = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
+            XTestFakeMotionEvent(display, -1, p.X, p.Y, IntPtr.Zero);
+            XSync(display, false);
+            FormRunner.Pump(milliseconds);
+        }
         #endregion
 
         #region Pointer
