@@ -19,7 +19,8 @@ namespace libR5
     /// row is selected. Here the others are deselected first and SelectionChanged is raised once,
     /// after.
     /// Mouse input: a press on a column header raises CellMouseDown with row -1, and the pointer on
-    /// a column header CellMouseEnter/CellMouseLeave with row -1 (Mono raises neither). A press of
+    /// a column header CellMouseEnter/CellMouseLeave with row -1 (Mono raises neither), a header's leave
+    /// before the enter of the cell the pointer moves onto. A press of
     /// another button than the left keeps the selection and the current cell (Mono moves both to
     /// the cell under the pointer); only the grid's CellMouseDown handlers may change them, and a
     /// header click of that button does not sort (Mono sorts on any button). A press on the
@@ -67,9 +68,12 @@ namespace libR5
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
-            base.OnMouseMove(e);
             HitTestInfo hit = HitTest(e.X, e.Y);
-            Hover(hit.Type == DataGridViewHitTestType.ColumnHeader ? hit.ColumnIndex : -1);
+            int column = hit.Type == DataGridViewHitTestType.ColumnHeader ? hit.ColumnIndex : -1;
+            // a header left is left before the cell the pointer enters is entered, as in WinForms
+            if (column != header) Hover(-1);
+            base.OnMouseMove(e);
+            Hover(column);
         }
 
         protected override void OnMouseLeave(System.EventArgs e)

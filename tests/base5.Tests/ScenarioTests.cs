@@ -120,9 +120,11 @@ namespace base5.Tests
                 Assert.True(PROJECT.Devices[0].Scenario.syntaxError);
                 Assert.Equal(new[] { 0, 0, 1, 0, 0, 0, 0 }, b.Episodes.Select(e => e.level));
 
-                // formula tip of the faulty row, then the IF block around a body row
+                // formula tip of the faulty row, the pointer moved straight from the header onto it,
+                // then the IF block around a body row
                 DataGridView g = b.Grid;
-                b.Call("dgv_scenario_CellMouseEnter", g, new DataGridViewCellEventArgs(g.Columns["formula"].Index, 6));
+                FormRunner.MouseAt(g, g.Columns["formula"].Index, -1, MouseButtons.None, "OnMouseMove");
+                FormRunner.MouseAt(g, g.Columns["formula"].Index, 6, MouseButtons.None, "OnMouseMove");
                 Assert.Equal("unknown name \"V9\"", FormRunner.Field<string>(b.form, "cellTip"));
                 b.Call("dgv_scenario_CellMouseEnter", g, new DataGridViewCellEventArgs(g.Columns["pass"].Index, 2));
                 Assert.Equal(1, FormRunner.Field<int>(b.form, "showPassesBegin"));
