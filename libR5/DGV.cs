@@ -32,6 +32,9 @@ namespace libR5
     /// hidden; they are sized again at the paint after such a change.
     /// In the same way a cell selected in code (CellSelect) leaves the other cells selected in Mono;
     /// they are deselected.
+    /// Cell text: Mono's text cell draws no line that does not fit whole in the cell (WinForms clips
+    /// it), and the top border of the first row, drawn when the column headers are hidden, takes the
+    /// pixel an 18-pixel row's line needs; the cell is painted without it and the border drawn after.
     /// </summary>
     public class DGV : DataGridView
     {
@@ -199,6 +202,16 @@ namespace libR5
                 foreach (DataGridViewCell cell in SelectedCells)
                     if (cell != e.Cell) cell.Selected = false;
             base.OnCellStateChanged(e);
+        }
+
+        protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+        {
+            base.OnCellPainting(e);
+            if (e.Handled || e.RowIndex < 0 || e.ColumnIndex < 0 || e.AdvancedBorderStyle.Top != DataGridViewAdvancedCellBorderStyle.Single) return;
+            e.AdvancedBorderStyle.Top = DataGridViewAdvancedCellBorderStyle.None;
+            e.Paint(e.ClipBounds, e.PaintParts);
+            using (Pen pen = new Pen(GridColor)) e.Graphics.DrawLine(pen, e.CellBounds.Left, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Top);
+            e.Handled = true;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using libR5;
 using Xunit;
@@ -90,12 +91,37 @@ namespace base5.Tests
                 Assert.Equal(shown ? "OFF" : "ON", OP.getParameterFromGeneralConfigFile("chronePanelON:"));
                 Invoke(form, "toolStripButton_chronology_Click", form, EventArgs.Empty);
                 Assert.Equal(shown, !splitter.Panel2Collapsed);
+
+                // The shown panel draws every entry's text, the first ("project loaded") as the next.
+                if (!shown) Invoke(form, "toolStripButton_chronology_Click", form, EventArgs.Empty);
+                Invoke(form, "button_addElement_Click", form, EventArgs.Empty);
+                FormRunner.Pump(100);
+                var output = Get<DataGridView>(form, "outputW");
+                using (var bitmap = new Bitmap(output.Width, output.Height))
+                {
+                    output.DrawToBitmap(bitmap, new Rectangle(Point.Empty, output.Size));
+                    int first = DarkPixels(bitmap, output.GetRowDisplayRectangle(0, false));
+                    int second = DarkPixels(bitmap, output.GetRowDisplayRectangle(1, false));
+                    Assert.True(second > 0 && first > second / 2, $"dark text pixels: first row {first}, second row {second}");
+                }
             }
             finally
             {
                 Finish(form);
                 DeleteProjects("i3panel");
             }
+        }
+
+        static int DarkPixels(Bitmap bitmap, Rectangle band)
+        {
+            int n = 0;
+            for (int y = band.Top; y < band.Bottom; y++)
+                for (int x = band.Left; x < band.Right; x++)
+                {
+                    Color c = bitmap.GetPixel(x, y);
+                    if (0.299 * c.R + 0.587 * c.G + 0.114 * c.B < 128) n++;
+                }
+            return n;
         }
 
         // Everything the form reads back from a project survives its text (screens and tablets
