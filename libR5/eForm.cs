@@ -7,9 +7,16 @@ namespace libR5
     /// the current language (the key itself when there is no translation), and AssignConstantText
     /// is called on every open form after the language changes. The constructor needs no language
     /// or work folder, since the designer creates the form before either is set up.
+    /// The first form sets the program's wheel to go to the control under the pointer
+    /// (WheelUnderPointer).
     /// </summary>
     public class eForm : Form
     {
+        static eForm()
+        {
+            Application.AddMessageFilter(new WheelUnderPointer());
+        }
+
         // The caption as the designer set it, kept as the key to translate it again after each
         // change of language.
         private string captionKey;

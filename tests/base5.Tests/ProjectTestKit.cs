@@ -208,7 +208,8 @@ namespace base5.Tests
             typeof(ToolStripManager).GetMethod("FireAppClicked", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
         }
 
-        // A click of the X pointer's button (1 left, 3 right) in the middle of the control or of a part of it.
+        // A click of the X pointer's button (1 left, 3 right; 4 and 5 turn the wheel up and down) in the
+        // middle of the control or of a part of it.
         public static void Click(Control control, uint button = 1, Rectangle part = default(Rectangle))
         {
             if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);

@@ -469,7 +469,7 @@ namespace base5.Tests
             Assert.Equal("5 sec", Get<Button>("button_timeout").Text);
             Call("button_timeout_MouseDown", null, Mouse(MouseButtons.Right));
             Assert.Equal("OFF", Get<Button>("button_timeout").Text);
-            Call("Button_timeout_MouseWheel", null, Mouse(MouseButtons.None, -120));
+            ProjectTestKit.Click(Get<Button>("button_timeout"), 5);
             Assert.Equal(120, Screen.Timeout);
             Select(1);
             Call("button_toggleTimeout_MouseDown", null, Mouse(MouseButtons.Left));
@@ -483,11 +483,12 @@ namespace base5.Tests
         public void EncoderWheelAndPressMoveThroughTheMenu()
         {
             Build(0, 1, 1, 0);
-            Call("Button_encoder_MouseWheel", null, Mouse(MouseButtons.None, -120));
+            Button encoder = Get<Button>("button_encoder");
+            ProjectTestKit.Click(encoder, 5);
             Assert.True(Table.Rows[0].Selected);
-            Call("Button_encoder_MouseWheel", null, Mouse(MouseButtons.None, -120));
+            ProjectTestKit.Click(encoder, 5);
             Assert.True(Table.Rows[3].Selected);
-            Call("Button_encoder_MouseWheel", null, Mouse(MouseButtons.None, 120));
+            ProjectTestKit.Click(encoder, 4);
             Assert.True(Table.Rows[0].Selected);
             Call("button_encoder_MouseDown", null, Mouse(MouseButtons.Left));
             Assert.True(Table.Rows[1].Selected);
@@ -504,8 +505,8 @@ namespace base5.Tests
             Row(0).brief = "V1";
             Select(0);
             Panel p = Get<List<DIGIT>>("Digits")[1].panel;
-            Call("PanelSegments_MouseWheel", p, Mouse(MouseButtons.None, 120));
-            Call("PanelSegments_MouseWheel", p, Mouse(MouseButtons.None, 120));
+            ProjectTestKit.Click(p, 4);
+            ProjectTestKit.Click(p, 4);
             Assert.Equal(20, PROJECT.Devices[1].RAM["V1"].A);
         }
 
