@@ -72,7 +72,7 @@ namespace base5.Tests
         private ScreenPanel Table => Get<ScreenPanel>("menuTable");
         private MENUitem Row(int r) => (MENUitem)Table.Rows[r].Tag;
 
-        private static MouseEventArgs Mouse(MouseButtons b, int delta = 0) => new MouseEventArgs(b, 1, 0, 0, delta);
+        private static MouseEventArgs Mouse(MouseButtons b) => new MouseEventArgs(b, 1, 0, 0, 0);
         private static ToolStripItemClickedEventArgs Clicked(string text, object tag = null)
             => new ToolStripItemClickedEventArgs(new ToolStripMenuItem(text) { Tag = tag });
 
