@@ -435,7 +435,7 @@ namespace base5.Tests
                 var grid = Get<DataGridView>(form, "windowElements");
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Tag == "V6").Cells["value"];
                 Invoke(form, "windowElements_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex));
-                Invoke(form, "windowElements_MouseWheel", grid, new MouseEventArgs(MouseButtons.None, 0, 0, 0, 120));
+                Click(grid, 4, grid.GetCellDisplayRectangle(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex, false));
                 Assert.Equal(71, RAM("V6", 1).A);
                 grid.CancelEdit();
                 grid.EndEdit();
