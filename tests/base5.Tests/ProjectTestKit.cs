@@ -212,25 +212,21 @@ namespace base5.Tests
         // middle of the control or of a part of it.
         public static void Click(Control control, uint button = 1, Rectangle part = default(Rectangle))
         {
+            Hover(control, 50, part);
+            foreach (bool down in new[] { true, false })
+            {
+                XTestFakeButtonEvent(display, button, down, IntPtr.Zero);
+                XSync(display, false);
+                FormRunner.Pump(50);
+            }
+        }
+
+        // The X pointer moved to the middle of the control or of a part of it, and resting there for a while.
+        public static void Hover(Control control, int milliseconds, Rectangle part = default(Rectangle))
+        {
             if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
             if (part.IsEmpty) part = control.ClientRectangle;
             Point p = control.PointToScreen(new Point(part.X + part.Width / 2, part.Y + part.Height / 2));
-            XTestFakeMotionEvent(display, -1, p.X, p.Y, IntPtr.Zero);
-            foreach (bool down in new[] { true, false })
-            {
-                XSync(display, false);
-                FormRunner.Pump(50);
-                XTestFakeButtonEvent(display, button, down, IntPtr.Zero);
-            }
-            XSync(display, false);
-            FormRunner.Pump(50);
-        }
-
-        // The X pointer moved to the middle of the control and resting there for a while.
-        public static void Hover(Control control, int milliseconds)
-        {
-            if (display == IntPtr.Zero) display = XOpenDisplay(IntPtr.Zero);
-            Point p = control.PointToScreen(new Point(control.Width / 2, control.Height / 2));
             XTestFakeMotionEvent(display, -1, p.X, p.Y, IntPtr.Zero);
             XSync(display, false);
             FormRunner.Pump(milliseconds);
