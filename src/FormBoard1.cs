@@ -798,8 +798,8 @@ namespace base5
             {
                 if (ModifierKeys.HasFlag(Keys.Control))
                 {
-                    dragPortsBegin = (string)portsWindow[e.ColumnIndex, e.RowIndex].Value;
-                    if (dragPortsBegin == null) return;
+                    dragPortsBegin = (string)portsWindow[e.ColumnIndex, e.RowIndex].Value ?? "";
+                    if (dragPortsBegin == "") return;
                     string elementName = ElementOfPort_name(dragPortsBegin);
                     if (elementName != "")
                     {
@@ -807,6 +807,8 @@ namespace base5
                         portsWindow.Cursor = picture.CreateTextCursor(nbc, Font, toolTip1);
                         portsWindow.DoDragDrop(dragPortsBegin, DragDropEffects.Copy);
                         timer_status.Start();
+                        // The drag is over, also when it ended outside the map, where no drop clears it.
+                        dragPortsBegin = "";
                     }
                     else dragPortsBegin = "";
                 }

@@ -147,11 +147,17 @@ namespace base5.Tests
                 Assert.Equal("Q2", PROJECT.Elements["R1"].portmark);
                 Assert.Equal("", Port("AI2").element);
 
+                // a drag that ends outside the map leaves no drag behind: the map paints once Q2 is released
+                DataGridView scenario = FormRunner.Field<DataGridView>(form, "dgv_scenario");
+                Assert.True(ProjectTestKit.Drag(form, ProjectTestKit.CellOnScreen(ports, q2.ColumnIndex, q2.RowIndex),
+                    scenario.PointToScreen(new System.Drawing.Point(scenario.Width / 2, scenario.Height / 2)), control: true));
+
                 // release Q2
                 ProjectTestKit.Set(form, "releasingCell", PortProject.PortCell(form, "Q2"));
                 FormRunner.Call(form, "releasePort_ItemClicked", null, EventArgs.Empty);
                 Assert.Equal("", PROJECT.Elements["R1"].portmark);
                 Assert.Equal("", Port("Q2").element);
+                ports.DrawToBitmap(new System.Drawing.Bitmap(ports.Width, ports.Height), ports.ClientRectangle);
 
                 // a double click on AI1 selects its element's row
                 ports.CurrentCell = PortProject.PortCell(form, "AI1");
@@ -172,6 +178,10 @@ namespace base5.Tests
                 {
                     ports.CurrentCell = empty;
                     FormRunner.Call(form, "portsWindow_CellDoubleClick", null, new DataGridViewCellEventArgs(empty.ColumnIndex, empty.RowIndex));
+                    // a Control click on it starts no drag, and the map paints on (a failed paint ends the program)
+                    var at = ProjectTestKit.CellOnScreen(ports, empty.ColumnIndex, empty.RowIndex);
+                    Assert.True(ProjectTestKit.Drag(form, at, at, control: true));
+                    Assert.True(form.Visible);
                 }
             }
             finally { PortProject.Close(form); }
