@@ -733,13 +733,14 @@ namespace base5
                     string prname = Path.GetFileNameWithoutExtension(V);
                     string destination = Work.FolderPROJECTS + prname + PROJECT.fileExtention_project;
                     // An existing project with the same name is moved to the deleted archive
-                    // before the copy. File.Move throws if the archive already holds that name.
+                    // before the copy, in place of an archived one of that name, as deleting does.
                     if (projectList.Contains(prname))
                     {
                         Reply  rep = mWindow.Show("\"" + prname + "\" " + TEXT("exists,overwrite?"), MBbuttons.YN, MBicons.Q, this);
                         if (rep == Reply.YES)
                         {
                             string dest_arh = Work.FolderArchiveDeleted + prname + PROJECT.fileExtention_project;
+                            File.Delete(dest_arh);
                             File.Move(destination, dest_arh);
                             File.Copy(V, destination);
                             cnt++;

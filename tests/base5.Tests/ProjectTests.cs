@@ -128,6 +128,30 @@ namespace base5.Tests
         }
 
         [Fact]
+        public void DroppedProjectReplacesOneOfItsNameWhoseArchiveIsTaken()
+        {
+            string outside = Path.Combine(Path.GetTempPath(), "i27drop" + PROJECT.fileExtention_project);
+            File.WriteAllText(outside, SampleText, Encoding.Default);
+            WriteProject("i27drop", "old");
+            File.WriteAllText(Work.FolderArchiveDeleted + "i27drop" + PROJECT.fileExtention_project, "older", Encoding.Default);
+            FormBoard form = StartWith("i27start", "");
+            try
+            {
+                ProjectTestKit.AutoAnswer = text => Reply.Yes;
+                var files = new DataObject(DataFormats.FileDrop, new[] { outside });
+                Invoke(form, "FormBoard_DragDrop", form, new DragEventArgs(files, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal(SampleText, File.ReadAllText(ProjectFile("i27drop"), Encoding.Default));
+                Assert.Equal("old", File.ReadAllText(Work.FolderArchiveDeleted + "i27drop" + PROJECT.fileExtention_project, Encoding.Default));
+            }
+            finally
+            {
+                Finish(form);
+                DeleteProjects("i27drop", "i27start");
+                File.Delete(outside);
+            }
+        }
+
+        [Fact]
         public void SaveWritesTheProjectAndClosingAsksFirst()
         {
             FormBoard form = StartWith("i3save", "");
