@@ -531,6 +531,7 @@ namespace base5 {
             EPBox.AcceptsReturn = true;
             EPBox.ContextMenu = new ContextMenu();
             EPBox.Text = epi.Text;
+            EPBox.KeyPress -= EPBox_KeyPress;
             EPBox.KeyPress += EPBox_KeyPress;
         }
 

@@ -577,11 +577,11 @@ namespace base5
             }
 
             Cursor.Current = Cursors.WaitCursor;
-            Project.MakeCode();
+            bool allCompiledWithoutError = Project.MakeCode();
 
             // write for all devices
             StopMasterForAllDevices();
-            bool allCompiledWithoutError = false;
+            bool anyProgrammed = false;
             for (int dnumber = 0; dnumber < PROJECT.Devices.Length; dnumber++)
             {
                 DEVICE device = PROJECT.Devices[dnumber];
@@ -590,9 +590,10 @@ namespace base5
                 if (device.Scenario.compileError == "")
                 {
                     device.IsProgrammed = TryProgramDevice(dnumber);
-                    // Despite its name, the flag becomes true when at least one device was
-                    // programmed.
-                    if (device.IsProgrammed) allCompiledWithoutError = true;
+                    // Success needs at least one device programmed and none whose program was
+                    // not written; a device with no program has nothing to write.
+                    if (device.IsProgrammed) anyProgrammed = true;
+                    else if (device.flash.Count > 0) allCompiledWithoutError = false;
                 }
             }
 
@@ -603,7 +604,7 @@ namespace base5
                 COM.WriteControl(CONNECTION.BusControlCommand.START_MASTER, i, out b);
             }
             button_writeActiveImage = false;
-            if (allCompiledWithoutError) Sound.Ok(); else Sound.Fail();
+            if (allCompiledWithoutError && anyProgrammed) Sound.Ok(); else Sound.Fail();
             Cursor.Current = Cursors.Default;
         }
 

@@ -229,6 +229,7 @@ namespace base5
                 ContextMenuStrip CM = new ContextMenuStrip();
                 CM.Items.AddRange(CreateSensorsItemsMenuListFromLibrary(true).ToArray());
                 CM.ItemClicked += selectSensorFromLibrary_ItemClicked;
+                CM.Closed += (s, a) => BeginInvoke((Action)CM.Dispose);
                 CM.Show(button_sensor, 0, button_sensor.Height);
             }
             else if (e.Button == MouseButtons.Right)
@@ -427,6 +428,7 @@ namespace base5
                 }
             }
             MakeString(portsWindow, e, (string)cell.Value, cf, cb, ft, true, true);
+            if (ft != portsWindow.DefaultCellStyle.Font) ft.Dispose();
         }
         private void PortsWindow_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
         {
