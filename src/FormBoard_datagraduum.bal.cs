@@ -229,6 +229,7 @@ namespace base5
                 ContextMenuStrip CM = new ContextMenuStrip();
                 CM.Items.AddRange(CreateSensorsItemsMenuListFromLibrary(true).ToArray());
                 CM.ItemClicked += selectSensorFromLibrary_ItemClicked;
+                CM.Closed += (s, a) => BeginInvoke((Action)CM.Dispose);
                 CM.Show(button_sensor, 0, button_sensor.Height);
             }
             else if (e.Button == MouseButtons.Right)
@@ -427,6 +428,7 @@ namespace base5
                 }
             }
             MakeString(portsWindow, e, (string)cell.Value, cf, cb, ft, true, true);
+            if (ft != portsWindow.DefaultCellStyle.Font) ft.Dispose();
         }
         private void PortsWindow_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
         {
@@ -733,13 +735,14 @@ namespace base5
                     string prname = Path.GetFileNameWithoutExtension(V);
                     string destination = Work.FolderPROJECTS + prname + PROJECT.fileExtention_project;
                     // An existing project with the same name is moved to the deleted archive
-                    // before the copy. File.Move throws if the archive already holds that name.
+                    // before the copy, in place of an archived one of that name, as deleting does.
                     if (projectList.Contains(prname))
                     {
                         Reply  rep = mWindow.Show("\"" + prname + "\" " + TEXT("exists,overwrite?"), MBbuttons.YN, MBicons.Q, this);
                         if (rep == Reply.YES)
                         {
                             string dest_arh = Work.FolderArchiveDeleted + prname + PROJECT.fileExtention_project;
+                            File.Delete(dest_arh);
                             File.Move(destination, dest_arh);
                             File.Copy(V, destination);
                             cnt++;
