@@ -17,7 +17,8 @@ namespace base5
 		/// <summary>
 		/// The edited row's cells are rewritten in the same text form that
 		/// GetStringsFromSensorPoint produces. Points are then re-sorted by X and duplicate X
-		/// values dropped.
+		/// values dropped, after the grid has moved its current cell on (Return, a click): it
+		/// moves by the rows as they stood before the sort.
 		/// </summary>
 		void pointsList_CellEndEdit ( object sender, DataGridViewCellEventArgs e )
 		{
@@ -25,7 +26,7 @@ namespace base5
 			GetStringsFromSensorPoint(s, out string X, out string Y);
 			PointsTable.Rows[e.RowIndex].Cells["X"].Value = X;
 			PointsTable.Rows[e.RowIndex].Cells["Y"].Value = Y;
-			SotrAndRemoveDuplicated();
+			BeginInvoke(new MethodInvoker(SotrAndRemoveDuplicated));
 			storeGraphChanges();
 		}
 		/// <summary>
@@ -150,8 +151,8 @@ namespace base5
 					// being sorted by X, so the first and last rows bound the input range.
 					float h_ratio = sensorBounds.Width / (float)(lspoint.Input - fspoint.Input);
 					// The Y axis is inverted below (maxVal - Value), so the largest value sits at
-					// the top edge.
-					float v_ratio = sensorBounds.Height / (float)(maxVal - minVal);
+					// the top edge; a flat curve (all values equal) lies along it.
+					float v_ratio = sensorBounds.Height / (float)Math.Max(1, maxVal - minVal);
 
 					for ( int i = 0; i < PointsTable.Rows.Count; i++ )
 					{

@@ -25,6 +25,15 @@ namespace base5.Tests
             DataGridView table = FormRunner.Field<DataGridView>(form, "PointsTable");
             table.Rows[row].Cells["X"].Value = x;
             FormRunner.Call(form, "pointsList_CellEndEdit", table, new DataGridViewCellEventArgs(table.Columns["X"].Index, row));
+            FormRunner.Pump(50);
+        }
+
+        // The sensor editor opened on the analog input's sensor, as a right click on its button does.
+        static void OpenEditor(FormBoard form)
+        {
+            form.adjustedPortElementName = "ADC1";
+            PROJECT.Elements["ADC1"].sensorName = Shipped;
+            FormRunner.Call(form, "button_sensor_MouseDown", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
         }
 
         [Fact]
@@ -58,10 +67,7 @@ namespace base5.Tests
             List<string> made = new List<string>();
             try
             {
-                // open the editor on the analog input's sensor
-                form.adjustedPortElementName = "ADC1";
-                PROJECT.Elements["ADC1"].sensorName = Shipped;
-                FormRunner.Call(form, "button_sensor_MouseDown", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+                OpenEditor(form);
                 EditBox name = FormRunner.Field<EditBox>(form, "editBox_sensorName");
                 DataGridView table = FormRunner.Field<DataGridView>(form, "PointsTable");
                 Assert.Equal(Shipped, name.Text);
@@ -111,6 +117,52 @@ namespace base5.Tests
             finally
             {
                 foreach (string s in made) File.Delete(SensorFile(s));
+                PortProject.Close(form);
+            }
+        }
+
+        // An X typed with Return into the next point's X: the grid moves on to the next row first,
+        // then the duplicate goes (the grid entered a row gone under it and threw).
+        [Fact]
+        public void PointTypedIntoADuplicateWithReturn()
+        {
+            FormBoard form = PortProject.Open();
+            try
+            {
+                OpenEditor(form);
+                FormRunner.Call(form, "newSensor_Click", null, EventArgs.Empty);
+                FormRunner.Call(form, "addPoints_MouseDown", null, null);
+                FormRunner.Call(form, "addPoints_MouseDown", null, null);
+                DataGridView table = FormRunner.Field<DataGridView>(form, "PointsTable");
+                System.Drawing.Rectangle x0 = table.GetCellDisplayRectangle(table.Columns["X"].Index, 0, false);
+                ProjectTestKit.Click(table, 1, x0);
+                ProjectTestKit.Click(table, 1, x0);
+                ProjectTestKit.Type(form, "1\r");
+                FormRunner.Pump(50);
+                Assert.Equal(new[] { "1" }, Points(form).Select(p => p[0]));
+            }
+            finally { PortProject.Close(form); }
+        }
+
+        // All values equal: the curve lies along the top of the drawing's margin, not above it.
+        [Fact]
+        public void FlatCurveDrawnInsideTheMargin()
+        {
+            FormBoard form = PortProject.Open();
+            string path = SensorFile("i25flat");
+            try
+            {
+                File.WriteAllText(path, "[Ohm]\r\n100;5\r\n200;5\r\n");
+                OpenEditor(form);
+                FormRunner.Call(form, "LoadSensorFromLibrary", "i25flat");
+                FormRunner.Call(form, "DrawSensor");
+                // the line between the two points runs along the top of the margin, 12 pixels down
+                var curve = (System.Drawing.Bitmap)FormRunner.Field<PictureBox>(form, "pictureBox_sensor").Image;
+                Assert.Equal(System.Drawing.Color.White.ToArgb(), curve.GetPixel(curve.Width / 2, 12).ToArgb());
+            }
+            finally
+            {
+                File.Delete(path);
                 PortProject.Close(form);
             }
         }
