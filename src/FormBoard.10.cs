@@ -112,19 +112,20 @@ namespace base5
 			float nodeOffset = half - 1;
 
 			Color linesColor = Color.White;
-			Pen graphLinesPen = new Pen(linesColor);
-			SolidBrush ovalBrush = new SolidBrush(linesColor);
-			SolidBrush selectedOvalBrush = new SolidBrush(PointsTable.RowsDefaultCellStyle.SelectionBackColor);
+			using Pen graphLinesPen = new Pen(linesColor);
+			using SolidBrush ovalBrush = new SolidBrush(linesColor);
+			using SolidBrush selectedOvalBrush = new SolidBrush(PointsTable.RowsDefaultCellStyle.SelectionBackColor);
+			using SolidBrush backBrush = new SolidBrush(pictureBox_sensor.BackColor);
 
 			Bitmap B = new Bitmap(pictureBox_sensor.Width, pictureBox_sensor.Height);
 
-			Graphics grf = Graphics.FromImage(B);
+			using Graphics grf = Graphics.FromImage(B);
 
 			Rectangle sensorBounds = new Rectangle((int)pw, (int)pw, pictureBox_sensor.Width - 2 * (int)pw, pictureBox_sensor.Height - 2 * (int)pw);
 
 			grf.SmoothingMode = SmoothingMode.AntiAlias;
 
-			grf.FillRectangle(new SolidBrush(pictureBox_sensor.BackColor), pictureBox_sensor.Bounds);
+			grf.FillRectangle(backBrush, pictureBox_sensor.Bounds);
 			if ( PointsTable.Rows.Count > 0 )
 			{
 				// With a single point there is no range to scale by, so only one circle is drawn.
@@ -178,7 +179,9 @@ namespace base5
 					}
 				}
 			}
+			Image previous = pictureBox_sensor.Image;
 			pictureBox_sensor.Image = B;
+			previous?.Dispose();
 		}
 
 		void PlacePointToTable ( SensorPoint s, int place )
@@ -517,7 +520,7 @@ namespace base5
 			if ( c.Selected )
 				backColor = t.RowTemplate.DefaultCellStyle.SelectionBackColor;
 
-			Pen linePen = new Pen(t.GridColor);
+			using Pen linePen = new Pen(t.GridColor);
 
 			GetItemTextAndColor(item, out Color foreColor, out string tggg);
 			string val = PROJECT.GetElementNameText_briefORcomment(tggg, false);
@@ -531,7 +534,8 @@ namespace base5
 
 			PointF location = new PointF(rect.X + indent, rect.Y + (H - textSize.Height) / 2f);
 
-			grf.FillRectangle(new SolidBrush(backColor), e.CellBounds);
+			using SolidBrush backBrush = new SolidBrush(backColor);
+			grf.FillRectangle(backBrush, e.CellBounds);
 			e.Graphics.DrawLine(linePen, e.CellBounds.Left, e.CellBounds.Bottom - 1,
 				e.CellBounds.Right - 1, e.CellBounds.Bottom - 1);
 			// A hidden next row at a deeper level means this item's children are collapsed. The
@@ -545,7 +549,8 @@ namespace base5
 						tggg = tggg + "...";
 				}
 			}
-			grf.DrawString(tggg, elmntFont, new SolidBrush(foreColor), location.X, location.Y);
+			using SolidBrush foreBrush = new SolidBrush(foreColor);
+			grf.DrawString(tggg, elmntFont, foreBrush, location.X, location.Y);
 			// Row 0 is the screen line and row 1 is the sound line. Both get special markers
 			// instead of the timeout stopwatch.
 			bool screenLine = e.RowIndex == 0;
@@ -559,7 +564,8 @@ namespace base5
 					Font font = elmntFont;
 
 					SizeF textSizeAlarm = grf.MeasureString(aname, font);
-					grf.DrawString(aname, font, new SolidBrush(Farbs.screen_alarmFore), rect.Width - textSizeAlarm.Width - 5, rect.Top + (rect.Height - textSizeAlarm.Height) / 2f);
+					using SolidBrush alarmBrush = new SolidBrush(Farbs.screen_alarmFore);
+					grf.DrawString(aname, font, alarmBrush, rect.Width - textSizeAlarm.Width - 5, rect.Top + (rect.Height - textSizeAlarm.Height) / 2f);
 				}
 			}
 

@@ -488,7 +488,8 @@ namespace base5
                 T.StopEditing();
                 RequestSaveTablet();
             }
-            else ProccessPaswordKeyInput(e, T);
+            // Backspace is passed through, as in the group password boxes.
+            else if (e.KeyChar != (char)Keys.Back) ProccessPaswordKeyInput(e, T);
         }
 
         /// <summary>

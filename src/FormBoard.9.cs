@@ -495,9 +495,9 @@ namespace base5
             Rectangle R = pictureBox_brightness.Bounds;
             Bitmap bmp = new Bitmap(R.Width, R.Height);
 
-            Graphics Gr = Graphics.FromImage(bmp);
-            Brush b0 = new SolidBrush(pictureBox_brightness.BackColor);
-            Brush b1 = new SolidBrush(segONcolor);
+            using Graphics Gr = Graphics.FromImage(bmp);
+            using Brush b0 = new SolidBrush(pictureBox_brightness.BackColor);
+            using Brush b1 = new SolidBrush(segONcolor);
 
             Gr.FillRectangle(b0, R);
             // Brightness equal to the minimum still draws one bar, so the lowest setting is never
@@ -505,7 +505,9 @@ namespace base5
             for (int k = 0; k < CurrentScreenAdj.Brightness - SCREEN.minimumBrightness + 1; k++)
                 Gr.FillRectangle(b1, 1, R.Height - (unitHeight + 1) * (k + 1), R.Width - 2, unitHeight);
 
+            Image previous = pictureBox_brightness.Image;
             pictureBox_brightness.Image = bmp;
+            previous?.Dispose();
         }
         private int DefineDarktime_RGBoff(LampBehavior L)
         {// try to define special color 7 mode

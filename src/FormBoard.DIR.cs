@@ -104,8 +104,8 @@ namespace base5
         private void ShowScreensListMenu()
         {
             screensListMenu.Items.Clear();
-            // A handler is added on every call without ever being removed, so after n openings one
-            // click runs the load n times.
+            // The menu is shared, so its handler is removed before it is added: one click loads once.
+            screensListMenu.ItemClicked -= new ToolStripItemClickedEventHandler(loadPanelmenu_DropDownItemClicked);
             screensListMenu.ItemClicked += new ToolStripItemClickedEventHandler(loadPanelmenu_DropDownItemClicked);
 
             List<string> panels = Project.GetScreensNamesList();
@@ -394,10 +394,11 @@ namespace base5
                 tsi.BackColor = Farbs.menuBackcolor;
                 // Builds a 19x12 swatch filled with the colour and shown unscaled beside its name.
                 Bitmap bm = new Bitmap(19, 12);
-                Graphics g = Graphics.FromImage(bm);
+                using Graphics g = Graphics.FromImage(bm);
+                using SolidBrush swatch = new SolidBrush(RGBcolors[i].color);
                 g.SmoothingMode = SmoothingMode.AntiAlias;
                 g.Clear(Color.Transparent);
-                g.FillRectangle(new SolidBrush(RGBcolors[i].color), 0, 0, bm.Width, bm.Height);
+                g.FillRectangle(swatch, 0, 0, bm.Width, bm.Height);
                 tsi.Image = bm;
                 tsi.ImageScaling = ToolStripItemImageScaling.None;
                 tsi.Tag = i;
@@ -538,14 +539,14 @@ namespace base5
         private void button_toggleTimeout_MouseDown(object sender, MouseEventArgs e)
         {
             if (menuTable.SelectedRows.Count == 0) return;
-            // Only the last selected row in grid order decides the new state; every selected row
-            // then gets its inverse.
+            // When any selected row has its timeout on, every selected row is set off; otherwise
+            // every selected row is set on.
             bool anyTimeoutEnabled = false;
             for (int r = 0; r < menuTable.Rows.Count; r++)
                 if (menuTable.Rows[r].Selected)
                 {
                     MENUitem mr = menuTable.Rows[r].Tag as MENUitem;
-                    anyTimeoutEnabled = mr.TimeoutEnabled;
+                    anyTimeoutEnabled |= mr.TimeoutEnabled;
                 }
 
             foreach (DataGridViewRow r in menuTable.SelectedRows)
@@ -817,8 +818,9 @@ namespace base5
             ESBox = (DataGridViewTextBoxEditingControl)e.Control;
             ESBox.BackColor = Farbs.editor_backActive;
             ESBox.ContextMenu = new ContextMenu();
-            // KeyPress is added each time an editor is shown; editing controls can be reused, so
-            // one control may get the handler several times.
+            // Editing controls are reused, so KeyPress is removed before it is added each time an
+            // editor is shown.
+            ESBox.KeyPress -= ESBox_KeyPress;
             ESBox.KeyPress += ESBox_KeyPress;
         }
 
