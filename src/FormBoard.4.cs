@@ -416,12 +416,12 @@ namespace base5
             Control t = null;
             Point cursorPos = Cursor.Position;
             if (f.Bounds.Contains(cursorPos)) t = OP.FindControlAtPoint(f, f.PointToClient(cursorPos));
-            // Over the formula editor the panel shows the current episode's error text. This
-            // relies on the scenario grid having a current cell.
+            // Over the formula editor the panel shows the current episode's error text, and nothing
+            // when the scenario grid has no current cell (a return in the history can empty it).
             if (t == (Control)editBox_Formula)  
             {
-                EPISODE EP = EpisodeFromDgvRow(dgv_scenario.CurrentCell.RowIndex);
-                richTextBox_tips.Text = EP.ErrorText;
+                EPISODE EP = dgv_scenario.CurrentCell == null ? null : EpisodeFromDgvRow(dgv_scenario.CurrentCell.RowIndex);
+                richTextBox_tips.Text = EP == null ? "" : EP.ErrorText;
             }
             else
             {

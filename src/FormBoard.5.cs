@@ -264,10 +264,12 @@ namespace base5
 
             var gr = e.Graphics;
             var size = gr.MeasureString(text, font);
-            // The row grows to fit text taller than it is, and otherwise falls back to the
-            // template height, so a row that was enlarged shrinks again once its text gets
-            // shorter.
-            if (size.Height > row.Height) row.Height = (int)size.Height;
+            // The row grows to fit a comment's text taller than the template, and otherwise falls
+            // back to the template height, so a row that was enlarged shrinks again once its text
+            // gets shorter. Every cell of the row sets that same height, or the cells would undo
+            // each other's height on every paint.
+            var tall = Ep.IsComment ? gr.MeasureString(Ep.Text, fontComments) : size;
+            if (tall.Height > dgv.RowTemplate.Height) row.Height = (int)tall.Height;
             else row.Height = dgv.RowTemplate.Height;
 
             var r = new Rectangle(e.CellBounds.X + 1, e.CellBounds.Y + 1, e.CellBounds.Width - 4, e.CellBounds.Height - 4);

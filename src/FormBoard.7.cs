@@ -479,6 +479,9 @@ namespace base5
             }
             else
             {
+                // The formula editor edits an episode of the board left: it is closed first, its
+                // edit recorded, or what is typed next would go into a row of the new board.
+                if (editorActive) Wmode = auxWindowModes.no;
                 SelectedDeviceIndex = devtable.SelectedRows[0].Index;
                 ExtractSelectedDevice();
             }

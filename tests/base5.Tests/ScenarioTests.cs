@@ -218,6 +218,60 @@ namespace base5.Tests
         }
 
         [Fact]
+        public void TheEditorTipWithNoCurrentCell()
+        {
+            using (var b = new Board(""))
+            {
+                b.Call("button_insertEpisode_MouseDown", null, Mouse(MouseButtons.Left));
+                int formula = b.Grid.Columns["formula"].Index;
+                b.Grid.CurrentCell = b.Grid[formula, 0];
+                b.Call("dgv_scenario_CellDoubleClick", b.Grid, new DataGridViewCellEventArgs(formula, 0));
+                // the return in the history empties the table under the open editor, where the pointer rests
+                b.Call("undo_MouseDown", null, Mouse(MouseButtons.Left));
+                Assert.Null(b.Grid.CurrentCell);
+                ProjectTestKit.Hover(FormRunner.Field<RichTextBox>(b.form, "editBox_Formula"), 100);
+                b.Tick();
+                Assert.Equal("", FormRunner.Field<RichTextBox>(b.form, "richTextBox_tips").Text);
+            }
+        }
+
+        [Fact]
+        public void AnotherBoardClosesTheEditorAndKeepsItsEpisodes()
+        {
+            using (var b = new Board("V1 : 1\n", "V5 : 2\n"))
+            {
+                int formula = b.Grid.Columns["formula"].Index;
+                b.Grid.CurrentCell = b.Grid[formula, 0];
+                b.Call("dgv_scenario_CellDoubleClick", b.Grid, new DataGridViewCellEventArgs(formula, 0));
+                // all boards shown, a click on board 1, one where the editor was, and a key
+                var devtable = FormRunner.Field<DataGridView>(b.form, "devtable");
+                ProjectTestKit.Click(devtable, 1, devtable.GetCellDisplayRectangle(devtable.Columns["pdevice"].Index, -1, false));
+                ProjectTestKit.Click(devtable, 1, devtable.GetCellDisplayRectangle(1, 1, false));
+                var box = FormRunner.Field<RichTextBox>(b.form, "editBox_Formula");
+                ProjectTestKit.Click(box);
+                ProjectTestKit.Type(b.form, "7");
+                Assert.Equal("V5 : 2", PROJECT.Devices[1].Scenario.Episodes[0].Text);
+                Assert.Equal("V1 : 1", b.Episodes[0].Text);
+                Assert.False(FormRunner.Field<bool>(b.form, "editorActive"));
+            }
+        }
+
+        [Fact]
+        public void ATallCommentRowKeepsItsHeight()
+        {
+            using (var b = new Board("[#]one\\ntwo\\nthree\nV1 : 1\n"))
+            {
+                FormRunner.Pump(100);
+                Assert.True(b.Grid.Rows[0].Height > b.Grid.RowTemplate.Height);
+                // the status timer repaints the table every 20 ms: the row keeps its height
+                int changes = 0;
+                b.Grid.RowHeightChanged += (s, e) => changes++;
+                FormRunner.Pump(300);
+                Assert.Equal(0, changes);
+            }
+        }
+
+        [Fact]
         public void CtrlReturnLeavesTheFormulaEditorWithTheFormula()
         {
             using (var b = new Board("V2 : 1\n"))
