@@ -380,8 +380,9 @@ namespace base5
                 }
             }
 
-            // This adds another handler every time the menu opens, so lang_ItemClicked can run
-            // more than once per click.
+            // The handler is removed before it is added, so that however often the menu opens,
+            // lang_ItemClicked runs once per click.
+            Tlang.DropDownItemClicked -= lang_ItemClicked;
             Tlang.DropDownItemClicked += new ToolStripItemClickedEventHandler(lang_ItemClicked);
             Tlang.Image = Lang.countryFLAG;
 

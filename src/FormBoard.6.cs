@@ -672,8 +672,12 @@ namespace base5
             EEBox.AcceptsReturn = true;
             // An empty context menu replaces the default text box menu.
             EEBox.ContextMenu = new ContextMenu();
-            // Handlers are added each time editing begins; nothing here removes them, so a reused
-            // editing control collects more of them.
+            // Handlers are added each time editing begins and removed first, so a reused editing
+            // control keeps one of each.
+            EEBox.TextChanged -= EEBox_TextChanged;
+            EEBox.MouseDown -= EEBox_MouseDown;
+            EEBox.KeyDown -= EEBox_KeyDown;
+            EEBox.KeyPress -= EEBox_KeyPress;
             EEBox.TextChanged += new EventHandler(EEBox_TextChanged);
             EEBox.MouseDown += new MouseEventHandler(EEBox_MouseDown);
             EEBox.KeyDown += new KeyEventHandler(EEBox_KeyDown);

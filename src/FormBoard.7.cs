@@ -528,9 +528,9 @@ namespace base5
                     if (w > elementNameWidth) elementNameWidth = w;
                 }
                 // Number of columns that fit, at least as wide as the longest port name plus 5
-                // pixels, with a floor of 20 pixels. A window narrower than that gives zero
-                // columns, and the division below would then fail.
-                int stringLength = portsWindow.Width / elementNameWidth;
+                // pixels, with a floor of 20 pixels; at least one, for a port name wider than the
+                // window.
+                int stringLength = Math.Max(1, portsWindow.Width / elementNameWidth);
                 for (int i = 0; i < stringLength; i++)
                 {
                     DataGridViewColumn clnm = portsWindow.Columns[portsWindow.Columns.Add("portcolumn" + i.ToString(), "")];

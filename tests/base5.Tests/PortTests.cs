@@ -178,6 +178,27 @@ namespace base5.Tests
         }
 
         [Fact]
+        public void APortNameWiderThanTheMapGetsOneColumn()
+        {
+            FormBoard form = PortProject.Open(noProfile: true);
+            string mark = new string('W', 80);
+            string path = Work.FolderHardware + "i26wide" + PROJECT.fileExtention_profile;
+            File.WriteAllText(path, "name: i26wide\r\nport: " + mark + " IN_digit\r\n");
+            try
+            {
+                FormRunner.Call(form, "SelectProfile_ItemClicked", null, PortProject.Clicked("i26wide", 0));
+                PortProject.OpenPortsMap(form);
+                Assert.Single(FormRunner.Field<DataGridView>(form, "portsWindow").Columns);
+                Assert.NotNull(PortProject.PortCell(form, mark));
+            }
+            finally
+            {
+                File.Delete(path);
+                PortProject.Close(form);
+            }
+        }
+
+        [Fact]
         public void ElementPortCellAssignsAFreePortAndLocatesIt()
         {
             FormBoard form = PortProject.Open();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using libR5;
 using Xunit;
@@ -111,6 +112,15 @@ namespace base5.Tests
             }
         }
 
+        // How many handlers the component's event holds, by the static key its class keeps for it.
+        static int Handlers(System.ComponentModel.Component c, Type owner, string key)
+        {
+            var events = (System.ComponentModel.EventHandlerList)typeof(System.ComponentModel.Component)
+                .GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
+            Delegate d = events[owner.GetField(key, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)];
+            return d == null ? 0 : d.GetInvocationList().Length;
+        }
+
         [Fact]
         public void LanguageFromTheShippedFile()
         {
@@ -124,6 +134,10 @@ namespace base5.Tests
                 var settings = Get<ToolStripMenuItem>(form, "ToolStripMenuItem_settings");
                 Invoke(form, "ToolStripMenuItem_settings_DropDownOpening", settings, EventArgs.Empty);
                 var language = Get<ToolStripMenuItem>(form, "ToolStripMenuItem_language");
+                // opened again and closed by clicks, the menu still has one handler for a language
+                ProjectTestKit.Click(settings.Owner, 1, settings.Bounds);
+                ProjectTestKit.Click(settings.Owner, 1, settings.Bounds);
+                Assert.Equal(1, Handlers(language, typeof(ToolStripDropDownItem), "DropDownItemClickedEvent"));
                 ToolStripItem russian = language.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "russian");
                 Assert.NotNull(russian.Image);
                 russian.PerformClick();
