@@ -282,7 +282,7 @@ namespace base5
 
         private void ToolStripMenuItem_openFile_Click(object sender, EventArgs e)
         {
-            OpenFileDialog O = new OpenFileDialog();
+            using OpenFileDialog O = new OpenFileDialog();
             O.InitialDirectory = libR5.Work.FolderPROJECTS;
             O.DefaultExt = libR5.PROJECT.fileExtention_project.Replace(".", "");
             if (O.ShowDialog() != DialogResult.OK) return;

@@ -359,10 +359,10 @@ namespace base5
             // leaving room for the grid lines drawn on the right and bottom.
             Rectangle rect = new Rectangle(e.CellBounds.X + 1, e.CellBounds.Y + 1, e.CellBounds.Width - 4, e.CellBounds.Height - 4);
             Graphics grfx = e.Graphics;
-            Pen pen = new Pen(dgv.GridColor);
+            using Pen pen = new Pen(dgv.GridColor);
             Color backcolor = dgv.RowsDefaultCellStyle.BackColor;
             if (element.error != "") backcolor = Farbs.elementErrorRow;
-            grfx.FillRectangle(new SolidBrush(backcolor), e.CellBounds);
+            using (var back = new SolidBrush(backcolor)) grfx.FillRectangle(back, e.CellBounds);
             e.Graphics.DrawLine(pen, e.CellBounds.Left, e.CellBounds.Bottom - 1, e.CellBounds.Right - 1, e.CellBounds.Bottom - 1);
             e.Graphics.DrawLine(pen, e.CellBounds.Right - 1, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Bottom);
 
@@ -378,9 +378,9 @@ namespace base5
             int height = rect.Height;
             int width = rect.Width;
             Font font = dgv.DefaultCellStyle.Font;
-            Font italicfont = new Font(font, FontStyle.Italic);
+            using Font italicfont = new Font(font, FontStyle.Italic);
             Graphics grfx = e.Graphics;
-            Pen pen = new Pen(dgv.GridColor);
+            using Pen pen = new Pen(dgv.GridColor);
             Color backcolor = dgv.RowsDefaultCellStyle.BackColor;
             if (e.State.HasFlag(DataGridViewElementStates.Selected)) backcolor = dgv.RowsDefaultCellStyle.SelectionBackColor;
             else
@@ -430,8 +430,8 @@ namespace base5
             int height = rect.Height;
             int width = rect.Width;
             Graphics grfx = e.Graphics;
-            Brush brush = new SolidBrush(forecolor);
-            Pen pen = new Pen(dgv.GridColor);
+            using Brush brush = new SolidBrush(forecolor);
+            using Pen pen = new Pen(dgv.GridColor);
             SizeF size = grfx.MeasureString(text, font);
             float indent = width - size.Width;
             if (indent < 5) indent = 5;
@@ -449,7 +449,7 @@ namespace base5
                     if (element.error != "") backcolor = Farbs.elementErrorRow;
                 }
             }
-            grfx.FillRectangle(new SolidBrush(backcolor), e.CellBounds);
+            using (var back = new SolidBrush(backcolor)) grfx.FillRectangle(back, e.CellBounds);
             if (drawbounds)
             {
                 e.Graphics.DrawLine(pen, e.CellBounds.Left, e.CellBounds.Bottom - 1, e.CellBounds.Right - 1, e.CellBounds.Bottom - 1);
@@ -457,7 +457,7 @@ namespace base5
                 if (rised)
                 {
                     Color farbtop = Color.White;
-                    Pen ppen = new Pen(farbtop);
+                    using Pen ppen = new Pen(farbtop);
                     e.Graphics.DrawLine(ppen, e.CellBounds.Left, e.CellBounds.Top, e.CellBounds.Right - 2, e.CellBounds.Top);
                     e.Graphics.DrawLine(ppen, e.CellBounds.Left, e.CellBounds.Top, e.CellBounds.Left, e.CellBounds.Bottom);
                     // Raised cells get a white top and left edge, and their text is moved two

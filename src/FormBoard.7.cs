@@ -263,6 +263,7 @@ namespace base5
                     font = new Font(font, FontStyle.Bold);
                 }
                 MakeString(devtable, e, e.RowIndex.ToString(), foreColor, Color.Empty, font, true, false);
+                if (font != devtable.DefaultCellStyle.Font) font.Dispose();
             }
             else if (e.ColumnIndex == devtable.Columns["pdevice"].Index) MakeString(devtable, e, dev.ProfileName, foreColor, Color.Empty);
             else if (e.ColumnIndex == devtable.Columns["scan"].Index)
@@ -412,7 +413,7 @@ namespace base5
             int height = r.Height;
             int width = r.Width;
             Graphics g = e.Graphics;
-            var brush = new SolidBrush(devtable.RowTemplate.DefaultCellStyle.BackColor);
+            using var brush = new SolidBrush(devtable.RowTemplate.DefaultCellStyle.BackColor);
             g.FillRectangle(brush, e.CellBounds);
         }
 
@@ -425,19 +426,19 @@ namespace base5
             Font font = devtable.DefaultCellStyle.Font;
             Color Back = devtable.RowsDefaultCellStyle.BackColor;
             if (devtable.Rows[e.RowIndex].Selected) Back = devtable.RowsDefaultCellStyle.SelectionBackColor;
-            Pen gridPen = new Pen(devtable.GridColor);
-            g.FillRectangle(new SolidBrush(Back), e.CellBounds);
+            using Pen gridPen = new Pen(devtable.GridColor);
+            using (var backBrush = new SolidBrush(Back)) g.FillRectangle(backBrush, e.CellBounds);
             e.Graphics.DrawLine(gridPen, e.CellBounds.Left, e.CellBounds.Bottom - 1, e.CellBounds.Right - 1, e.CellBounds.Bottom - 1);
             e.Graphics.DrawLine(gridPen, e.CellBounds.Right - 1, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Bottom);
             int marge = 4;
-            SolidBrush BackL = new SolidBrush(back);
-            SolidBrush FrontL = new SolidBrush(front);
-            SolidBrush textL = new SolidBrush(textcolor);
+            using SolidBrush BackL = new SolidBrush(back);
+            using SolidBrush FrontL = new SolidBrush(front);
+            using SolidBrush textL = new SolidBrush(textcolor);
             g.FillRectangle(BackL, r.X, r.Y, width, height);
             // The filled part is scaled from the inner width after the margins, e.g. inner width
             // 92 at 50 percent fills 46 pixels.
             g.FillRectangle(FrontL, r.X + marge, r.Y + marge + 1, (width - 2 * marge) * percent / 100, height - 2 * marge - 1);
-            g.DrawRectangle(new Pen(Color.Black), r.X, r.Y, width - 1, height - 1);
+            using (var frame = new Pen(Color.Black)) g.DrawRectangle(frame, r.X, r.Y, width - 1, height - 1);
             string str = Convert.ToString(percent) + "%";
             SizeF textSizeF = g.MeasureString(str, font);
             PointF textPointF = new PointF(r.X + (width - textSizeF.Width) / 2, r.Y + (height - textSizeF.Height) / 2);
