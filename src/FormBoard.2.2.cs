@@ -282,7 +282,7 @@ namespace base5
 
         private void ToolStripMenuItem_openFile_Click(object sender, EventArgs e)
         {
-            OpenFileDialog O = new OpenFileDialog();
+            using OpenFileDialog O = new OpenFileDialog();
             O.InitialDirectory = libR5.Work.FolderPROJECTS;
             O.DefaultExt = libR5.PROJECT.fileExtention_project.Replace(".", "");
             if (O.ShowDialog() != DialogResult.OK) return;
@@ -380,8 +380,9 @@ namespace base5
                 }
             }
 
-            // This adds another handler every time the menu opens, so lang_ItemClicked can run
-            // more than once per click.
+            // The handler is removed before it is added, so that however often the menu opens,
+            // lang_ItemClicked runs once per click.
+            Tlang.DropDownItemClicked -= lang_ItemClicked;
             Tlang.DropDownItemClicked += new ToolStripItemClickedEventHandler(lang_ItemClicked);
             Tlang.Image = Lang.countryFLAG;
 
