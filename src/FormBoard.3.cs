@@ -109,7 +109,9 @@ namespace base5
         private void ExtractChronology(Chron H)
         {
             // Rebuilds the project from the stored pack, then the tables, then the selections; the
-            // tables must be filled before selections can be put back into them.
+            // tables must be filled before selections can be put back into them. The formula
+            // editor is closed first: its episode goes with the project, and so does its edit.
+            if (editorActive) { episodeWasEdited = false; Wmode = auxWindowModes.no; }
             Project = PROJECT.FromPack(H.projectPack);
             if (debug) PrepareForDebug(); else Project.MarkEpisodesErrors_createRAMlists();
             devtable.Rows[H.device].Selected = true;

@@ -417,7 +417,7 @@ namespace base5
             Point cursorPos = Cursor.Position;
             if (f.Bounds.Contains(cursorPos)) t = OP.FindControlAtPoint(f, f.PointToClient(cursorPos));
             // Over the formula editor the panel shows the current episode's error text, and nothing
-            // when the scenario grid has no current cell (a return in the history can empty it).
+            // when the scenario grid has no current cell.
             if (t == (Control)editBox_Formula)  
             {
                 EPISODE EP = dgv_scenario.CurrentCell == null ? null : EpisodeFromDgvRow(dgv_scenario.CurrentCell.RowIndex);

@@ -78,6 +78,36 @@ namespace base5.Tests
             }
         }
 
+        // A return in the history that takes away the edited formula closes the editor: a key typed
+        // next went into a row no longer there and ended the program.
+        [Fact]
+        public void AReturnInTheHistoryClosesTheFormulaEditor()
+        {
+            FormBoard form = StartWith("i27edit", "");
+            var grid = Get<DataGridView>(form, "dgv_scenario");
+            try
+            {
+                Invoke(form, "button_insertEpisode_MouseDown", form, Click(MouseButtons.Left));
+                int formula = grid.Columns["formula"].Index;
+                grid.CurrentCell = grid[formula, 0];
+                Invoke(form, "dgv_scenario_CellDoubleClick", grid, new DataGridViewCellEventArgs(formula, 0));
+                // the history shown, a click on its undo button, one where the editor was, and a key
+                if (Get<SplitContainer>(form, "splitter_H1").Panel2Collapsed) Invoke(form, "toolStripButton_chronology_Click", form, EventArgs.Empty);
+                var editor = Get<RichTextBox>(form, "editBox_Formula");
+                Rectangle where = editor.RectangleToScreen(editor.ClientRectangle);
+                ProjectTestKit.Click(Get<Button>(form, "button_chronologyUp"));
+                ProjectTestKit.Click(form, 1, form.RectangleToClient(where));
+                Type(form, "7");
+                Assert.False(Get<bool>(form, "editorActive"));
+                Assert.Empty(PROJECT.Devices[0].Scenario.Episodes);
+            }
+            finally
+            {
+                Finish(form);
+                DeleteProjects("i27edit");
+            }
+        }
+
         [Fact]
         public void HistoryPanelShowsAndHidesAndTheChoiceIsKept()
         {

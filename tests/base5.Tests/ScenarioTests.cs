@@ -218,24 +218,6 @@ namespace base5.Tests
         }
 
         [Fact]
-        public void TheEditorTipWithNoCurrentCell()
-        {
-            using (var b = new Board(""))
-            {
-                b.Call("button_insertEpisode_MouseDown", null, Mouse(MouseButtons.Left));
-                int formula = b.Grid.Columns["formula"].Index;
-                b.Grid.CurrentCell = b.Grid[formula, 0];
-                b.Call("dgv_scenario_CellDoubleClick", b.Grid, new DataGridViewCellEventArgs(formula, 0));
-                // the return in the history empties the table under the open editor, where the pointer rests
-                b.Call("undo_MouseDown", null, Mouse(MouseButtons.Left));
-                Assert.Null(b.Grid.CurrentCell);
-                ProjectTestKit.Hover(FormRunner.Field<RichTextBox>(b.form, "editBox_Formula"), 100);
-                b.Tick();
-                Assert.Equal("", FormRunner.Field<RichTextBox>(b.form, "richTextBox_tips").Text);
-            }
-        }
-
-        [Fact]
         public void AnotherBoardClosesTheEditorAndKeepsItsEpisodes()
         {
             using (var b = new Board("V1 : 1\n", "V5 : 2\n"))
