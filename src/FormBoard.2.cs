@@ -559,7 +559,7 @@ namespace base5
                 splitter_H1.Height += toolStrip_filters.Height;
 
             // закрыть панель событий при старте если задано так параметре General
-            ShowChronologYPanel = Common.chronePanelON;
+            ShowChronologyPanel = Common.chronePanelON;
 
             #region ЗАГРУЗИТЬ ПРОЕКТ ИЗ ФАЙЛА ИЛИ СОЗДАТЬ НОВЫЙ
             // проверить директорию 'data' - есть ли там проекты или картинки

@@ -142,9 +142,9 @@ namespace base5
         //_______________________________________________________________________________________
         private void toolStripButton_chronology_Click(object sender, EventArgs e)
         {
-            ShowChronologYPanel = !ShowChronologYPanel;
+            ShowChronologyPanel = !ShowChronologyPanel;
         }
-        private bool ShowChronologYPanel
+        private bool ShowChronologyPanel
         {
             get { return !splitter_H1.Panel2Collapsed; }
             set

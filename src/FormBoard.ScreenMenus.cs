@@ -404,13 +404,13 @@ namespace base5
                 tsi.Tag = i;
             }
 
-            ToolStripMenuItem selectFlasing = (ToolStripMenuItem)CMenu.Items.Add(TEXT("select flash"));
-            selectFlasing.BackColor = Farbs.menuBackcolor;
-            selectFlasing.DropDownItemClicked += new ToolStripItemClickedEventHandler(selectFlasingMode_DropDownItemClicked);
+            ToolStripMenuItem selectFlashing = (ToolStripMenuItem)CMenu.Items.Add(TEXT("select flash"));
+            selectFlashing.BackColor = Farbs.menuBackcolor;
+            selectFlashing.DropDownItemClicked += new ToolStripItemClickedEventHandler(selectFlashingMode_DropDownItemClicked);
 
             foreach (BlinkerType k in blinkText.Keys)
             {
-                ToolStripItem tsi = selectFlasing.DropDownItems.Add(TEXT(blinkText[k]));
+                ToolStripItem tsi = selectFlashing.DropDownItems.Add(TEXT(blinkText[k]));
                 tsi.BackColor = Farbs.menuBackcolor;
                 tsi.Tag = k;
             }
@@ -457,7 +457,7 @@ namespace base5
             ConfirmScreenChanges();
         }
 
-        private void selectFlasingMode_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void selectFlashingMode_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             int ci = (int)e.ClickedItem.Tag;
             if (adjust_B0) do4all(M => M.lamps[adjustedLampPlace].B0.Blink = ci);

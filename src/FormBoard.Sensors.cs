@@ -26,7 +26,7 @@ namespace base5
 			GetStringsFromSensorPoint(s, out string X, out string Y);
 			PointsTable.Rows[e.RowIndex].Cells["X"].Value = X;
 			PointsTable.Rows[e.RowIndex].Cells["Y"].Value = Y;
-			BeginInvoke(new MethodInvoker(SotrAndRemoveDuplicated));
+			BeginInvoke(new MethodInvoker(SortAndRemoveDuplicated));
 			storeGraphChanges();
 		}
 		/// <summary>
@@ -65,17 +65,17 @@ namespace base5
 				else
 				{
 					editBox_sensorName.Text = s[0];
-					ReadAndShowSnsorFile();
+					ReadAndShowSensorFile();
 				}
 			}
 			else 
 			{
 				editBox_sensorName.Text = name;
-				ReadAndShowSnsorFile();
+				ReadAndShowSensorFile();
 			}
 		}
 
-		void ReadAndShowSnsorFile ()
+		void ReadAndShowSensorFile ()
 		{
 			Sensor = SENSOR.ReadFileCeateSensor(editBox_sensorName.Text);
 			extractSensor();
@@ -96,7 +96,7 @@ namespace base5
 				int place = PointsTable.Rows.Count;
 				PlacePointToTable(p, place);
 			}
-			SotrAndRemoveDuplicated();
+			SortAndRemoveDuplicated();
 		}
 
 		/// <summary>
@@ -205,7 +205,7 @@ namespace base5
 			{
 				for ( int i = 0; i < exell.Count; i++)
 					PointsTable.Rows.Add(exell[i]);
-				SotrAndRemoveDuplicated();
+				SortAndRemoveDuplicated();
 				requestSensorSave = true;
 				Sound.Ok();
 			}
@@ -216,7 +216,7 @@ namespace base5
 		/// comes before "10". Any exception thrown by the sort is swallowed, and the duplicate pass
 		/// still runs on the current order.
 		/// </summary>
-		private void SotrAndRemoveDuplicated ()
+		private void SortAndRemoveDuplicated ()
 		{
 			try
 			{
@@ -308,7 +308,7 @@ namespace base5
 		private void selectSensorToEdit_ItemClicked1 ( object sender, ToolStripItemClickedEventArgs e )
 		{
 			editBox_sensorName.Text = e.ClickedItem.Text;
-			ReadAndShowSnsorFile();
+			ReadAndShowSensorFile();
 		}
 		void ShowMenuSensorActions ()
 		{
@@ -370,7 +370,7 @@ namespace base5
 		{
 			if ( e.Button == MouseButtons.Left )
 			{
-				SotrAndRemoveDuplicated();
+				SortAndRemoveDuplicated();
 				GetSensorPointsFromDGV(Sensor);
 				File.WriteAllText(Work.FolderSensorsLibrary + editBox_sensorName.Text + SENSOR.extention, Sensor.Text, Encoding.Default);
 			}
@@ -473,7 +473,7 @@ namespace base5
 			PointsTable.ClearSelection();
 			foreach ( int place in selectedPlaces )
 				PointsTable.Rows[place].Selected = true;
-			SotrAndRemoveDuplicated();
+			SortAndRemoveDuplicated();
 			storeGraphChanges();
 		}
 

@@ -366,11 +366,11 @@ namespace base5
         void FillTabletElementsTable()
         {
             tablet_Ewindow.Rows.Clear();
-            foreach (string S in CurrentTabletPage.Elements) InserRowToTabletElementsList(S, -1);
+            foreach (string S in CurrentTabletPage.Elements) InsertRowToTabletElementsList(S, -1);
         }
 
         // позиция задана поверх реальной
-        void InserRowToTabletElementsList(string elm, int pos)
+        void InsertRowToTabletElementsList(string elm, int pos)
         {
             // A negative or too-large pos appends at the end.
             if (pos < 0 || pos > tablet_Ewindow.Rows.Count) pos = tablet_Ewindow.Rows.Count;
@@ -435,7 +435,7 @@ namespace base5
                 T.StopEditing();
                 RequestSaveTablet();
             }
-            else ProccessPaswordKeyInput(e, T);
+            else ProcessPasswordKeyInput(e, T);
         }
 
         /// <summary>
@@ -443,7 +443,7 @@ namespace base5
         /// </summary>
         string PasswordToText(int psw) {if (psw < 0) return nopassword; else return psw.ToString();}
 
-        void ProccessPaswordKeyInput(KeyPressEventArgs e, EditBox T)
+        void ProcessPasswordKeyInput(KeyPressEventArgs e, EditBox T)
         {
             // разрешены только цифры и бэкспейс
             if (Char.IsDigit(e.KeyChar))
@@ -489,7 +489,7 @@ namespace base5
                 RequestSaveTablet();
             }
             // Backspace is passed through, as in the group password boxes.
-            else if (e.KeyChar != (char)Keys.Back) ProccessPaswordKeyInput(e, T);
+            else if (e.KeyChar != (char)Keys.Back) ProcessPasswordKeyInput(e, T);
         }
 
         /// <summary>
@@ -582,7 +582,7 @@ namespace base5
 
             string B = (string)tablet_Ewindow.Rows[tabletEselectionMin - 1].Tag;
             tablet_Ewindow.Rows.RemoveAt(tabletEselectionMin - 1);
-            InserRowToTabletElementsList(B, tabletEselectionMax);
+            InsertRowToTabletElementsList(B, tabletEselectionMax);
             CommitChangesInTabletWindow();
             // Bounds are recomputed because rows were removed and reinserted.
             DefineSelectionBounds(tablet_Ewindow, out tabletEselectionMin, out tabletEselectionMax, out tabletEselectionSequential);
@@ -601,7 +601,7 @@ namespace base5
             // Mirror of moving up: the row just below the selection is moved to above it.
             string B = (string)tablet_Ewindow.Rows[tabletEselectionMax + 1].Tag;
             tablet_Ewindow.Rows.RemoveAt(tabletEselectionMax + 1);
-            InserRowToTabletElementsList(B, tabletEselectionMin);
+            InsertRowToTabletElementsList(B, tabletEselectionMin);
             CommitChangesInTabletWindow();
             DefineSelectionBounds(tablet_Ewindow, out tabletEselectionMin, out tabletEselectionMax, out tabletEselectionSequential);
 

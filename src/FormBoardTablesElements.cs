@@ -223,7 +223,7 @@ namespace base5
                                 int pos = 0;
                                 if (tablet_Ewindow.SelectedRows.Count > 0)
                                     pos = tablet_Ewindow.SelectedRows[tablet_Ewindow.SelectedRows.Count - 1].Index;
-                                InserRowToTabletElementsList(elm, pos + 1);
+                                InsertRowToTabletElementsList(elm, pos + 1);
                                 tablet_Ewindow.ClearSelection();
                                 // With one row after inserting, pos + 1 could be past the end, so
                                 // row 0 is selected instead.

@@ -417,7 +417,7 @@ namespace base5.Tests
             Tick();
             Assert.Equal(colours[4].color, lamps[0].button_0.BackColor);
             // "ON" goes dark on one tick in ten
-            Call("selectFlasingMode_DropDownItemClicked", null, Clicked("ON", BlinkerType.on));
+            Call("selectFlashingMode_DropDownItemClicked", null, Clicked("ON", BlinkerType.on));
             SetMember("blinkCounter", 0);
             Tick();
             Assert.Equal(colours[0].color, lamps[0].button_0.BackColor);
