@@ -156,7 +156,7 @@ namespace base5
         private void button_typeVK_MouseDown(object sender, MouseEventArgs e)
         {
             ContextMenuStrip MenuStrip1 = new ContextMenuStrip() { ShowCheckMargin = false };
-            MenuStrip1.ItemClicked += new ToolStripItemClickedEventHandler(CM_ItemClicked);
+            MenuStrip1.ItemClicked += new ToolStripItemClickedEventHandler(elementKindFilter_ItemClicked);
 
             Button B = (Button)sender;
 
@@ -169,7 +169,7 @@ namespace base5
             }
             MenuStrip1.Show(B, 0, B.Height);
         }
-        private void CM_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void elementKindFilter_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             elementSelectionFilter = (string)e.ClickedItem.Tag;
         }
@@ -388,7 +388,7 @@ namespace base5
                     System.DateTime T = System.DateTime.Now;
 
                     string hh = ((int)T.Hour).ToString("D2");
-                    string m5 = ((int)T.Minute).ToString("D2");
+                    string mm = ((int)T.Minute).ToString("D2");
 
                     byte Dh10 = DecodeSegmentsFromChar[hh[0]];
                     // A leading zero in the hour is blanked, so 07:30 shows as " 7 30".
@@ -403,8 +403,8 @@ namespace base5
                         case ScreenType.single:
                             DrawLEDsegments(5, Dh10);
                             DrawLEDsegments(4, DecodeSegmentsFromChar[hh[1]] | shd);
-                            DrawLEDsegments(3, DecodeSegmentsFromChar[m5[0]]);
-                            DrawLEDsegments(2, DecodeSegmentsFromChar[m5[1]]);
+                            DrawLEDsegments(3, DecodeSegmentsFromChar[mm[0]]);
+                            DrawLEDsegments(2, DecodeSegmentsFromChar[mm[1]]);
                             // Digit 1 shows only its dot segment, separating the time from the
                             // weekday on digit 0.
                             DrawLEDsegments(1, 0b1000_0000);
@@ -414,8 +414,8 @@ namespace base5
                         case ScreenType.PSU:
                             DrawLEDsegments(5, Dh10);
                             DrawLEDsegments(4, DecodeSegmentsFromChar[hh[1]] | shd);
-                            DrawLEDsegments(3, DecodeSegmentsFromChar[m5[0]]);
-                            DrawLEDsegments(2, DecodeSegmentsFromChar[m5[1]]);
+                            DrawLEDsegments(3, DecodeSegmentsFromChar[mm[0]]);
+                            DrawLEDsegments(2, DecodeSegmentsFromChar[mm[1]]);
                             DrawLEDsegments(1, 0b1000_0000);
                             DrawLEDsegments(0, DecodeSegmentsFromChar[dw[0]]);
                             break;
@@ -777,7 +777,7 @@ namespace base5
             }
         }
         //_________________________________________________________________
-        private void do4all(forAllSelectedMenuItems execute)
+        private void DoForAllSelectedItems(forAllSelectedMenuItems execute)
         {
             foreach (DataGridViewRow row in menuTable.SelectedRows)
             {
@@ -789,18 +789,18 @@ namespace base5
         private void button_LEDrgb_normal_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
-                do4all(delegate (MENUitem M) { M.lamps[pointedTracker].B0.ColorIndex++; });
+                DoForAllSelectedItems(delegate (MENUitem M) { M.lamps[pointedTracker].B0.ColorIndex++; });
             else if (e.Button == MouseButtons.Right)
-                do4all(delegate (MENUitem M) { M.lamps[pointedTracker].B0.ColorIndex = 0; });
+                DoForAllSelectedItems(delegate (MENUitem M) { M.lamps[pointedTracker].B0.ColorIndex = 0; });
             ConfirmScreenChanges();
         }
 
         private void button_rgb_track_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
-                do4all(delegate (MENUitem M) { M.lamps[pointedTracker].B1.ColorIndex++; });
+                DoForAllSelectedItems(delegate (MENUitem M) { M.lamps[pointedTracker].B1.ColorIndex++; });
             else if (e.Button == MouseButtons.Right)
-                do4all(delegate (MENUitem M) { M.lamps[pointedTracker].B1.ColorIndex = 0; });
+                DoForAllSelectedItems(delegate (MENUitem M) { M.lamps[pointedTracker].B1.ColorIndex = 0; });
             ConfirmScreenChanges();
         }
 
@@ -990,13 +990,13 @@ namespace base5
 
         private void button_screenItemLeft_MouseDown(object sender, MouseEventArgs e)
         {
-            do4all(delegate (MENUitem M) { M.level--; });
+            DoForAllSelectedItems(delegate (MENUitem M) { M.level--; });
             ConfirmScreenChanges();
         }
 
         private void button_screenItemRight_MouseDown(object sender, MouseEventArgs e)
         {
-            do4all(delegate (MENUitem M) { M.level++; });
+            DoForAllSelectedItems(delegate (MENUitem M) { M.level++; });
             ConfirmScreenChanges();
         }
 

@@ -149,7 +149,7 @@ namespace base5
             CreateProjectsScreensMenuList(menuPanels, true);
 
             ToolStripMenuItem selectDigits = (ToolStripMenuItem)CMenu.Items.Add(TEXT("select digits count"));
-            selectDigits.DropDownItemClicked += new ToolStripItemClickedEventHandler(S_DropDownItemClicked);
+            selectDigits.DropDownItemClicked += new ToolStripItemClickedEventHandler(selectDigits_DropDownItemClicked);
             foreach (ScreenType v in SCREEN.dcount.Keys)
             {
                 ToolStripItem tsi = selectDigits.DropDownItems.Add(SCREEN.dcount[v].ToString());
@@ -229,7 +229,7 @@ namespace base5
                 CurrentScreenAdj = Project.GetScreenByName(e.ClickedItem.Text);
         }
 
-        private void S_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void selectDigits_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             ScreenType t = (ScreenType)e.ClickedItem.Tag;
             CurrentScreenAdj.type = t;
@@ -421,12 +421,12 @@ namespace base5
                 ToolStripMenuItem selectSound = (ToolStripMenuItem)CMenu.Items.Add(TEXT("select sound"));
                 selectSound.BackColor = Farbs.menuBackcolor;
                 selectSound.DropDownItemClicked += new ToolStripItemClickedEventHandler(selectItemSound_DropDownItemClicked);
-                selectSound.DropDownClosed += S_DropDownClosed;
+                selectSound.DropDownClosed += selectSound_DropDownClosed;
                 for (int i = 0; i < beeps.Count; i++)
                 {
                     ToolStripItem tsi = selectSound.DropDownItems.Add(i.ToString());
                     tsi.BackColor = Farbs.menuBackcolor;
-                    tsi.MouseEnter += K_MouseEnter;
+                    tsi.MouseEnter += soundSample_MouseEnter;
                     tsi.Tag = i;
                 }
             }
@@ -434,7 +434,7 @@ namespace base5
             CMenu.Show(B, 0, B.Height);
         }
 
-        private void K_MouseEnter(object sender, EventArgs e)
+        private void soundSample_MouseEnter(object sender, EventArgs e)
         {
             ToolStripItem tsi = (ToolStripItem)sender;
             // Hovering a sound entry previews it: the sample index comes from the item text, and
@@ -443,7 +443,7 @@ namespace base5
             timer1000.Start();
         }
 
-        private void S_DropDownClosed(object sender, EventArgs e)
+        private void selectSound_DropDownClosed(object sender, EventArgs e)
         {
             timer1000.Stop();
         }
@@ -451,24 +451,24 @@ namespace base5
         private void selectRGB_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             int ci = (int)e.ClickedItem.Tag;
-            // do4all applies the change to every M, each at the same lamp index.
-            if (adjust_B0) do4all(M => M.lamps[adjustedLampPlace].B0.ColorIndex = ci);
-            else do4all(M => M.lamps[adjustedLampPlace].B1.ColorIndex = ci);
+            // DoForAllSelectedItems applies the change to every M, each at the same lamp index.
+            if (adjust_B0) DoForAllSelectedItems(M => M.lamps[adjustedLampPlace].B0.ColorIndex = ci);
+            else DoForAllSelectedItems(M => M.lamps[adjustedLampPlace].B1.ColorIndex = ci);
             ConfirmScreenChanges();
         }
 
         private void selectFlashingMode_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             int ci = (int)e.ClickedItem.Tag;
-            if (adjust_B0) do4all(M => M.lamps[adjustedLampPlace].B0.Blink = ci);
-            else do4all(M => M.lamps[adjustedLampPlace].B1.Blink = ci);
+            if (adjust_B0) DoForAllSelectedItems(M => M.lamps[adjustedLampPlace].B0.Blink = ci);
+            else DoForAllSelectedItems(M => M.lamps[adjustedLampPlace].B1.Blink = ci);
             ConfirmScreenChanges();
         }
 
         private void selectItemSound_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             int ci = (int)e.ClickedItem.Tag;
-            do4all(M => M.lamps[adjustedLampPlace].Sound = ci);
+            DoForAllSelectedItems(M => M.lamps[adjustedLampPlace].Sound = ci);
             ConfirmScreenChanges();
         }
 
@@ -516,7 +516,7 @@ namespace base5
             switch (action)
             {
                 case 1: // delete
-                    do4all(M => M.lamps[clickedLamp].TrackElement = "");
+                    DoForAllSelectedItems(M => M.lamps[clickedLamp].TrackElement = "");
                     break;
             }
 

@@ -301,11 +301,11 @@ namespace base5
 				ShowCheckMargin = false
 			};
 			m.Items.AddRange(CreateSensorsItemsMenuListFromLibrary(false).ToArray());
-			m.ItemClicked += selectSensorToEdit_ItemClicked1;
+			m.ItemClicked += selectSensorToEdit_ItemClicked;
 			m.Show(editBox_sensorName, 0, editBox_sensorName.Height);
 		}
 
-		private void selectSensorToEdit_ItemClicked1 ( object sender, ToolStripItemClickedEventArgs e )
+		private void selectSensorToEdit_ItemClicked ( object sender, ToolStripItemClickedEventArgs e )
 		{
 			editBox_sensorName.Text = e.ClickedItem.Text;
 			ReadAndShowSensorFile();
@@ -522,14 +522,14 @@ namespace base5
 
 			using Pen linePen = new Pen(t.GridColor);
 
-			GetItemTextAndColor(item, out Color foreColor, out string tggg);
-			string val = PROJECT.GetElementNameText_briefORcomment(tggg, false);
+			GetItemTextAndColor(item, out Color foreColor, out string itemText);
+			string val = PROJECT.GetElementNameText_briefORcomment(itemText, false);
 			// The element's brief or comment is appended only when it differs from the tag text.
-			if ( tggg != val )
-				tggg = tggg + ":" + val;
+			if ( itemText != val )
+				itemText = itemText + ":" + val;
 
 			int indentPixels = 15;
-			SizeF textSize = grf.MeasureString(tggg, elmntFont);
+			SizeF textSize = grf.MeasureString(itemText, elmntFont);
 			float indent = 5 + indentPixels * item.level;
 
 			PointF location = new PointF(rect.X + indent, rect.Y + (H - textSize.Height) / 2f);
@@ -546,11 +546,11 @@ namespace base5
 				if ( !t.Rows[e.RowIndex + 1].Visible )
 				{
 					if ( item.level < nextitem.level )
-						tggg = tggg + "...";
+						itemText = itemText + "...";
 				}
 			}
 			using SolidBrush foreBrush = new SolidBrush(foreColor);
-			grf.DrawString(tggg, elmntFont, foreBrush, location.X, location.Y);
+			grf.DrawString(itemText, elmntFont, foreBrush, location.X, location.Y);
 			// Row 0 is the screen line and row 1 is the sound line. Both get special markers
 			// instead of the timeout stopwatch.
 			bool screenLine = e.RowIndex == 0;

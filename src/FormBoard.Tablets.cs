@@ -246,7 +246,7 @@ namespace base5
         {
             ToolStripMenuItem C = (ToolStripMenuItem)CM.Items.Add(TEXT(st));
             C.Tag = all;
-            C.DropDownItemClicked += C_DropDownItemClicked;
+            C.DropDownItemClicked += pageColor_DropDownItemClicked;
 
             for (int i = 0; i < colorsPages.Count; i++)
             {
@@ -255,7 +255,7 @@ namespace base5
                 CC.Tag = pos;
             }
         }
-        private void C_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void pageColor_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             // OwnerItem is the submenu built in AddMenuColorsItem, so its Tag is the "all" flag.
             bool all =  (bool)e.ClickedItem.OwnerItem.Tag;

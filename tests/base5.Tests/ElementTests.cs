@@ -17,7 +17,7 @@ namespace base5.Tests
             var menu = new ContextMenuStrip();
             ToolStripItem item = menu.Items.Add(kind);
             item.Tag = kind;
-            Invoke(form, "CM_ItemClicked", menu, new ToolStripItemClickedEventArgs(item));
+            Invoke(form, "elementKindFilter_ItemClicked", menu, new ToolStripItemClickedEventArgs(item));
         }
 
         static void SelectRows(FormBoard form, params string[] briefs)

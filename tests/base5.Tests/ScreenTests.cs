@@ -221,10 +221,10 @@ namespace base5.Tests
         [Fact]
         public void ChooseTheDigitsCount()
         {
-            Call("S_DropDownItemClicked", null, Clicked("8", ScreenType.PSU));
+            Call("selectDigits_DropDownItemClicked", null, Clicked("8", ScreenType.PSU));
             Assert.Equal(ScreenType.PSU, Screen.type);
             Assert.True(Get<List<DIGIT>>("Digits")[7].Visible);
-            Call("S_DropDownItemClicked", null, Clicked("6", ScreenType.single));
+            Call("selectDigits_DropDownItemClicked", null, Clicked("6", ScreenType.single));
             Assert.False(Get<List<DIGIT>>("Digits")[6].Visible);
             Assert.True(Get<List<DIGIT>>("Digits")[5].Visible);
         }
@@ -428,10 +428,10 @@ namespace base5.Tests
             Call("selectItemSound_DropDownItemClicked", null, Clicked("3", 3));
             Assert.Equal(3, Row(0).lamps[0].Sound);
             Assert.Equal(3, lamps[0].sameSound1);
-            Call("K_MouseEnter", new ToolStripMenuItem("5"), EventArgs.Empty);
+            Call("soundSample_MouseEnter", new ToolStripMenuItem("5"), EventArgs.Empty);
             Assert.True(Get<Timer>("timer1000").Enabled);
             Call("timer1000_Tick", null, EventArgs.Empty);
-            Call("S_DropDownClosed", null, EventArgs.Empty);
+            Call("selectSound_DropDownClosed", null, EventArgs.Empty);
             Assert.False(Get<Timer>("timer1000").Enabled);
         }
 

@@ -236,7 +236,7 @@ namespace base5.Tests
                 ContextMenuStrip menu = new ContextMenuStrip();
                 FormRunner.Call(form, "AddMenuColorsItem", menu, 2, "set color for one button", false);
                 ToolStripItem swatch = ((ToolStripMenuItem)menu.Items[0]).DropDownItems[6];
-                FormRunner.Call(form, "C_DropDownItemClicked", null, new ToolStripItemClickedEventArgs(swatch));
+                FormRunner.Call(form, "pageColor_DropDownItemClicked", null, new ToolStripItemClickedEventArgs(swatch));
                 Assert.Equal(swatch.BackColor.ToArgb(), P.buttonColor);
 
                 FormRunner.Call(form, "clearTabletButtons_ItemClicked", null, EventArgs.Empty);
