@@ -607,19 +607,19 @@ namespace base5
             // sits still instead of wandering.
             if (h.Length <= Digits.Count) shiftBigNumber = 0;
         }
-        private void GetItemTextAndColor(MENUitem item, out Color colorTreeEmpty, out string elm)
+        private void GetItemTextAndColor(MENUitem item, out Color foreColor, out string elm)
         {
-            colorTreeEmpty = Color.Black;
+            foreColor = Color.Black;
             elm = item.brief;
             if (!CheckIfItemIsElementType(item))
             {
                 elm = TEXT("clock");
-                colorTreeEmpty = Color.Green;
+                foreColor = Color.Green;
             }
             else if (item.brief == "" || !PROJECT.Elements.ContainsKey(elm) || PROJECT.Elements[elm].error != "")
             {
                 if (item.brief == "") elm = TEXT("empty");
-                colorTreeEmpty = Color.IndianRed;
+                foreColor = Color.IndianRed;
             }
             else
                 PROJECT.GetElementNameText_briefORcomment(elm, this.briefView);
