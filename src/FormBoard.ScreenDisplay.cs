@@ -387,8 +387,8 @@ namespace base5
                     //time hh and mm are rotated at rate of seconds here! (to move animation and to show actual time)
                     System.DateTime T = System.DateTime.Now;
 
-                    string hh = ((int)T.Hour).ToString("D2");
-                    string mm = ((int)T.Minute).ToString("D2");
+                    string hh = T.Hour.ToString("D2");
+                    string mm = T.Minute.ToString("D2");
 
                     byte Dh10 = DecodeSegmentsFromChar[hh[0]];
                     // A leading zero in the hour is blanked, so 07:30 shows as " 7 30".
