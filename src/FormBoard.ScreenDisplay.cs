@@ -980,7 +980,7 @@ namespace base5
                     EB.StopEditing();
                 }
             }
-            else if ((int)e.KeyChar == 27)
+            else if (e.KeyChar == (char)Keys.Escape)
             {
                 EB.StopEditing();
                 // Escape restores the text from before editing.

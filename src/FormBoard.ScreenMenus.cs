@@ -688,7 +688,7 @@ namespace base5
             // Blocks characters that are neither letters, digits nor allowed name symbols.
             // Backspace (8) is always let through.
             if (!Syntax.projectNameEnabledSymbols.Contains(e.KeyChar) && !Char.IsLetterOrDigit(e.KeyChar)) e.Handled = true;
-            if (e.KeyChar == 8) e.Handled = false;
+            if (e.KeyChar == (char)Keys.Back) e.Handled = false;
         }
 
         private void toolStripTextBox_rename_Enter(object sender, EventArgs e)
@@ -826,7 +826,7 @@ namespace base5
 
         private void ESBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            bool backing = e.KeyChar == (char)8;
+            bool backing = e.KeyChar == (char)Keys.Back;
             bool dig = Char.IsDigit(e.KeyChar);
             // The decimal separator comes from Common.culture, not the system culture.
             string separ = Common.culture.NumberFormat.NumberDecimalSeparator;
