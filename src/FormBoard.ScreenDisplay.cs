@@ -952,7 +952,6 @@ namespace base5
 
         private void Button_rgb_MouseWheel(object sender, MouseEventArgs e)
         {
-            Button B = (Button)sender;
             ConfirmScreenChanges();
         }
 

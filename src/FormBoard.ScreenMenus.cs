@@ -143,7 +143,7 @@ namespace base5
                 ShowCheckMargin = false  // убираем метки
             };
 
-            ToolStripMenuItem newScreenItem = (ToolStripMenuItem)CMenu.Items.Add(TEXT("create new menu"), null, newScreen_ItemClicked);
+            CMenu.Items.Add(TEXT("create new menu"), null, newScreen_ItemClicked);
 
             ToolStripMenuItem menuPanels = (ToolStripMenuItem)CMenu.Items.Add(TEXT("load the panel menu"));
             CreateProjectsScreensMenuList(menuPanels, true);
@@ -814,7 +814,6 @@ namespace base5
 
         private void PointTable_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            var t = e.Control.GetType();
             ESBox = (DataGridViewTextBoxEditingControl)e.Control;
             ESBox.BackColor = Farbs.editor_backActive;
             ESBox.ContextMenu = new ContextMenu();

@@ -295,7 +295,6 @@ namespace base5
 
         private void tablet_Ewindow_MouseDown(object sender, MouseEventArgs e)
         {
-            DataGridView.HitTestInfo index = tablet_Ewindow.HitTest(e.X, e.Y);
             if (e.Button == MouseButtons.Right)
             {
                 ShowMenuTabletElistActions();
@@ -315,7 +314,7 @@ namespace base5
 
             if (ch)
             {
-                ToolStripItem C = CM.Items.Add(TEXT("delete the nonexistent"), null, new EventHandler(deleteUnusedTabletElements_ItemClicked));
+                CM.Items.Add(TEXT("delete the nonexistent"), null, new EventHandler(deleteUnusedTabletElements_ItemClicked));
             }
 
 
