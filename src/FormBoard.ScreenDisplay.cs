@@ -93,8 +93,7 @@ namespace base5
                 Chron CH = chronology[(int)row.Tag];
                 if (e.ColumnIndex == outputW.Columns["time"].Index)
                 {
-                    string ss = RTCC.GetSimpleTimeString(CH.time);
-                    SetValue(ss);
+                    SetValue(RTCC.GetSimpleTimeString(CH.time));
                 }
                 if (e.ColumnIndex == outputW.Columns["message"].Index)
                 {

@@ -588,8 +588,7 @@ namespace base5
 
                 requestScreenSave = false;
                 Sound.Camera();
-                string what = pname + " (" + Project.Name + ")";
-                StoreCurrentEvent(MessageType.SavedScreen, what);
+                StoreCurrentEvent(MessageType.SavedScreen, pname + " (" + Project.Name + ")");
 
                 RequestSaveSilent();
             }
@@ -759,9 +758,7 @@ namespace base5
                 PO.HideDropDown();
                 var cst = CreateProjectSelectionMenu();
                 var P = PointToScreen(menuStrip_main.Location);
-                var l = PO.Bounds.Left;
-                var h = PO.Height;
-                P.Offset(l, h);
+                P.Offset(PO.Bounds.Left, PO.Height);
                 cst.Show(P);
             }else if (e.Button == MouseButtons.Right)
             {

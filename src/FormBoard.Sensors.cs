@@ -92,9 +92,7 @@ namespace base5
 			PointsTable.Rows.Clear();
 			for ( int i = 0; i < Sensor.Points.Count; i++ )
 			{
-				SensorPoint p = Sensor.Points[i];
-				int place = PointsTable.Rows.Count;
-				PlacePointToTable(p, place);
+				PlacePointToTable(Sensor.Points[i], PointsTable.Rows.Count);
 			}
 			SortAndRemoveDuplicated();
 		}
@@ -264,8 +262,7 @@ namespace base5
 			S.Points.Clear();
 			for ( int i = 0; i < PointsTable.Rows.Count; i++ )
 			{
-				SensorPoint sp = GetSensorPointFromDGVrow(i);
-				S.Points.Add(sp);
+				S.Points.Add(GetSensorPointFromDGVrow(i));
 			}
 		}
 
@@ -273,8 +270,7 @@ namespace base5
 		{
 			string inp = PointsTable.Rows[row].Cells["X"].Value.ToString();
 			string val = PointsTable.Rows[row].Cells["Y"].Value.ToString();
-			SensorPoint sp = new SensorPoint(inp, val);
-			return sp;
+			return new SensorPoint(inp, val);
 		}
 
 		private void editBox_sensorName_MouseDown ( object sender, MouseEventArgs e )
