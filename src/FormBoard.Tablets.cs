@@ -207,7 +207,7 @@ namespace base5
             int number = buttonsPages.IndexOf(B);
 
             picture.PaintTabletButtonSymbol(B, e, CurrentTabletGroup.pages[number], selectedTabletPage == number, 
-                new decimal(75, 0, 0, false, 2),new decimal(50, 0, 0, false, 2));
+                0.75m, 0.50m);
  
         }
 
