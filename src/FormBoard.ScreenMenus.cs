@@ -77,7 +77,7 @@ namespace base5
 
         private void Button_collapse_Click(object sender, EventArgs e)
         {
-            collapsedMenuTree = !collapsedMenuTree; ;
+            collapsedMenuTree = !collapsedMenuTree;
         }
 
         private void button_encoder_MouseDown(object sender, MouseEventArgs e)
@@ -787,7 +787,7 @@ namespace base5
 
         private void ToolStripMenuItem_autosaved_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            string fileName = PROJECT.autoSaveSign + e.ClickedItem.Text + PROJECT.fileExtention_project; ;
+            string fileName = PROJECT.autoSaveSign + e.ClickedItem.Text + PROJECT.fileExtention_project;
             string data = File.ReadAllText(Work.FolderArchiveDeleted + fileName, Encoding.Default);
             // A loaded autosave is stored as a new chronology entry, so it can be returned to like
             // any other state.
