@@ -154,19 +154,19 @@ namespace base5
         }
         private void button_typeVK_MouseDown(object sender, MouseEventArgs e)
         {
-            ContextMenuStrip MenuStrip1 = new ContextMenuStrip() { ShowCheckMargin = false };
-            MenuStrip1.ItemClicked += new ToolStripItemClickedEventHandler(elementKindFilter_ItemClicked);
+            ContextMenuStrip kindMenu = new ContextMenuStrip() { ShowCheckMargin = false };
+            kindMenu.ItemClicked += new ToolStripItemClickedEventHandler(elementKindFilter_ItemClicked);
 
             Button B = (Button)sender;
 
             List<string> knds = Enum.GetNames(typeof(KIND)).ToList();
             for (int k = 0; k < knds.Count; k++)
             {
-                ToolStripItem selectKnd = MenuStrip1.Items.Add(ELEMENT.IconAndText[knds[k]].text, ELEMENT.IconAndText[knds[k]].icon);
+                ToolStripItem selectKnd = kindMenu.Items.Add(ELEMENT.IconAndText[knds[k]].text, ELEMENT.IconAndText[knds[k]].icon);
                 selectKnd.BackColor = Farbs.menuBackcolor;
                 selectKnd.Tag = knds[k];
             }
-            MenuStrip1.Show(B, 0, B.Height);
+            kindMenu.Show(B, 0, B.Height);
         }
         private void elementKindFilter_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
@@ -646,11 +646,11 @@ namespace base5
         //_____________________________________
         private void ShowItemTypeSelectionMenu(Button B)
         {
-            ContextMenuStrip MenuStrip1 = new ContextMenuStrip() { ShowImageMargin = false, ShowCheckMargin = false };
-            MenuStrip1.ItemClicked += new ToolStripItemClickedEventHandler(selectAddItemType_ItemClicked);
-            ToolStripItem selectpsuitem = MenuStrip1.Items.Add(MenuTypesNames[MenuItemType.time]);
+            ContextMenuStrip typeMenu = new ContextMenuStrip() { ShowImageMargin = false, ShowCheckMargin = false };
+            typeMenu.ItemClicked += new ToolStripItemClickedEventHandler(selectAddItemType_ItemClicked);
+            ToolStripItem selectpsuitem = typeMenu.Items.Add(MenuTypesNames[MenuItemType.time]);
             selectpsuitem.Tag = 1;
-            MenuStrip1.Show(B, 0, B.Height);
+            typeMenu.Show(B, 0, B.Height);
         }
 
         private void selectAddItemType_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
