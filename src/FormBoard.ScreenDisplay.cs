@@ -93,8 +93,7 @@ namespace base5
                 Chron CH = chronology[(int)row.Tag];
                 if (e.ColumnIndex == outputW.Columns["time"].Index)
                 {
-                    string ss = RTCC.GetSimpleTimeString(CH.time);
-                    SetValue(ss);
+                    SetValue(RTCC.GetSimpleTimeString(CH.time));
                 }
                 if (e.ColumnIndex == outputW.Columns["message"].Index)
                 {
@@ -142,9 +141,9 @@ namespace base5
         //_______________________________________________________________________________________
         private void toolStripButton_chronology_Click(object sender, EventArgs e)
         {
-            ShowChronologYPanel = !ShowChronologYPanel;
+            ShowChronologyPanel = !ShowChronologyPanel;
         }
-        private bool ShowChronologYPanel
+        private bool ShowChronologyPanel
         {
             get { return !splitter_H1.Panel2Collapsed; }
             set
@@ -155,21 +154,21 @@ namespace base5
         }
         private void button_typeVK_MouseDown(object sender, MouseEventArgs e)
         {
-            ContextMenuStrip MenuStrip1 = new ContextMenuStrip() { ShowCheckMargin = false };
-            MenuStrip1.ItemClicked += new ToolStripItemClickedEventHandler(CM_ItemClicked);
+            ContextMenuStrip kindMenu = new ContextMenuStrip() { ShowCheckMargin = false };
+            kindMenu.ItemClicked += new ToolStripItemClickedEventHandler(elementKindFilter_ItemClicked);
 
             Button B = (Button)sender;
 
             List<string> knds = Enum.GetNames(typeof(KIND)).ToList();
             for (int k = 0; k < knds.Count; k++)
             {
-                ToolStripItem selectKnd = MenuStrip1.Items.Add(ELEMENT.IconAndText[knds[k]].text, ELEMENT.IconAndText[knds[k]].icon);
+                ToolStripItem selectKnd = kindMenu.Items.Add(ELEMENT.IconAndText[knds[k]].text, ELEMENT.IconAndText[knds[k]].icon);
                 selectKnd.BackColor = Farbs.menuBackcolor;
                 selectKnd.Tag = knds[k];
             }
-            MenuStrip1.Show(B, 0, B.Height);
+            kindMenu.Show(B, 0, B.Height);
         }
-        private void CM_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void elementKindFilter_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             elementSelectionFilter = (string)e.ClickedItem.Tag;
         }
@@ -387,8 +386,8 @@ namespace base5
                     //time hh and mm are rotated at rate of seconds here! (to move animation and to show actual time)
                     System.DateTime T = System.DateTime.Now;
 
-                    string hh = ((int)T.Hour).ToString("D2");
-                    string m5 = ((int)T.Minute).ToString("D2");
+                    string hh = T.Hour.ToString("D2");
+                    string mm = T.Minute.ToString("D2");
 
                     byte Dh10 = DecodeSegmentsFromChar[hh[0]];
                     // A leading zero in the hour is blanked, so 07:30 shows as " 7 30".
@@ -403,8 +402,8 @@ namespace base5
                         case ScreenType.single:
                             DrawLEDsegments(5, Dh10);
                             DrawLEDsegments(4, DecodeSegmentsFromChar[hh[1]] | shd);
-                            DrawLEDsegments(3, DecodeSegmentsFromChar[m5[0]]);
-                            DrawLEDsegments(2, DecodeSegmentsFromChar[m5[1]]);
+                            DrawLEDsegments(3, DecodeSegmentsFromChar[mm[0]]);
+                            DrawLEDsegments(2, DecodeSegmentsFromChar[mm[1]]);
                             // Digit 1 shows only its dot segment, separating the time from the
                             // weekday on digit 0.
                             DrawLEDsegments(1, 0b1000_0000);
@@ -414,8 +413,8 @@ namespace base5
                         case ScreenType.PSU:
                             DrawLEDsegments(5, Dh10);
                             DrawLEDsegments(4, DecodeSegmentsFromChar[hh[1]] | shd);
-                            DrawLEDsegments(3, DecodeSegmentsFromChar[m5[0]]);
-                            DrawLEDsegments(2, DecodeSegmentsFromChar[m5[1]]);
+                            DrawLEDsegments(3, DecodeSegmentsFromChar[mm[0]]);
+                            DrawLEDsegments(2, DecodeSegmentsFromChar[mm[1]]);
                             DrawLEDsegments(1, 0b1000_0000);
                             DrawLEDsegments(0, DecodeSegmentsFromChar[dw[0]]);
                             break;
@@ -607,19 +606,19 @@ namespace base5
             // sits still instead of wandering.
             if (h.Length <= Digits.Count) shiftBigNumber = 0;
         }
-        private void GetItemTextAndColor(MENUitem item, out Color colorTreeEmpty, out string elm)
+        private void GetItemTextAndColor(MENUitem item, out Color foreColor, out string elm)
         {
-            colorTreeEmpty = Color.Black;
+            foreColor = Color.Black;
             elm = item.brief;
             if (!CheckIfItemIsElementType(item))
             {
                 elm = TEXT("clock");
-                colorTreeEmpty = Color.Green;
+                foreColor = Color.Green;
             }
             else if (item.brief == "" || !PROJECT.Elements.ContainsKey(elm) || PROJECT.Elements[elm].error != "")
             {
                 if (item.brief == "") elm = TEXT("empty");
-                colorTreeEmpty = Color.IndianRed;
+                foreColor = Color.IndianRed;
             }
             else
                 PROJECT.GetElementNameText_briefORcomment(elm, this.briefView);
@@ -647,11 +646,11 @@ namespace base5
         //_____________________________________
         private void ShowItemTypeSelectionMenu(Button B)
         {
-            ContextMenuStrip MenuStrip1 = new ContextMenuStrip() { ShowImageMargin = false, ShowCheckMargin = false };
-            MenuStrip1.ItemClicked += new ToolStripItemClickedEventHandler(selectAddItemType_ItemClicked);
-            ToolStripItem selectpsuitem = MenuStrip1.Items.Add(MenuTypesNames[MenuItemType.time]);
+            ContextMenuStrip typeMenu = new ContextMenuStrip() { ShowImageMargin = false, ShowCheckMargin = false };
+            typeMenu.ItemClicked += new ToolStripItemClickedEventHandler(selectAddItemType_ItemClicked);
+            ToolStripItem selectpsuitem = typeMenu.Items.Add(MenuTypesNames[MenuItemType.time]);
             selectpsuitem.Tag = 1;
-            MenuStrip1.Show(B, 0, B.Height);
+            typeMenu.Show(B, 0, B.Height);
         }
 
         private void selectAddItemType_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
@@ -777,7 +776,7 @@ namespace base5
             }
         }
         //_________________________________________________________________
-        private void do4all(forAllSelectedMenuItems execute)
+        private void DoForAllSelectedItems(forAllSelectedMenuItems execute)
         {
             foreach (DataGridViewRow row in menuTable.SelectedRows)
             {
@@ -789,18 +788,18 @@ namespace base5
         private void button_LEDrgb_normal_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
-                do4all(delegate (MENUitem M) { M.lamps[pointedTracker].B0.ColorIndex++; });
+                DoForAllSelectedItems(delegate (MENUitem M) { M.lamps[pointedTracker].B0.ColorIndex++; });
             else if (e.Button == MouseButtons.Right)
-                do4all(delegate (MENUitem M) { M.lamps[pointedTracker].B0.ColorIndex = 0; });
+                DoForAllSelectedItems(delegate (MENUitem M) { M.lamps[pointedTracker].B0.ColorIndex = 0; });
             ConfirmScreenChanges();
         }
 
         private void button_rgb_track_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
-                do4all(delegate (MENUitem M) { M.lamps[pointedTracker].B1.ColorIndex++; });
+                DoForAllSelectedItems(delegate (MENUitem M) { M.lamps[pointedTracker].B1.ColorIndex++; });
             else if (e.Button == MouseButtons.Right)
-                do4all(delegate (MENUitem M) { M.lamps[pointedTracker].B1.ColorIndex = 0; });
+                DoForAllSelectedItems(delegate (MENUitem M) { M.lamps[pointedTracker].B1.ColorIndex = 0; });
             ConfirmScreenChanges();
         }
 
@@ -952,7 +951,6 @@ namespace base5
 
         private void Button_rgb_MouseWheel(object sender, MouseEventArgs e)
         {
-            Button B = (Button)sender;
             ConfirmScreenChanges();
         }
 
@@ -980,7 +978,7 @@ namespace base5
                     EB.StopEditing();
                 }
             }
-            else if ((int)e.KeyChar == 27)
+            else if (e.KeyChar == (char)Keys.Escape)
             {
                 EB.StopEditing();
                 // Escape restores the text from before editing.
@@ -990,13 +988,13 @@ namespace base5
 
         private void button_screenItemLeft_MouseDown(object sender, MouseEventArgs e)
         {
-            do4all(delegate (MENUitem M) { M.level--; });
+            DoForAllSelectedItems(delegate (MENUitem M) { M.level--; });
             ConfirmScreenChanges();
         }
 
         private void button_screenItemRight_MouseDown(object sender, MouseEventArgs e)
         {
-            do4all(delegate (MENUitem M) { M.level++; });
+            DoForAllSelectedItems(delegate (MENUitem M) { M.level++; });
             ConfirmScreenChanges();
         }
 

@@ -26,7 +26,7 @@ namespace base5
 			GetStringsFromSensorPoint(s, out string X, out string Y);
 			PointsTable.Rows[e.RowIndex].Cells["X"].Value = X;
 			PointsTable.Rows[e.RowIndex].Cells["Y"].Value = Y;
-			BeginInvoke(new MethodInvoker(SotrAndRemoveDuplicated));
+			BeginInvoke(new MethodInvoker(SortAndRemoveDuplicated));
 			storeGraphChanges();
 		}
 		/// <summary>
@@ -65,17 +65,17 @@ namespace base5
 				else
 				{
 					editBox_sensorName.Text = s[0];
-					ReadAndShowSnsorFile();
+					ReadAndShowSensorFile();
 				}
 			}
 			else 
 			{
 				editBox_sensorName.Text = name;
-				ReadAndShowSnsorFile();
+				ReadAndShowSensorFile();
 			}
 		}
 
-		void ReadAndShowSnsorFile ()
+		void ReadAndShowSensorFile ()
 		{
 			Sensor = SENSOR.ReadFileCeateSensor(editBox_sensorName.Text);
 			extractSensor();
@@ -92,11 +92,9 @@ namespace base5
 			PointsTable.Rows.Clear();
 			for ( int i = 0; i < Sensor.Points.Count; i++ )
 			{
-				SensorPoint p = Sensor.Points[i];
-				int place = PointsTable.Rows.Count;
-				PlacePointToTable(p, place);
+				PlacePointToTable(Sensor.Points[i], PointsTable.Rows.Count);
 			}
-			SotrAndRemoveDuplicated();
+			SortAndRemoveDuplicated();
 		}
 
 		/// <summary>
@@ -205,7 +203,7 @@ namespace base5
 			{
 				for ( int i = 0; i < exell.Count; i++)
 					PointsTable.Rows.Add(exell[i]);
-				SotrAndRemoveDuplicated();
+				SortAndRemoveDuplicated();
 				requestSensorSave = true;
 				Sound.Ok();
 			}
@@ -216,7 +214,7 @@ namespace base5
 		/// comes before "10". Any exception thrown by the sort is swallowed, and the duplicate pass
 		/// still runs on the current order.
 		/// </summary>
-		private void SotrAndRemoveDuplicated ()
+		private void SortAndRemoveDuplicated ()
 		{
 			try
 			{
@@ -264,8 +262,7 @@ namespace base5
 			S.Points.Clear();
 			for ( int i = 0; i < PointsTable.Rows.Count; i++ )
 			{
-				SensorPoint sp = GetSensorPointFromDGVrow(i);
-				S.Points.Add(sp);
+				S.Points.Add(GetSensorPointFromDGVrow(i));
 			}
 		}
 
@@ -273,8 +270,7 @@ namespace base5
 		{
 			string inp = PointsTable.Rows[row].Cells["X"].Value.ToString();
 			string val = PointsTable.Rows[row].Cells["Y"].Value.ToString();
-			SensorPoint sp = new SensorPoint(inp, val);
-			return sp;
+			return new SensorPoint(inp, val);
 		}
 
 		private void editBox_sensorName_MouseDown ( object sender, MouseEventArgs e )
@@ -301,14 +297,14 @@ namespace base5
 				ShowCheckMargin = false
 			};
 			m.Items.AddRange(CreateSensorsItemsMenuListFromLibrary(false).ToArray());
-			m.ItemClicked += selectSensorToEdit_ItemClicked1;
+			m.ItemClicked += selectSensorToEdit_ItemClicked;
 			m.Show(editBox_sensorName, 0, editBox_sensorName.Height);
 		}
 
-		private void selectSensorToEdit_ItemClicked1 ( object sender, ToolStripItemClickedEventArgs e )
+		private void selectSensorToEdit_ItemClicked ( object sender, ToolStripItemClickedEventArgs e )
 		{
 			editBox_sensorName.Text = e.ClickedItem.Text;
-			ReadAndShowSnsorFile();
+			ReadAndShowSensorFile();
 		}
 		void ShowMenuSensorActions ()
 		{
@@ -370,7 +366,7 @@ namespace base5
 		{
 			if ( e.Button == MouseButtons.Left )
 			{
-				SotrAndRemoveDuplicated();
+				SortAndRemoveDuplicated();
 				GetSensorPointsFromDGV(Sensor);
 				File.WriteAllText(Work.FolderSensorsLibrary + editBox_sensorName.Text + SENSOR.extention, Sensor.Text, Encoding.Default);
 			}
@@ -473,7 +469,7 @@ namespace base5
 			PointsTable.ClearSelection();
 			foreach ( int place in selectedPlaces )
 				PointsTable.Rows[place].Selected = true;
-			SotrAndRemoveDuplicated();
+			SortAndRemoveDuplicated();
 			storeGraphChanges();
 		}
 
@@ -522,14 +518,14 @@ namespace base5
 
 			using Pen linePen = new Pen(t.GridColor);
 
-			GetItemTextAndColor(item, out Color foreColor, out string tggg);
-			string val = PROJECT.GetElementNameText_briefORcomment(tggg, false);
+			GetItemTextAndColor(item, out Color foreColor, out string itemText);
+			string val = PROJECT.GetElementNameText_briefORcomment(itemText, false);
 			// The element's brief or comment is appended only when it differs from the tag text.
-			if ( tggg != val )
-				tggg = tggg + ":" + val;
+			if ( itemText != val )
+				itemText = itemText + ":" + val;
 
 			int indentPixels = 15;
-			SizeF textSize = grf.MeasureString(tggg, elmntFont);
+			SizeF textSize = grf.MeasureString(itemText, elmntFont);
 			float indent = 5 + indentPixels * item.level;
 
 			PointF location = new PointF(rect.X + indent, rect.Y + (H - textSize.Height) / 2f);
@@ -546,11 +542,11 @@ namespace base5
 				if ( !t.Rows[e.RowIndex + 1].Visible )
 				{
 					if ( item.level < nextitem.level )
-						tggg = tggg + "...";
+						itemText = itemText + "...";
 				}
 			}
 			using SolidBrush foreBrush = new SolidBrush(foreColor);
-			grf.DrawString(tggg, elmntFont, foreBrush, location.X, location.Y);
+			grf.DrawString(itemText, elmntFont, foreBrush, location.X, location.Y);
 			// Row 0 is the screen line and row 1 is the sound line. Both get special markers
 			// instead of the timeout stopwatch.
 			bool screenLine = e.RowIndex == 0;

@@ -207,7 +207,7 @@ namespace base5
             int number = buttonsPages.IndexOf(B);
 
             picture.PaintTabletButtonSymbol(B, e, CurrentTabletGroup.pages[number], selectedTabletPage == number, 
-                new decimal(75, 0, 0, false, 2),new decimal(50, 0, 0, false, 2));
+                0.75m, 0.50m);
  
         }
 
@@ -246,7 +246,7 @@ namespace base5
         {
             ToolStripMenuItem C = (ToolStripMenuItem)CM.Items.Add(TEXT(st));
             C.Tag = all;
-            C.DropDownItemClicked += C_DropDownItemClicked;
+            C.DropDownItemClicked += pageColor_DropDownItemClicked;
 
             for (int i = 0; i < colorsPages.Count; i++)
             {
@@ -255,7 +255,7 @@ namespace base5
                 CC.Tag = pos;
             }
         }
-        private void C_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void pageColor_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             // OwnerItem is the submenu built in AddMenuColorsItem, so its Tag is the "all" flag.
             bool all =  (bool)e.ClickedItem.OwnerItem.Tag;
@@ -295,7 +295,6 @@ namespace base5
 
         private void tablet_Ewindow_MouseDown(object sender, MouseEventArgs e)
         {
-            DataGridView.HitTestInfo index = tablet_Ewindow.HitTest(e.X, e.Y);
             if (e.Button == MouseButtons.Right)
             {
                 ShowMenuTabletElistActions();
@@ -315,7 +314,7 @@ namespace base5
 
             if (ch)
             {
-                ToolStripItem C = CM.Items.Add(TEXT("delete the nonexistent"), null, new EventHandler(deleteUnusedTabletElements_ItemClicked));
+                CM.Items.Add(TEXT("delete the nonexistent"), null, new EventHandler(deleteUnusedTabletElements_ItemClicked));
             }
 
 
@@ -366,11 +365,11 @@ namespace base5
         void FillTabletElementsTable()
         {
             tablet_Ewindow.Rows.Clear();
-            foreach (string S in CurrentTabletPage.Elements) InserRowToTabletElementsList(S, -1);
+            foreach (string S in CurrentTabletPage.Elements) InsertRowToTabletElementsList(S, -1);
         }
 
         // позиция задана поверх реальной
-        void InserRowToTabletElementsList(string elm, int pos)
+        void InsertRowToTabletElementsList(string elm, int pos)
         {
             // A negative or too-large pos appends at the end.
             if (pos < 0 || pos > tablet_Ewindow.Rows.Count) pos = tablet_Ewindow.Rows.Count;
@@ -435,7 +434,7 @@ namespace base5
                 T.StopEditing();
                 RequestSaveTablet();
             }
-            else ProccessPaswordKeyInput(e, T);
+            else ProcessPasswordKeyInput(e, T);
         }
 
         /// <summary>
@@ -443,7 +442,7 @@ namespace base5
         /// </summary>
         string PasswordToText(int psw) {if (psw < 0) return nopassword; else return psw.ToString();}
 
-        void ProccessPaswordKeyInput(KeyPressEventArgs e, EditBox T)
+        void ProcessPasswordKeyInput(KeyPressEventArgs e, EditBox T)
         {
             // разрешены только цифры и бэкспейс
             if (Char.IsDigit(e.KeyChar))
@@ -489,7 +488,7 @@ namespace base5
                 RequestSaveTablet();
             }
             // Backspace is passed through, as in the group password boxes.
-            else if (e.KeyChar != (char)Keys.Back) ProccessPaswordKeyInput(e, T);
+            else if (e.KeyChar != (char)Keys.Back) ProcessPasswordKeyInput(e, T);
         }
 
         /// <summary>
@@ -582,7 +581,7 @@ namespace base5
 
             string B = (string)tablet_Ewindow.Rows[tabletEselectionMin - 1].Tag;
             tablet_Ewindow.Rows.RemoveAt(tabletEselectionMin - 1);
-            InserRowToTabletElementsList(B, tabletEselectionMax);
+            InsertRowToTabletElementsList(B, tabletEselectionMax);
             CommitChangesInTabletWindow();
             // Bounds are recomputed because rows were removed and reinserted.
             DefineSelectionBounds(tablet_Ewindow, out tabletEselectionMin, out tabletEselectionMax, out tabletEselectionSequential);
@@ -601,7 +600,7 @@ namespace base5
             // Mirror of moving up: the row just below the selection is moved to above it.
             string B = (string)tablet_Ewindow.Rows[tabletEselectionMax + 1].Tag;
             tablet_Ewindow.Rows.RemoveAt(tabletEselectionMax + 1);
-            InserRowToTabletElementsList(B, tabletEselectionMin);
+            InsertRowToTabletElementsList(B, tabletEselectionMin);
             CommitChangesInTabletWindow();
             DefineSelectionBounds(tablet_Ewindow, out tabletEselectionMin, out tabletEselectionMax, out tabletEselectionSequential);
 

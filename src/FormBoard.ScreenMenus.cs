@@ -77,7 +77,7 @@ namespace base5
 
         private void Button_collapse_Click(object sender, EventArgs e)
         {
-            collapsedMenuTree = !collapsedMenuTree; ;
+            collapsedMenuTree = !collapsedMenuTree;
         }
 
         private void button_encoder_MouseDown(object sender, MouseEventArgs e)
@@ -143,13 +143,13 @@ namespace base5
                 ShowCheckMargin = false  // убираем метки
             };
 
-            ToolStripMenuItem newScreenItem = (ToolStripMenuItem)CMenu.Items.Add(TEXT("create new menu"), null, newScreen_ItemClicked);
+            CMenu.Items.Add(TEXT("create new menu"), null, newScreen_ItemClicked);
 
             ToolStripMenuItem menuPanels = (ToolStripMenuItem)CMenu.Items.Add(TEXT("load the panel menu"));
             CreateProjectsScreensMenuList(menuPanels, true);
 
             ToolStripMenuItem selectDigits = (ToolStripMenuItem)CMenu.Items.Add(TEXT("select digits count"));
-            selectDigits.DropDownItemClicked += new ToolStripItemClickedEventHandler(S_DropDownItemClicked);
+            selectDigits.DropDownItemClicked += new ToolStripItemClickedEventHandler(selectDigits_DropDownItemClicked);
             foreach (ScreenType v in SCREEN.dcount.Keys)
             {
                 ToolStripItem tsi = selectDigits.DropDownItems.Add(SCREEN.dcount[v].ToString());
@@ -229,7 +229,7 @@ namespace base5
                 CurrentScreenAdj = Project.GetScreenByName(e.ClickedItem.Text);
         }
 
-        private void S_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void selectDigits_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             ScreenType t = (ScreenType)e.ClickedItem.Tag;
             CurrentScreenAdj.type = t;
@@ -404,13 +404,13 @@ namespace base5
                 tsi.Tag = i;
             }
 
-            ToolStripMenuItem selectFlasing = (ToolStripMenuItem)CMenu.Items.Add(TEXT("select flash"));
-            selectFlasing.BackColor = Farbs.menuBackcolor;
-            selectFlasing.DropDownItemClicked += new ToolStripItemClickedEventHandler(selectFlasingMode_DropDownItemClicked);
+            ToolStripMenuItem selectFlashing = (ToolStripMenuItem)CMenu.Items.Add(TEXT("select flash"));
+            selectFlashing.BackColor = Farbs.menuBackcolor;
+            selectFlashing.DropDownItemClicked += new ToolStripItemClickedEventHandler(selectFlashingMode_DropDownItemClicked);
 
             foreach (BlinkerType k in blinkText.Keys)
             {
-                ToolStripItem tsi = selectFlasing.DropDownItems.Add(TEXT(blinkText[k]));
+                ToolStripItem tsi = selectFlashing.DropDownItems.Add(TEXT(blinkText[k]));
                 tsi.BackColor = Farbs.menuBackcolor;
                 tsi.Tag = k;
             }
@@ -421,12 +421,12 @@ namespace base5
                 ToolStripMenuItem selectSound = (ToolStripMenuItem)CMenu.Items.Add(TEXT("select sound"));
                 selectSound.BackColor = Farbs.menuBackcolor;
                 selectSound.DropDownItemClicked += new ToolStripItemClickedEventHandler(selectItemSound_DropDownItemClicked);
-                selectSound.DropDownClosed += S_DropDownClosed;
+                selectSound.DropDownClosed += selectSound_DropDownClosed;
                 for (int i = 0; i < beeps.Count; i++)
                 {
                     ToolStripItem tsi = selectSound.DropDownItems.Add(i.ToString());
                     tsi.BackColor = Farbs.menuBackcolor;
-                    tsi.MouseEnter += K_MouseEnter;
+                    tsi.MouseEnter += soundSample_MouseEnter;
                     tsi.Tag = i;
                 }
             }
@@ -434,7 +434,7 @@ namespace base5
             CMenu.Show(B, 0, B.Height);
         }
 
-        private void K_MouseEnter(object sender, EventArgs e)
+        private void soundSample_MouseEnter(object sender, EventArgs e)
         {
             ToolStripItem tsi = (ToolStripItem)sender;
             // Hovering a sound entry previews it: the sample index comes from the item text, and
@@ -443,7 +443,7 @@ namespace base5
             timer1000.Start();
         }
 
-        private void S_DropDownClosed(object sender, EventArgs e)
+        private void selectSound_DropDownClosed(object sender, EventArgs e)
         {
             timer1000.Stop();
         }
@@ -451,24 +451,24 @@ namespace base5
         private void selectRGB_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             int ci = (int)e.ClickedItem.Tag;
-            // do4all applies the change to every M, each at the same lamp index.
-            if (adjust_B0) do4all(M => M.lamps[adjustedLampPlace].B0.ColorIndex = ci);
-            else do4all(M => M.lamps[adjustedLampPlace].B1.ColorIndex = ci);
+            // DoForAllSelectedItems applies the change to every M, each at the same lamp index.
+            if (adjust_B0) DoForAllSelectedItems(M => M.lamps[adjustedLampPlace].B0.ColorIndex = ci);
+            else DoForAllSelectedItems(M => M.lamps[adjustedLampPlace].B1.ColorIndex = ci);
             ConfirmScreenChanges();
         }
 
-        private void selectFlasingMode_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void selectFlashingMode_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             int ci = (int)e.ClickedItem.Tag;
-            if (adjust_B0) do4all(M => M.lamps[adjustedLampPlace].B0.Blink = ci);
-            else do4all(M => M.lamps[adjustedLampPlace].B1.Blink = ci);
+            if (adjust_B0) DoForAllSelectedItems(M => M.lamps[adjustedLampPlace].B0.Blink = ci);
+            else DoForAllSelectedItems(M => M.lamps[adjustedLampPlace].B1.Blink = ci);
             ConfirmScreenChanges();
         }
 
         private void selectItemSound_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             int ci = (int)e.ClickedItem.Tag;
-            do4all(M => M.lamps[adjustedLampPlace].Sound = ci);
+            DoForAllSelectedItems(M => M.lamps[adjustedLampPlace].Sound = ci);
             ConfirmScreenChanges();
         }
 
@@ -516,7 +516,7 @@ namespace base5
             switch (action)
             {
                 case 1: // delete
-                    do4all(M => M.lamps[clickedLamp].TrackElement = "");
+                    DoForAllSelectedItems(M => M.lamps[clickedLamp].TrackElement = "");
                     break;
             }
 
@@ -588,8 +588,7 @@ namespace base5
 
                 requestScreenSave = false;
                 Sound.Camera();
-                string what = pname + " (" + Project.Name + ")";
-                StoreCurrentEvent(MessageType.SavedScreen, what);
+                StoreCurrentEvent(MessageType.SavedScreen, pname + " (" + Project.Name + ")");
 
                 RequestSaveSilent();
             }
@@ -688,7 +687,7 @@ namespace base5
             // Blocks characters that are neither letters, digits nor allowed name symbols.
             // Backspace (8) is always let through.
             if (!Syntax.projectNameEnabledSymbols.Contains(e.KeyChar) && !Char.IsLetterOrDigit(e.KeyChar)) e.Handled = true;
-            if (e.KeyChar == 8) e.Handled = false;
+            if (e.KeyChar == (char)Keys.Back) e.Handled = false;
         }
 
         private void toolStripTextBox_rename_Enter(object sender, EventArgs e)
@@ -759,9 +758,7 @@ namespace base5
                 PO.HideDropDown();
                 var cst = CreateProjectSelectionMenu();
                 var P = PointToScreen(menuStrip_main.Location);
-                var l = PO.Bounds.Left;
-                var h = PO.Height;
-                P.Offset(l, h);
+                P.Offset(PO.Bounds.Left, PO.Height);
                 cst.Show(P);
             }else if (e.Button == MouseButtons.Right)
             {
@@ -790,7 +787,7 @@ namespace base5
 
         private void ToolStripMenuItem_autosaved_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            string fileName = PROJECT.autoSaveSign + e.ClickedItem.Text + PROJECT.fileExtention_project; ;
+            string fileName = PROJECT.autoSaveSign + e.ClickedItem.Text + PROJECT.fileExtention_project;
             string data = File.ReadAllText(Work.FolderArchiveDeleted + fileName, Encoding.Default);
             // A loaded autosave is stored as a new chronology entry, so it can be returned to like
             // any other state.
@@ -814,7 +811,6 @@ namespace base5
 
         private void PointTable_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            var t = e.Control.GetType();
             ESBox = (DataGridViewTextBoxEditingControl)e.Control;
             ESBox.BackColor = Farbs.editor_backActive;
             ESBox.ContextMenu = new ContextMenu();
@@ -826,7 +822,7 @@ namespace base5
 
         private void ESBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            bool backing = e.KeyChar == (char)8;
+            bool backing = e.KeyChar == (char)Keys.Back;
             bool dig = Char.IsDigit(e.KeyChar);
             // The decimal separator comes from Common.culture, not the system culture.
             string separ = Common.culture.NumberFormat.NumberDecimalSeparator;
