@@ -481,7 +481,7 @@ namespace base5
 			this.EditBox_tabletName.Text = "Console4";
 			this.EditBox_tabletName.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
 			this.EditBox_tabletName.WordWrap = false;
-			this.EditBox_tabletName.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.EditBox_tabletNamee_MouseDoubleClick);
+			this.EditBox_tabletName.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.EditBox_tabletName_MouseDoubleClick);
 			this.EditBox_tabletName.MouseDown += new System.Windows.Forms.MouseEventHandler(this.EditBox_tabletName_MouseDown);
 
 			this.tablet_Ewindow.AllowDrop = true;

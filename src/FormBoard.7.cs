@@ -670,7 +670,7 @@ namespace base5
                     }
                     else if (e.ColumnIndex == devtable.Columns["pdevice"].Index)
                     {
-                        if (Dmode == Design.Create) ShowProfileSelectiongMenu(e);
+                        if (Dmode == Design.Create) ShowProfileSelectionMenu(e);
                     }
                     else if (e.ColumnIndex == devtable.Columns["clock"].Index)
                     {

@@ -101,7 +101,7 @@ namespace base5
         }
 
         // Show 'Profile selection' menu
-        void ShowProfileSelectiongMenu(DataGridViewCellMouseEventArgs e)
+        void ShowProfileSelectionMenu(DataGridViewCellMouseEventArgs e)
         {
             ContextMenuStrip cm = new ContextMenuStrip { ShowCheckMargin = false, ShowImageMargin = false };
             cm.ItemClicked += new ToolStripItemClickedEventHandler(SelectProfile_ItemClicked);
@@ -156,7 +156,7 @@ namespace base5
             // without a profile tag are ignored.
             if (e.ClickedItem.Tag == null) return;
             int devComNumber = (int)e.ClickedItem.Tag;
-            // This is the clear-profile case, encoded by ShowProfileSelectiongMenu.
+            // This is the clear-profile case, encoded by ShowProfileSelectionMenu.
             if (devComNumber >= Common.devicesQty)
             {
                 int dnumber = devComNumber - Common.devicesQty;
@@ -416,14 +416,14 @@ namespace base5
                 // A read-protected device is not read, and the user is told why.
                 if (decl.ReadProtection == true)
                 {
-                    mWindow.ShowError(NumberOfDeciceText(selectedDevice) + " " + TEXT("is protected from read"));
+                    mWindow.ShowError(NumberOfDeviceText(selectedDevice) + " " + TEXT("is protected from read"));
                 }
                 else
                 {
                     byte[] data = ReadCode(selectedDevice);
                     if (data.Length == 0)
                     {
-                        mWindow.ShowError(NumberOfDeciceText(selectedDevice) + " " + TEXT("is not programed"));
+                        mWindow.ShowError(NumberOfDeviceText(selectedDevice) + " " + TEXT("is not programed"));
                     }
                     else
                     {
@@ -528,14 +528,14 @@ namespace base5
                         Sound.Ok();
                     }
                     else
-                        mWindow.ShowError(NumberOfDeciceText(dnumber) + " " + TEXT("gives no reply"));
+                        mWindow.ShowError(NumberOfDeviceText(dnumber) + " " + TEXT("gives no reply"));
                 }
             }
             else if (e.Button == MouseButtons.Right && devtable.SelectedRows.Count == 1) // right button
             {
                 if (CurrentDevice.ProfileName == "") return;
                 ContextMenuStrip cm = new ContextMenuStrip() { ShowImageMargin = false, ShowCheckMargin = false };
-                ToolStripItem cm_ReadProt = cm.Items.Add(TEXT("protection from read"), null, resdProtection_ItemClicked);
+                ToolStripItem cm_ReadProt = cm.Items.Add(TEXT("protection from read"), null, readProtection_ItemClicked);
                 bool all_matched = true;
                 foreach (var dev in PROJECT.Devices)
                 {
@@ -556,7 +556,7 @@ namespace base5
                 cm.Show(Control.MousePosition);
             }
         }
-        private void resdProtection_ItemClicked(object sender, EventArgs e)
+        private void readProtection_ItemClicked(object sender, EventArgs e)
         {
             readProtection = !readProtection;
             button_writeActiveImage = false;

@@ -784,7 +784,7 @@ namespace base5
         }
 
         ContextMenuStrip tabletsList = new ContextMenuStrip();
-        private void EditBox_tabletNamee_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void EditBox_tabletName_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             // As for the screen name: Escape closes the list the first click opened, so the keys reach the box.
             Message esc = Message.Create(tabletsList.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);

@@ -139,7 +139,7 @@ namespace base5
             {
                 // A comment is allowed only if its syntax is acceptable, it is not the name of a
                 // TimeAsm enum member, and no element already has that exact comment.
-                bool correntSyntax = Syntax.TestIfStringIsPossibleForComment(EEBox.Text);
+                bool correctSyntax = Syntax.TestIfStringIsPossibleForComment(EEBox.Text);
                 bool notDefinedEnum = !Enum.IsDefined(typeof(ASM.TimeAsm), EEBox.Text);
                 bool notElmName = false;
                 foreach (ELEMENT i in PROJECT.Elements.Values)
@@ -151,7 +151,7 @@ namespace base5
                         break;
                     }
                 }
-                allow = correntSyntax && notDefinedEnum && !notElmName;
+                allow = correctSyntax && notDefinedEnum && !notElmName;
             }
             else if (windowElements.CurrentCell.ColumnIndex == windowElements.Columns["unit"].Index)
             {
@@ -758,7 +758,7 @@ namespace base5
             }
             ToolStripMenuItem transform = (ToolStripMenuItem)CM.Items.Add(TEXT("transform to port"));
             transform.BackColor = Farbs.menuBackcolor;
-            transform.DropDownItemClicked += new ToolStripItemClickedEventHandler(tranform2port_DropDownItemClicked);
+            transform.DropDownItemClicked += new ToolStripItemClickedEventHandler(transform2port_DropDownItemClicked);
             List<string> all_types_list = Enum.GetNames(typeof(KIND)).ToList();
             for (int i = 0; i < all_types_list.Count; i++)
             {
@@ -775,8 +775,8 @@ namespace base5
             }
             // Shortcuts to turn the element into a variable or a constant; each is skipped if the
             // element is already that kind.
-            AddTranformationItem(CM, KIND.variable.ToString(), elm, rownum);
-            AddTranformationItem(CM, KIND.constant.ToString(), elm, rownum);
+            AddTransformationItem(CM, KIND.variable.ToString(), elm, rownum);
+            AddTransformationItem(CM, KIND.constant.ToString(), elm, rownum);
 
             OP.ShowContextMenuUnderDGVcell(CM, windowElements, "port", rownum);
 
@@ -796,7 +796,7 @@ namespace base5
                 moveSelection.DropDownItemClicked += new ToolStripItemClickedEventHandler(MoveSelectedAt_DropDownItemClicked);
                 for (int dn = 0; dn < PROJECT.Devices.Length; dn++)
                 {
-                    ToolStripItem item = moveSelection.DropDownItems.Add(NumberOfDeciceText(dn));
+                    ToolStripItem item = moveSelection.DropDownItems.Add(NumberOfDeviceText(dn));
                     item.BackColor = Farbs.menuBackcolor;
                     item.Tag = dn;
                 }
@@ -841,15 +841,15 @@ namespace base5
                 return T_sel;
             }
         }
-        private string NumberOfDeciceText(int dev)
+        private string NumberOfDeviceText(int dev)
             => TEXT("device") + " #" + dev.ToString();
-        private void tranform2port_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void transform2port_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             string[] tag_typeAndName = (string[])e.ClickedItem.Tag;
             TransformElementType(tag_typeAndName);
         }
 
-        private void AddTranformationItem(ContextMenuStrip CM, string kind, string elm, int rownum)
+        private void AddTransformationItem(ContextMenuStrip CM, string kind, string elm, int rownum)
         {
             if (PROJECT.Elements[elm].Type.ToString() == kind)
                 return;
@@ -860,9 +860,9 @@ namespace base5
             item.Tag = new string[2] { kind, elm };
             item.Image = ELEMENT.IconAndText[kind].icon;
             item.ForeColor = Color.DarkGreen;
-            item.Click += new EventHandler(TranformItem_Click);
+            item.Click += new EventHandler(TransformItem_Click);
         }
-        private void TranformItem_Click(object sender, EventArgs e)
+        private void TransformItem_Click(object sender, EventArgs e)
         {
             string[] tag_typeAndName = (string[])((ToolStripMenuItem)sender).Tag;
             TransformElementType(tag_typeAndName);

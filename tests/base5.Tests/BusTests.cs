@@ -212,7 +212,7 @@ namespace base5.Tests
             {
                 Select(form, 1);
                 PROJECT.Devices[2].ProfileName = PROJECT.Devices[2].scanedData.profile.extractedName;
-                FormRunner.Call(form, "resdProtection_ItemClicked", null, EventArgs.Empty);
+                FormRunner.Call(form, "readProtection_ItemClicked", null, EventArgs.Empty);
                 Assert.True(form.Project.config.ReadProtection);
                 FormRunner.Call(form, "WriteAllDevices");
                 Assert.True(PROJECT.Devices[1].IsProgrammed);
