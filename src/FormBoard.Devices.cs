@@ -175,7 +175,7 @@ namespace base5
                 device.ProfileName = e.ClickedItem.Text;
                 // Port elements of this device are collected first and reassigned in a second
                 // loop, so the Elements dictionary is not changed while it is being enumerated.
-                List<string> storedEventRelatedElements = new List<string>();
+                List<string> portElements = new List<string>();
                 foreach (var name in PROJECT.Elements.Keys)
                 {
                     ELEMENT ee = PROJECT.Elements[name];
@@ -184,11 +184,11 @@ namespace base5
                         // Old port marks belong to the previous profile and are cleared before the
                         // elements are placed on free ports of the new one.
                         ee.portmark = "";
-                        storedEventRelatedElements.Add(name);
+                        portElements.Add(name);
                     }
                 }
 
-                foreach (var element in storedEventRelatedElements)
+                foreach (var element in portElements)
                     AssignElementToFreePort_oneDevice(element, devComNumber);
 
                 if (ShowPortsPanel)

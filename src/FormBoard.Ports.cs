@@ -530,8 +530,8 @@ namespace base5
 
         public bool TryExtractProjectFromLAN()
         {
-            string nameProject, projecttime;
-            nameProject = projecttime = "";
+            string projectText, projectName;
+            projectText = projectName = "";
             bool OKsame = true;
             bool protectionFound = false;
 
@@ -563,13 +563,13 @@ namespace base5
                     // device that differs stops the scan with a mismatch.
                     if (ptext != "" && pname != "")
                     {
-                        if (nameProject == "")
+                        if (projectText == "")
                         {
-                            nameProject = ptext;
-                            projecttime = pname;
+                            projectText = ptext;
+                            projectName = pname;
                         }
                         else
-                        if (ptext != nameProject || pname != projecttime)
+                        if (ptext != projectText || pname != projectName)
                         {
                             OKsame = false;
                             break;
@@ -592,7 +592,7 @@ namespace base5
                 return true;
             }
             else
-            if (nameProject == "")
+            if (projectText == "")
             {
                 mWindow.ShowError("find no devices");
                 return false;
@@ -610,10 +610,10 @@ namespace base5
                 // The table is built from the first stored value, and the project name is then set
                 // from the second. Building it switches to creation mode, which closes the port:
                 // realisation mode is set again, and only then the name to return to.
-                CreateProjectFromText_FillTables(nameProject, 0);
+                CreateProjectFromText_FillTables(projectText, 0);
                 Dmode = Design.Programing;
                 projectBeforeObserving = before;
-                Project.Name = projecttime;
+                Project.Name = projectName;
                 for (int i = 0; i < S.Length; i++) PROJECT.Devices[i].scanedData = S[i];
                 ObservationMode = true;
                 return true;

@@ -141,17 +141,17 @@ namespace base5
                 // TimeAsm enum member, and no element already has that exact comment.
                 bool correctSyntax = Syntax.TestIfStringIsPossibleForComment(EEBox.Text);
                 bool notDefinedEnum = !Enum.IsDefined(typeof(ASM.TimeAsm), EEBox.Text);
-                bool notElmName = false;
+                bool commentTaken = false;
                 foreach (ELEMENT i in PROJECT.Elements.Values)
                 {
                     // The element being edited may keep its own comment.
                     if (i.comment == EEBox.Text && i != elementFromRow(windowElements.CurrentRow))
                     {
-                        notElmName = true;
+                        commentTaken = true;
                         break;
                     }
                 }
-                allow = correctSyntax && notDefinedEnum && !notElmName;
+                allow = correctSyntax && notDefinedEnum && !commentTaken;
             }
             else if (windowElements.CurrentCell.ColumnIndex == windowElements.Columns["unit"].Index)
             {
@@ -434,13 +434,13 @@ namespace base5
                 case 5:
                     // Clicking the parent item flips the whole table: if every column is visible
                     // all are hidden, otherwise all are shown.
-                    bool exist = true;
+                    bool allVisible = true;
                     foreach (DataGridViewColumn dgvc in windowElements.Columns)
                         if (!ElementsTableColumnIsVisible(dgvc.Name))
-                            exist = false;
+                            allVisible = false;
                     foreach (DataGridViewColumn dgvc in windowElements.Columns)
                     {
-                        if (exist)
+                        if (allVisible)
                             dgvc.Tag = "no";
                         else
                             dgvc.Tag = "";

@@ -187,7 +187,7 @@ namespace base5 {
       this.Text = "FormSettings";
       this.Deactivate += new System.EventHandler(this.FormSetK_Deactivate);
       this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormSetK_FormClosed);
-      this.Load += new System.EventHandler(this.FormSettings_Load);
+      this.Load += new System.EventHandler(this.FormSetK_Load);
       this.panel1.ResumeLayout(false);
       this.panel1.PerformLayout();
       this.ResumeLayout(false);

@@ -180,7 +180,7 @@ namespace base5 {
           return a;
       }
     }
-    private void FormSettings_Load(object sender, EventArgs e) {
+    private void FormSetK_Load(object sender, EventArgs e) {
       FormBorderStyle = FormBorderStyle.None;
       // The designer start position is CenterScreen. Setting Location here places the form at the
       // point given to the constructor.
