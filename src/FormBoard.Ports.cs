@@ -251,11 +251,11 @@ namespace base5
                 string fna = sensorsFileList[i];
                 string txt_descriptor = File.ReadAllText(Work.FolderSensorsLibrary + fna + SENSOR.extention, Encoding.Default);
                 string units_string = Syntax.GetValueFromSquareBrackets(txt_descriptor);
-                string[] past = units_string.Split(new char[] { ';' });
+                string[] parts = units_string.Split(new char[] { ';' });
                 // Descriptors whose unit text is not in the known unit list are skipped, because
                 // the icon index comes from that list.
-                if (past.Length == 0) continue;
-                units_string = past[0];
+                if (parts.Length == 0) continue;
+                units_string = parts[0];
                 int i_unit = SENSOR.unitsText.IndexOf(units_string);
                 if (i_unit == -1) continue;
                 Image im = imageList_sensIcon.Images[i_unit];
@@ -714,10 +714,10 @@ namespace base5
 
         void ExecuteToSelectedASM()
         {
-            int asf = GetASMnumberFromSelectedRow_correctSelection();
-            if (asf != -1)
+            int asmNumber = GetASMnumberFromSelectedRow_correctSelection();
+            if (asmNumber != -1)
             {
-                CurrentDevice.ExecuteScenarioUntilPoint(asf);
+                CurrentDevice.ExecuteScenarioUntilPoint(asmNumber);
                 ShowDebuggingState();
             }
             else Sound.Fail();
@@ -835,9 +835,9 @@ namespace base5
                         level1.DropDownItemClicked += selectCloneTablet_DropDownItemClicked;
                         // Each project file is read in full to list its console designs. The
                         // current project and console are marked in maroon.
-                        string strem1 = File.ReadAllText(Work.FolderPROJECTS + LPN[i] + PROJECT.fileExtention_project, Encoding.Default);
-                        List<string[]> desc1 = PROJECT.SplitProjectText(strem1);
-                        foreach (var P in desc1)
+                        string projectText = File.ReadAllText(Work.FolderPROJECTS + LPN[i] + PROJECT.fileExtention_project, Encoding.Default);
+                        List<string[]> records = PROJECT.SplitProjectText(projectText);
+                        foreach (var P in records)
                         {
                             if (P[0] == PROJECT.textDelimiter_tablet)
                             {
@@ -858,20 +858,20 @@ namespace base5
         /// <summary>
         /// txt is passed by ref and is left holding the remainder after the last marker found.
         /// </summary>
-        static List<string> GetItemsList(ref string txt, string ass)
+        static List<string> GetItemsList(ref string txt, string key)
         {
             List<string> L2 = new List<string>();
             // The marker is the begin delimiter followed by the key. Each hit consumes the text up
             // to that point.
-            string pass = PROJECT.textDelimiter_begin + ass;
+            string marker = PROJECT.textDelimiter_begin + key;
             while (true)
             {
-                int i = txt.IndexOf(pass);
+                int i = txt.IndexOf(marker);
                 if (i != -1)
                 {
                     // Skips the marker plus the length of one end delimiter, assumed to close the
                     // opening tag.
-                    txt = txt.Substring(i + pass.Length + PROJECT.textDelimiter_end.Length);
+                    txt = txt.Substring(i + marker.Length + PROJECT.textDelimiter_end.Length);
                     txt = txt.TrimStart(new char[] { '\n', ' ', '\t' });
 
                     // If no closing delimiter follows, nothing is added, but the search continues

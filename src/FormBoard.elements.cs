@@ -12,14 +12,14 @@ namespace base5 {
         #region UI selection
      
         /// <summary>
-        /// t2 holds the new KIND name at index 0 and the current brief name at index 1. The element
+        /// typeAndName holds the new KIND name at index 0 and the current brief name at index 1. The element
         /// is re-keyed under a fresh brief name chosen for the new kind, and its port is released.
         /// Every device scenario is then updated to refer to the new name.
         /// </summary>
-        private void TransformElementType(string[] t2) {
+        private void TransformElementType(string[] typeAndName) {
 
-            KIND newKind = (KIND)Enum.Parse(typeof(KIND), t2[0]);
-            string oldname_br = t2[1];
+            KIND newKind = (KIND)Enum.Parse(typeof(KIND), typeAndName[0]);
+            string oldname_br = typeAndName[1];
             string newname_br = PROJECT.SelectNewBriefName(newKind.ToString());
 
             ELEMENT L = PROJECT.Elements[oldname_br];
@@ -215,7 +215,7 @@ namespace base5 {
         private void DeleteSelectedRowsinElementsWindow() {
             if (windowElements.SelectedRows.Count == 0)
                 return;
-            int rez = windowElements.SelectedRows.Count;
+            int deletedCount = windowElements.SelectedRows.Count;
             foreach (DataGridViewRow Ro in windowElements.SelectedRows) {
                 PROJECT.Elements.Remove((string)Ro.Tag);
             }
@@ -228,7 +228,7 @@ namespace base5 {
             }
             dontHandleElementSelectionChange = false;
             Project.SetElementsReferencesInProfilePortTemplates();
-            StoreCurrentEvent(MessageType.delmember, rez);
+            StoreCurrentEvent(MessageType.delmember, deletedCount);
             Sound.Ok();
         }
 
