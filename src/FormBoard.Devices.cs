@@ -25,14 +25,14 @@ namespace base5
             {
                 if (PROJECT.Devices[devNumber_fromMenu].scanedData.declaration.Defrosted)
                 {
-                    ToolStripItem frizeItem = cm.Items.Add(TEXT("freeze the device"), imageList_frost.Images[0], freeze_ItemClicked);
+                    cm.Items.Add(TEXT("freeze the device"), imageList_frost.Images[0], freeze_ItemClicked);
                 }
                 else
                 {
-                    ToolStripItem defrostItem = cm.Items.Add(TEXT("defrost the device"), imageList_frost.Images[1], defrost_ItemClicked);
+                    cm.Items.Add(TEXT("defrost the device"), imageList_frost.Images[1], defrost_ItemClicked);
                 }
 
-                ToolStripItem clearItem = cm.Items.Add(TEXT("clear the device"), imageList_frost.Images[2], clearDevice_ItemClicked);
+                cm.Items.Add(TEXT("clear the device"), imageList_frost.Images[2], clearDevice_ItemClicked);
             }
 
             ToolStripMenuItem toolStripMenuRenumberItem = (ToolStripMenuItem)cm.Items.Add(TEXT("migrate"), imageList_frost.Images[3]);
@@ -459,7 +459,7 @@ namespace base5
             else if (e.Button == MouseButtons.Right)
             {
                 ContextMenuStrip cm = new ContextMenuStrip() { ShowImageMargin = false, ShowCheckMargin = false };
-                ToolStripItem cm_ProgOneticks = cm.Items.Add(TEXT("find a similar project in devices"), null, progOneDevicefindSameProject_ItemClicked);
+                cm.Items.Add(TEXT("find a similar project in devices"), null, progOneDevicefindSameProject_ItemClicked);
                 cm.Show(Control.MousePosition);
             }
         }
@@ -535,7 +535,7 @@ namespace base5
             {
                 if (CurrentDevice.ProfileName == "") return;
                 ContextMenuStrip cm = new ContextMenuStrip() { ShowImageMargin = false, ShowCheckMargin = false };
-                ToolStripItem cm_ReadProt = cm.Items.Add(TEXT("protection from read"), null, readProtection_ItemClicked);
+                cm.Items.Add(TEXT("protection from read"), null, readProtection_ItemClicked);
                 bool all_matched = true;
                 foreach (var dev in PROJECT.Devices)
                 {
@@ -722,7 +722,7 @@ namespace base5
             byte status;
             // Defrost reuses the SET_readProtection command, the same one sent after programming,
             // and succeeds when the status reports a programmed device.
-            var ans = COM.WriteControl(CONNECTION.BusControlCommand.SET_readProtection, dnumber, out status);
+            COM.WriteControl(CONNECTION.BusControlCommand.SET_readProtection, dnumber, out status);
             if (Declaration.DeviceIsProgramed(status)) Sound.Ok();
             else Sound.Fail();
         }
@@ -746,10 +746,8 @@ namespace base5
 
             }
         }
-        int xxxx = 0;
         private void devtable_GiveFeedback(object sender, GiveFeedbackEventArgs e)
         {
-            xxxx++;
             Point pt = devtable.PointToClient(new Point(Control.MousePosition.X, Control.MousePosition.Y));
             DataGridView.HitTestInfo info = devtable.HitTest(pt.X, pt.Y);
 

@@ -511,8 +511,6 @@ namespace base5 {
         }
 
         private void dgv_scenario_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e) {
-            Type CT = e.Control.GetType();
-            EPBox = new DataGridViewTextBoxEditingControl();
             EPBox = (DataGridViewTextBoxEditingControl)e.Control;
             EPBox.BackColor = Farbs.editor_backActive;
             EPBox.Multiline = true;
