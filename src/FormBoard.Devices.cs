@@ -83,7 +83,7 @@ namespace base5
             // The new device number is ORed into the low bits of the SET_DEVnumber command byte.
             // This relies on the Tag values, which range over 0 to devicesQty-1, fitting in the
             // bits the command leaves free.
-            byte b2 = (byte)((int)CONNECTION.BusControlCommand.SET_DEVnumber | (int)newIndex);
+            byte b2 = (byte)((int)CONNECTION.BusControlCommand.SET_DEVnumber | newIndex);
             byte status;
             // The command goes to the device chosen from the menu, at its current address, and
             // that device takes newIndex as its number. A sound plays only when the device
@@ -276,7 +276,7 @@ namespace base5
                 {
                     // The source device is told to take the destination row number, using the same
                     // command byte layout as the renumber menu.
-                    byte b2 = (byte)((int)CONNECTION.BusControlCommand.SET_DEVnumber | (int)destnum);
+                    byte b2 = (byte)((int)CONNECTION.BusControlCommand.SET_DEVnumber | destnum);
                     byte status;
                     var ans = COM.WriteControl_waitStatus(b2, srcnum, out status);
                     if (ans == CONNECTION.Confirmation.ANSWER)
@@ -658,7 +658,7 @@ namespace base5
             x[0] = 0;  // length marker
             // x.Length is always a multiple of 1024, so k counts whole blocks. For example, 2048
             // bytes gives two blocks, numbered 0 and 1.
-            int k = (int)x.Length / 1024;
+            int k = x.Length / 1024;
             byte[] y = new byte[1024];
             for (int i = 0; i < k; i++)
             {
