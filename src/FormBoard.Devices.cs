@@ -266,9 +266,7 @@ namespace base5
                 int srcnum = Convert.ToInt32(dragRowSource);
                 // A device whose scanned profile was built from code counts as programmed and is
                 // not renumbered. Dropping a row onto another row only plays an error sound.
-                bool programed = PROJECT.Devices[destnum].scanedData.profile.SuccessfullyCreatedFromCode;
-
-                if (programed)
+                if (PROJECT.Devices[destnum].scanedData.profile.SuccessfullyCreatedFromCode)
                 {
                     if (destnum != srcnum) Sound.Error2();
                 }
@@ -510,11 +508,9 @@ namespace base5
             {
                 int dnumber = SelectedDeviceIndex;
                 DEVICE device = PROJECT.Devices[dnumber];
-                bool b = Project.MakeCode();
-                if (b == false)
+                if (Project.MakeCode() == false)
                 {
-                    string str = TEXT("compilation error") + "\n" + Project.CompileError;
-                    mWindow.ShowError(str);
+                    mWindow.ShowError(TEXT("compilation error") + "\n" + Project.CompileError);
                 }
                 else
                 {

@@ -216,8 +216,7 @@ namespace base5
 
         void SelectAverage(object sender, ToolStripItemClickedEventArgs e)
         {
-            int a = (int)e.ClickedItem.Tag;
-            adjustedPortElement.portParameter.Average = a;
+            adjustedPortElement.portParameter.Average = (int)e.ClickedItem.Tag;
             // Stored as an event so the change is recorded under the adjusted element's name.
             StoreCurrentEvent(MessageType.ADJUST_PARAMETER, adjustedPortElementName);
         }
@@ -731,7 +730,6 @@ namespace base5
             {
                 if (Path.GetExtension(V) == PROJECT.fileExtention_project)
                 {
-                    string fileName = Path.GetFileName(V);
                     string prname = Path.GetFileNameWithoutExtension(V);
                     string destination = Work.FolderPROJECTS + prname + PROJECT.fileExtention_project;
                     // An existing project with the same name is moved to the deleted archive
@@ -905,8 +903,7 @@ namespace base5
         }
         private void addTabletConsole_Click(object sender, EventArgs e)
         {
-            string newname = OP.newNameSelectDigit(GetTabletsNamesList(), TEXT("console"));
-            CreateNewTablet_addToProject(newname);
+            CreateNewTablet_addToProject(OP.newNameSelectDigit(GetTabletsNamesList(), TEXT("console")));
         }
         private void CreateNewTablet_addToProject(string newname)
         {

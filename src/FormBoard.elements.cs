@@ -30,12 +30,11 @@ namespace base5 {
             if(currentProfile.PortTemplates.ContainsKey(L.portmark))
                 currentProfile.PortTemplates[L.portmark].element = "";
             L.portmark = "";
-            ELEMENT val = L;
 
             // The same ELEMENT object is moved to the new key. Its fields are already changed, so
             // nothing is copied.
             PROJECT.Elements.Remove(oldname_br);
-            PROJECT.Elements.Add(newname_br, val);
+            PROJECT.Elements.Add(newname_br, L);
 
             foreach(var device in PROJECT.Devices)
                 device.Scenario.ReplaceMembersNominals(oldname_br, newname_br);

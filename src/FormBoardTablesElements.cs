@@ -74,8 +74,7 @@ namespace base5
                         // Watch conditions are saved to the general config file under the
                         // "debugWatch:" key for this project, not into the project itself, which
                         // is why RequestSave is not set here.
-                        string fileText = DebugWatch.TextForProjectFile();
-                        OP.writeParameterToGeneralConfigFile_multiProject(Project.Name, fileText, "debugWatch:");
+                        OP.writeParameterToGeneralConfigFile_multiProject(Project.Name, DebugWatch.TextForProjectFile(), "debugWatch:");
                         break;
                 }
             }
@@ -665,8 +664,7 @@ namespace base5
         }
         private void SelectSensor_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            string itemName = e.ClickedItem.Text;
-            adjustedPortElement.sensorName = itemName;
+            adjustedPortElement.sensorName = e.ClickedItem.Text;
             StoreCurrentEvent(MessageType.portparameter, adjustedPortElementName);
             ReselectDevice_pointPort(adjustedPortElement);
         }
@@ -845,8 +843,7 @@ namespace base5
             => TEXT("device") + " #" + dev.ToString();
         private void transform2port_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            string[] tag_typeAndName = (string[])e.ClickedItem.Tag;
-            TransformElementType(tag_typeAndName);
+            TransformElementType((string[])e.ClickedItem.Tag);
         }
 
         private void AddTransformationItem(ContextMenuStrip CM, string kind, string elm, int rownum)
@@ -864,8 +861,7 @@ namespace base5
         }
         private void TransformItem_Click(object sender, EventArgs e)
         {
-            string[] tag_typeAndName = (string[])((ToolStripMenuItem)sender).Tag;
-            TransformElementType(tag_typeAndName);
+            TransformElementType((string[])((ToolStripMenuItem)sender).Tag);
         }
     }
 }
