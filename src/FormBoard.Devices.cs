@@ -25,14 +25,14 @@ namespace base5
             {
                 if (PROJECT.Devices[devNumber_fromMenu].scanedData.declaration.Defrosted)
                 {
-                    ToolStripItem frizeItem = cm.Items.Add(TEXT("freeze the device"), imageList_frost.Images[0], freeze_ItemClicked);
+                    cm.Items.Add(TEXT("freeze the device"), imageList_frost.Images[0], freeze_ItemClicked);
                 }
                 else
                 {
-                    ToolStripItem defrostItem = cm.Items.Add(TEXT("defrost the device"), imageList_frost.Images[1], defrost_ItemClicked);
+                    cm.Items.Add(TEXT("defrost the device"), imageList_frost.Images[1], defrost_ItemClicked);
                 }
 
-                ToolStripItem clearItem = cm.Items.Add(TEXT("clear the device"), imageList_frost.Images[2], clearDevice_ItemClicked);
+                cm.Items.Add(TEXT("clear the device"), imageList_frost.Images[2], clearDevice_ItemClicked);
             }
 
             ToolStripMenuItem toolStripMenuRenumberItem = (ToolStripMenuItem)cm.Items.Add(TEXT("migrate"), imageList_frost.Images[3]);
@@ -83,7 +83,7 @@ namespace base5
             // The new device number is ORed into the low bits of the SET_DEVnumber command byte.
             // This relies on the Tag values, which range over 0 to devicesQty-1, fitting in the
             // bits the command leaves free.
-            byte b2 = (byte)((int)CONNECTION.BusControlCommand.SET_DEVnumber | (int)newIndex);
+            byte b2 = (byte)((int)CONNECTION.BusControlCommand.SET_DEVnumber | newIndex);
             byte status;
             // The command goes to the device chosen from the menu, at its current address, and
             // that device takes newIndex as its number. A sound plays only when the device
@@ -101,7 +101,7 @@ namespace base5
         }
 
         // Show 'Profile selection' menu
-        void ShowProfileSelectiongMenu(DataGridViewCellMouseEventArgs e)
+        void ShowProfileSelectionMenu(DataGridViewCellMouseEventArgs e)
         {
             ContextMenuStrip cm = new ContextMenuStrip { ShowCheckMargin = false, ShowImageMargin = false };
             cm.ItemClicked += new ToolStripItemClickedEventHandler(SelectProfile_ItemClicked);
@@ -156,7 +156,7 @@ namespace base5
             // without a profile tag are ignored.
             if (e.ClickedItem.Tag == null) return;
             int devComNumber = (int)e.ClickedItem.Tag;
-            // This is the clear-profile case, encoded by ShowProfileSelectiongMenu.
+            // This is the clear-profile case, encoded by ShowProfileSelectionMenu.
             if (devComNumber >= Common.devicesQty)
             {
                 int dnumber = devComNumber - Common.devicesQty;
@@ -175,7 +175,7 @@ namespace base5
                 device.ProfileName = e.ClickedItem.Text;
                 // Port elements of this device are collected first and reassigned in a second
                 // loop, so the Elements dictionary is not changed while it is being enumerated.
-                List<string> storedEventRelatedElements = new List<string>();
+                List<string> portElements = new List<string>();
                 foreach (var name in PROJECT.Elements.Keys)
                 {
                     ELEMENT ee = PROJECT.Elements[name];
@@ -184,11 +184,11 @@ namespace base5
                         // Old port marks belong to the previous profile and are cleared before the
                         // elements are placed on free ports of the new one.
                         ee.portmark = "";
-                        storedEventRelatedElements.Add(name);
+                        portElements.Add(name);
                     }
                 }
 
-                foreach (var element in storedEventRelatedElements)
+                foreach (var element in portElements)
                     AssignElementToFreePort_oneDevice(element, devComNumber);
 
                 if (ShowPortsPanel)
@@ -266,9 +266,7 @@ namespace base5
                 int srcnum = Convert.ToInt32(dragRowSource);
                 // A device whose scanned profile was built from code counts as programmed and is
                 // not renumbered. Dropping a row onto another row only plays an error sound.
-                bool programed = PROJECT.Devices[destnum].scanedData.profile.SuccessfullyCreatedFromCode;
-
-                if (programed)
+                if (PROJECT.Devices[destnum].scanedData.profile.SuccessfullyCreatedFromCode)
                 {
                     if (destnum != srcnum) Sound.Error2();
                 }
@@ -276,7 +274,7 @@ namespace base5
                 {
                     // The source device is told to take the destination row number, using the same
                     // command byte layout as the renumber menu.
-                    byte b2 = (byte)((int)CONNECTION.BusControlCommand.SET_DEVnumber | (int)destnum);
+                    byte b2 = (byte)((int)CONNECTION.BusControlCommand.SET_DEVnumber | destnum);
                     byte status;
                     var ans = COM.WriteControl_waitStatus(b2, srcnum, out status);
                     if (ans == CONNECTION.Confirmation.ANSWER)
@@ -416,14 +414,14 @@ namespace base5
                 // A read-protected device is not read, and the user is told why.
                 if (decl.ReadProtection == true)
                 {
-                    mWindow.ShowError(NumberOfDeciceText(selectedDevice) + " " + TEXT("is protected from read"));
+                    mWindow.ShowError(NumberOfDeviceText(selectedDevice) + " " + TEXT("is protected from read"));
                 }
                 else
                 {
                     byte[] data = ReadCode(selectedDevice);
                     if (data.Length == 0)
                     {
-                        mWindow.ShowError(NumberOfDeciceText(selectedDevice) + " " + TEXT("is not programed"));
+                        mWindow.ShowError(NumberOfDeviceText(selectedDevice) + " " + TEXT("is not programed"));
                     }
                     else
                     {
@@ -459,7 +457,7 @@ namespace base5
             else if (e.Button == MouseButtons.Right)
             {
                 ContextMenuStrip cm = new ContextMenuStrip() { ShowImageMargin = false, ShowCheckMargin = false };
-                ToolStripItem cm_ProgOneticks = cm.Items.Add(TEXT("find a similar project in devices"), null, progOneDevicefindSameProject_ItemClicked);
+                cm.Items.Add(TEXT("find a similar project in devices"), null, progOneDevicefindSameProject_ItemClicked);
                 cm.Show(Control.MousePosition);
             }
         }
@@ -510,11 +508,9 @@ namespace base5
             {
                 int dnumber = SelectedDeviceIndex;
                 DEVICE device = PROJECT.Devices[dnumber];
-                bool b = Project.MakeCode();
-                if (b == false)
+                if (Project.MakeCode() == false)
                 {
-                    string str = TEXT("compilation error") + "\n" + Project.CompileError;
-                    mWindow.ShowError(str);
+                    mWindow.ShowError(TEXT("compilation error") + "\n" + Project.CompileError);
                 }
                 else
                 {
@@ -528,14 +524,14 @@ namespace base5
                         Sound.Ok();
                     }
                     else
-                        mWindow.ShowError(NumberOfDeciceText(dnumber) + " " + TEXT("gives no reply"));
+                        mWindow.ShowError(NumberOfDeviceText(dnumber) + " " + TEXT("gives no reply"));
                 }
             }
             else if (e.Button == MouseButtons.Right && devtable.SelectedRows.Count == 1) // right button
             {
                 if (CurrentDevice.ProfileName == "") return;
                 ContextMenuStrip cm = new ContextMenuStrip() { ShowImageMargin = false, ShowCheckMargin = false };
-                ToolStripItem cm_ReadProt = cm.Items.Add(TEXT("protection from read"), null, resdProtection_ItemClicked);
+                cm.Items.Add(TEXT("protection from read"), null, readProtection_ItemClicked);
                 bool all_matched = true;
                 foreach (var dev in PROJECT.Devices)
                 {
@@ -556,7 +552,7 @@ namespace base5
                 cm.Show(Control.MousePosition);
             }
         }
-        private void resdProtection_ItemClicked(object sender, EventArgs e)
+        private void readProtection_ItemClicked(object sender, EventArgs e)
         {
             readProtection = !readProtection;
             button_writeActiveImage = false;
@@ -658,7 +654,7 @@ namespace base5
             x[0] = 0;  // length marker
             // x.Length is always a multiple of 1024, so k counts whole blocks. For example, 2048
             // bytes gives two blocks, numbered 0 and 1.
-            int k = (int)x.Length / 1024;
+            int k = x.Length / 1024;
             byte[] y = new byte[1024];
             for (int i = 0; i < k; i++)
             {
@@ -722,7 +718,7 @@ namespace base5
             byte status;
             // Defrost reuses the SET_readProtection command, the same one sent after programming,
             // and succeeds when the status reports a programmed device.
-            var ans = COM.WriteControl(CONNECTION.BusControlCommand.SET_readProtection, dnumber, out status);
+            COM.WriteControl(CONNECTION.BusControlCommand.SET_readProtection, dnumber, out status);
             if (Declaration.DeviceIsProgramed(status)) Sound.Ok();
             else Sound.Fail();
         }
@@ -746,10 +742,8 @@ namespace base5
 
             }
         }
-        int xxxx = 0;
         private void devtable_GiveFeedback(object sender, GiveFeedbackEventArgs e)
         {
-            xxxx++;
             Point pt = devtable.PointToClient(new Point(Control.MousePosition.X, Control.MousePosition.Y));
             DataGridView.HitTestInfo info = devtable.HitTest(pt.X, pt.Y);
 

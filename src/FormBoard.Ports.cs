@@ -216,8 +216,7 @@ namespace base5
 
         void SelectAverage(object sender, ToolStripItemClickedEventArgs e)
         {
-            int a = (int)e.ClickedItem.Tag;
-            adjustedPortElement.portParameter.Average = a;
+            adjustedPortElement.portParameter.Average = (int)e.ClickedItem.Tag;
             // Stored as an event so the change is recorded under the adjusted element's name.
             StoreCurrentEvent(MessageType.ADJUST_PARAMETER, adjustedPortElementName);
         }
@@ -251,11 +250,11 @@ namespace base5
                 string fna = sensorsFileList[i];
                 string txt_descriptor = File.ReadAllText(Work.FolderSensorsLibrary + fna + SENSOR.extention, Encoding.Default);
                 string units_string = Syntax.GetValueFromSquareBrackets(txt_descriptor);
-                string[] past = units_string.Split(new char[] { ';' });
+                string[] parts = units_string.Split(new char[] { ';' });
                 // Descriptors whose unit text is not in the known unit list are skipped, because
                 // the icon index comes from that list.
-                if (past.Length == 0) continue;
-                units_string = past[0];
+                if (parts.Length == 0) continue;
+                units_string = parts[0];
                 int i_unit = SENSOR.unitsText.IndexOf(units_string);
                 if (i_unit == -1) continue;
                 Image im = imageList_sensIcon.Images[i_unit];
@@ -530,8 +529,8 @@ namespace base5
 
         public bool TryExtractProjectFromLAN()
         {
-            string nameProject, projecttime;
-            nameProject = projecttime = "";
+            string projectText, projectName;
+            projectText = projectName = "";
             bool OKsame = true;
             bool protectionFound = false;
 
@@ -563,13 +562,13 @@ namespace base5
                     // device that differs stops the scan with a mismatch.
                     if (ptext != "" && pname != "")
                     {
-                        if (nameProject == "")
+                        if (projectText == "")
                         {
-                            nameProject = ptext;
-                            projecttime = pname;
+                            projectText = ptext;
+                            projectName = pname;
                         }
                         else
-                        if (ptext != nameProject || pname != projecttime)
+                        if (ptext != projectText || pname != projectName)
                         {
                             OKsame = false;
                             break;
@@ -592,7 +591,7 @@ namespace base5
                 return true;
             }
             else
-            if (nameProject == "")
+            if (projectText == "")
             {
                 mWindow.ShowError("find no devices");
                 return false;
@@ -610,10 +609,10 @@ namespace base5
                 // The table is built from the first stored value, and the project name is then set
                 // from the second. Building it switches to creation mode, which closes the port:
                 // realisation mode is set again, and only then the name to return to.
-                CreateProjectFromText_FillTables(nameProject, 0);
+                CreateProjectFromText_FillTables(projectText, 0);
                 Dmode = Design.Programing;
                 projectBeforeObserving = before;
-                Project.Name = projecttime;
+                Project.Name = projectName;
                 for (int i = 0; i < S.Length; i++) PROJECT.Devices[i].scanedData = S[i];
                 ObservationMode = true;
                 return true;
@@ -714,10 +713,10 @@ namespace base5
 
         void ExecuteToSelectedASM()
         {
-            int asf = GetASMnumberFromSelectedRow_correctSelection();
-            if (asf != -1)
+            int asmNumber = GetASMnumberFromSelectedRow_correctSelection();
+            if (asmNumber != -1)
             {
-                CurrentDevice.ExecuteScenarioUntilPoint(asf);
+                CurrentDevice.ExecuteScenarioUntilPoint(asmNumber);
                 ShowDebuggingState();
             }
             else Sound.Fail();
@@ -731,7 +730,6 @@ namespace base5
             {
                 if (Path.GetExtension(V) == PROJECT.fileExtention_project)
                 {
-                    string fileName = Path.GetFileName(V);
                     string prname = Path.GetFileNameWithoutExtension(V);
                     string destination = Work.FolderPROJECTS + prname + PROJECT.fileExtention_project;
                     // An existing project with the same name is moved to the deleted archive
@@ -784,7 +782,7 @@ namespace base5
         }
 
         ContextMenuStrip tabletsList = new ContextMenuStrip();
-        private void EditBox_tabletNamee_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void EditBox_tabletName_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             // As for the screen name: Escape closes the list the first click opened, so the keys reach the box.
             Message esc = Message.Create(tabletsList.Handle, 0x100, (IntPtr)Keys.Escape, IntPtr.Zero);
@@ -835,9 +833,9 @@ namespace base5
                         level1.DropDownItemClicked += selectCloneTablet_DropDownItemClicked;
                         // Each project file is read in full to list its console designs. The
                         // current project and console are marked in maroon.
-                        string strem1 = File.ReadAllText(Work.FolderPROJECTS + LPN[i] + PROJECT.fileExtention_project, Encoding.Default);
-                        List<string[]> desc1 = PROJECT.SplitProjectText(strem1);
-                        foreach (var P in desc1)
+                        string projectText = File.ReadAllText(Work.FolderPROJECTS + LPN[i] + PROJECT.fileExtention_project, Encoding.Default);
+                        List<string[]> records = PROJECT.SplitProjectText(projectText);
+                        foreach (var P in records)
                         {
                             if (P[0] == PROJECT.textDelimiter_tablet)
                             {
@@ -858,20 +856,20 @@ namespace base5
         /// <summary>
         /// txt is passed by ref and is left holding the remainder after the last marker found.
         /// </summary>
-        static List<string> GetItemsList(ref string txt, string ass)
+        static List<string> GetItemsList(ref string txt, string key)
         {
             List<string> L2 = new List<string>();
             // The marker is the begin delimiter followed by the key. Each hit consumes the text up
             // to that point.
-            string pass = PROJECT.textDelimiter_begin + ass;
+            string marker = PROJECT.textDelimiter_begin + key;
             while (true)
             {
-                int i = txt.IndexOf(pass);
+                int i = txt.IndexOf(marker);
                 if (i != -1)
                 {
                     // Skips the marker plus the length of one end delimiter, assumed to close the
                     // opening tag.
-                    txt = txt.Substring(i + pass.Length + PROJECT.textDelimiter_end.Length);
+                    txt = txt.Substring(i + marker.Length + PROJECT.textDelimiter_end.Length);
                     txt = txt.TrimStart(new char[] { '\n', ' ', '\t' });
 
                     // If no closing delimiter follows, nothing is added, but the search continues
@@ -905,8 +903,7 @@ namespace base5
         }
         private void addTabletConsole_Click(object sender, EventArgs e)
         {
-            string newname = OP.newNameSelectDigit(GetTabletsNamesList(), TEXT("console"));
-            CreateNewTablet_addToProject(newname);
+            CreateNewTablet_addToProject(OP.newNameSelectDigit(GetTabletsNamesList(), TEXT("console")));
         }
         private void CreateNewTablet_addToProject(string newname)
         {
