@@ -9,7 +9,7 @@ namespace base5
 	public partial class FormBoard : eForm
 	{
 		/// <summary>
-		/// Creates every control and suspends layout; setup then continues in Part2 through Part5.
+		/// Creates every control and suspends layout; the methods called at its end set up the rest.
 		/// </summary>
 		private void InitializeComponent()
 		{
@@ -972,10 +972,10 @@ namespace base5
 			this.button_toggleTimeout.BackColor = System.Drawing.Color.LightGray;
 			this.button_toggleTimeout.FlatAppearance.BorderSize = 0;
 			this.button_toggleTimeout.FlatAppearance.MouseOverBackColor = System.Drawing.Color.WhiteSmoke;
-			this.InitializeComponentPart2();
-			this.InitializeComponentPart3();
-			this.InitializeComponentPart4();
-			this.InitializeComponentPart5();
+			this.InitializeScreenDebugSensorAndElementPanels();
+			this.InitializeTablesEditorAndHistory();
+			this.InitializeTabletBoardsAndScenarioPanels();
+			this.InitializeMenusFiltersAndForm();
 		}
 	}
 }

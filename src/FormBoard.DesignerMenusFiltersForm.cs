@@ -10,7 +10,7 @@ namespace base5
 {
     public partial class FormBoard : eForm
     {
-        void InitializeComponentPart5()
+        void InitializeMenusFiltersAndForm()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormBoard));
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();

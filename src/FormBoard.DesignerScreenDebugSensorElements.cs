@@ -12,7 +12,7 @@ namespace base5
 /// <summary>
 /// Advanced GUI initialization
 /// </summary>
-private void InitializeComponentPart2()
+private void InitializeScreenDebugSensorAndElementPanels()
 {
     System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormBoard));
     System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();

@@ -11,7 +11,7 @@ namespace base5
         /// <summary>
         /// Only sets properties and handlers; all referenced controls must already be constructed.
         /// </summary>
-        private void InitializeComponentPart3()
+        private void InitializeTablesEditorAndHistory()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(FormBoard));
             DataGridViewCellStyle dataGridViewCellStyle16 = new DataGridViewCellStyle();

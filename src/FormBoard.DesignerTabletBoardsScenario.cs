@@ -6,7 +6,7 @@ namespace base5
 		/// <summary>
 		/// Page button Tags are zero-based: button_page1 has "0", button_page10 has "9".
 		/// </summary>
-		private void InitializeComponentPart4()
+		private void InitializeTabletBoardsAndScenarioPanels()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormBoard));
             this.line.Resizable = System.Windows.Forms.DataGridViewTriState.False;
