@@ -106,7 +106,7 @@ namespace libR5
         /// <summary>
         /// Closes the bus when its port is gone (an adapter pulled out).
         /// </summary>
-        public void DisconectIfDeviceIsUnplugged()
+        public void DisconnectIfDeviceIsUnplugged()
         {
             if (port != null && !SerialPort.GetPortNames().Contains(port.PortName)) Disconnect();
         }

@@ -180,7 +180,7 @@ namespace libR5
         /// Back to the start of the scenario with an empty stack and no status; the next cycle
         /// is a first one again (INIT). Values are kept.
         /// </summary>
-        public void ResetDebuger()
+        public void ResetDebugger()
         {
             PC = 0;
             wStack = new STACK();

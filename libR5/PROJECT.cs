@@ -155,7 +155,7 @@ namespace libR5
                 SCENARIO sc = d.Scenario;
                 sc.compileError = sc.Compile(d.wStack.P.Length);
                 d.PlayScenario = false;
-                d.ResetDebuger();
+                d.ResetDebugger();
                 d.flash = new List<byte>();
                 if (sc.compileError == "" && sc.Episodes.Count > 0)
                 {

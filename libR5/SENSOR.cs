@@ -69,7 +69,7 @@ namespace libR5
         /// points. A unit not in unitsText leaves the type at voltage; lines that are no point are
         /// skipped.
         /// </summary>
-        public static SENSOR ReadFileCeateSensor(string name)
+        public static SENSOR ReadFileCreateSensor(string name)
         {
             var sensor = new SENSOR();
             string path = Work.FolderSensorsLibrary + name + extention;

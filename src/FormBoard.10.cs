@@ -77,7 +77,7 @@ namespace base5
 
 		void ReadAndShowSnsorFile ()
 		{
-			Sensor = SENSOR.ReadFileCeateSensor(editBox_sensorName.Text);
+			Sensor = SENSOR.ReadFileCreateSensor(editBox_sensorName.Text);
 			extractSensor();
 		}
 

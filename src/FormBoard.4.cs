@@ -76,14 +76,14 @@ namespace base5
                 else
                 {
                     label_baudrate.Text = libR5.CONNECTION.Baudrate.ToString();
-                    COM.DisconectIfDeviceIsUnplugged();
+                    COM.DisconnectIfDeviceIsUnplugged();
                 }
             }
             else
             {
                 COM.Disconnect();
                 foreach (DEVICE d in libR5.PROJECT.Devices)
-                    d.scanedData.wasScaneedColor = false;
+                    d.scanedData.wasScannedColor = false;
             }
 
             label_baudrate.Visible = COM.activated;

@@ -152,7 +152,7 @@ namespace base5
         private void button_resetDebug_Click(object sender, EventArgs e)
         {
             CurrentDevice.Scenario.ClearExecutionLights();
-            CurrentDevice.ResetDebuger();
+            CurrentDevice.ResetDebugger();
             // With a link active, a run command goes to the selected board instead of resetting
             // kernel values locally.
             if (COMactivation)
@@ -270,7 +270,7 @@ namespace base5
             {
                 string s = devSD.profile.extractedName;
                 Color coloron = devtable.RowsDefaultCellStyle.BackColor;
-                if (!devSD.wasScaneedColor) coloron = Color.WhiteSmoke;
+                if (!devSD.wasScannedColor) coloron = Color.WhiteSmoke;
                 if (dragRowSource != "")
                 {
                     // The row index is read from the low three bits of the first character, so
@@ -655,7 +655,7 @@ namespace base5
                 {
                     // Clears every board's scan highlight; only an active board with a scanned
                     // profile is tracked as pressed.
-                    foreach (DEVICE d in PROJECT.Devices) d.scanedData.wasScaneedColor = false;
+                    foreach (DEVICE d in PROJECT.Devices) d.scanedData.wasScannedColor = false;
                     if (!ObservationMode && dev.scanedData.profile.SuccessfullyCreatedFromCode) scanCellPressedIndex = rownumber;
                     else scanCellPressedIndex = -1;
                 }

@@ -281,7 +281,7 @@ namespace base5
         void PaintSensorButton(string name)
         {
             button_sensor.Text = name;
-            SENSOR sensor = SENSOR.ReadFileCeateSensor(name);
+            SENSOR sensor = SENSOR.ReadFileCreateSensor(name);
             button_sensor.Image = sensor.Icon;
         }
 
@@ -630,12 +630,12 @@ namespace base5
                     ReadProfileAndPaintRow(deviceMarker);
                     // The device just read is flagged as scanned; the next device's flag is
                     // cleared only when scanning is visible.
-                    PROJECT.Devices[deviceMarker].scanedData.wasScaneedColor = true;
+                    PROJECT.Devices[deviceMarker].scanedData.wasScannedColor = true;
                     // The scan visits one device per tick and wraps the index into 0..7, so after
                     // device 7 it returns to device 0 on the next tick.
                     deviceMarker = (deviceMarker + 1) & 7;
                     if (scaningIsVisible)
-                        PROJECT.Devices[deviceMarker].scanedData.wasScaneedColor = false;
+                        PROJECT.Devices[deviceMarker].scanedData.wasScannedColor = false;
                 }
             }
             else
@@ -678,7 +678,7 @@ namespace base5
                 // Same wrap as the non-observation branch: the marker advances by one per tick and
                 // 7 rolls over to 0.
                 deviceMarker = (deviceMarker + 1) & 7;
-                PROJECT.Devices[deviceMarker].scanedData.wasScaneedColor = true;
+                PROJECT.Devices[deviceMarker].scanedData.wasScannedColor = true;
             }
         }        
         private void FormBoard_SizeChanged(object sender, EventArgs e)

@@ -95,7 +95,7 @@ namespace base5.Tests
                 FormRunner.Call(form, "DrawSensor");
                 Assert.NotNull(FormRunner.Field<PictureBox>(form, "pictureBox_sensor").Image);
                 FormRunner.Call(form, "button_sensorSave_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                SENSOR saved = SENSOR.ReadFileCeateSensor(made[0]);
+                SENSOR saved = SENSOR.ReadFileCreateSensor(made[0]);
                 Assert.Equal(SensorType.resistance, saved.Type);
                 Assert.Equal(new[] { 1, 2 }, saved.Points.Select(p => p.Input));
 
@@ -175,7 +175,7 @@ namespace base5.Tests
             try
             {
                 File.WriteAllText(path, "[uA]\r\n4000;-40\r\nno point\r\n20000;12.5\r\n");
-                SENSOR s = SENSOR.ReadFileCeateSensor("i6format");
+                SENSOR s = SENSOR.ReadFileCreateSensor("i6format");
                 Assert.Equal(SensorType.current, s.Type);
                 Assert.Equal("uA", s.UnitText);
                 Assert.Equal(new[] { 4000, 20000 }, s.Points.Select(p => p.Input));
@@ -183,7 +183,7 @@ namespace base5.Tests
                 Assert.Equal("[uA]\r\n4000;-40\r\n20000;12.5\r\n", s.Text);
 
                 File.WriteAllText(path, "[kg]\r\n1;1\r\n");
-                Assert.Equal(SensorType.voltage, SENSOR.ReadFileCeateSensor("i6format").Type);
+                Assert.Equal(SensorType.voltage, SENSOR.ReadFileCreateSensor("i6format").Type);
             }
             finally { File.Delete(path); }
         }
