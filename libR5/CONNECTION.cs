@@ -209,13 +209,13 @@ namespace libR5
         /// Reads count live RAM values (ints, in tenths) into data.data; data.dataOK tells
         /// whether the board answered.
         /// </summary>
-        public void ReadRegular(int dev, ref ScanedData data, int bytes)
+        public void ReadRegular(int dev, ref ScanedData data, int count)
         {
             data.dataOK = false;
-            byte[] a = Exchange(port, dev, cmdRAM, BitConverter.GetBytes((ushort)bytes), ScanWait(dev), out byte answer);
-            if (a == null || answer != cmdRAM || a.Length != 4 * bytes) return;
-            var values = new List<int>(bytes);
-            for (int i = 0; i < bytes; i++) values.Add(BitConverter.ToInt32(a, 4 * i));
+            byte[] a = Exchange(port, dev, cmdRAM, BitConverter.GetBytes((ushort)count), ScanWait(dev), out byte answer);
+            if (a == null || answer != cmdRAM || a.Length != 4 * count) return;
+            var values = new List<int>(count);
+            for (int i = 0; i < count; i++) values.Add(BitConverter.ToInt32(a, 4 * i));
             data.data = values;
             data.dataOK = true;
         }
