@@ -77,7 +77,7 @@ namespace base5
 
 		void ReadAndShowSensorFile ()
 		{
-			Sensor = SENSOR.ReadFileCeateSensor(editBox_sensorName.Text);
+			Sensor = SENSOR.ReadFileCreateSensor(editBox_sensorName.Text);
 			extractSensor();
 		}
 
