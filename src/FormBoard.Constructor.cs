@@ -496,16 +496,16 @@ namespace base5
             splitter_V2.SplitterDistance = splitter_V2.Width / 2;
             // The order of this list must match the order of the values in the configuration file
             // under configHeader_splitSize.
-            splitresList = new List<SplitContainer>();          // first we use element of this list to calculate Hdist of ctrlPanel
-            splitresList.Add(splitter_H1);
-            splitresList.Add(splitter_V1);
-            splitresList.Add(splitter_V3);
+            splittersList = new List<SplitContainer>();          // first we use element of this list to calculate Hdist of ctrlPanel
+            splittersList.Add(splitter_H1);
+            splittersList.Add(splitter_V1);
+            splittersList.Add(splitter_V3);
             string[] distList;
             distList = OP.getParametersListFromGeneralConfigFile(Common.configHeader_splitSize);
             // Splitter distances from the config file are applied only when their count matches
-            // splitresList exactly; otherwise all of them are dropped and the designer values
+            // splittersList exactly; otherwise all of them are dropped and the designer values
             // stay.
-            if (distList.Length == splitresList.Count)
+            if (distList.Length == splittersList.Count)
             {
                 for (int i = 0; i < distList.Length; i++)
                 {
@@ -515,7 +515,7 @@ namespace base5
                     // An entry that does not parse leaves that splitter's distance unchanged while
                     // the other entries are still applied.
                     if (isGoodParam)
-                        splitresList[i].SplitterDistance = sizeW;
+                        splittersList[i].SplitterDistance = sizeW;
                 }
             }
 
@@ -575,7 +575,7 @@ namespace base5
             {
                 string section;
                 int devNum;
-                section = GetProjectNameDeviceNumberFronConfigFile(out devNum);
+                section = GetProjectNameDeviceNumberFromConfigFile(out devNum);
                 // The project recorded in the config file is reopened, on its saved board, only if it
                 // still exists; otherwise the first name in the list is opened.
                 if (projectsNamesList.Contains(section))

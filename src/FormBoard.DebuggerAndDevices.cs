@@ -64,7 +64,7 @@ namespace base5
                         }
                         else if (e.KeyCode == Keys.Space)
                         {
-                            ScrollToDebugRowIFitsnotVisible();
+                            ScrollToDebugRowIfNotVisible();
                         }
                     }
                     else
@@ -80,7 +80,7 @@ namespace base5
 
         private void ShowDebuggingState()
         {
-            ScrollToDebugRowIFitsnotVisible();
+            ScrollToDebugRowIfNotVisible();
             windowElements.Refresh();
         }
 

@@ -366,12 +366,12 @@ namespace base5
             // The list is rebuilt each time the menu opens. Files that yield no flag image are
             // skipped.
             Tlang.DropDownItems.Clear();
-            string[] filnames = Directory.EnumerateFiles(Work.FolderLanguage, "*" + Lang.languageExtention).ToArray();
-            for (int i = 0; i < filnames.Length; i++)
+            string[] fileNames = Directory.EnumerateFiles(Work.FolderLanguage, "*" + Lang.languageExtention).ToArray();
+            for (int i = 0; i < fileNames.Length; i++)
             {
-                byte[] BA = File.ReadAllBytes(filnames[i]);
+                byte[] BA = File.ReadAllBytes(fileNames[i]);
                 Image img = Lang.extractCountryFlag(BA);
-                string lang = Path.GetFileNameWithoutExtension(filnames[i]);
+                string lang = Path.GetFileNameWithoutExtension(fileNames[i]);
                 if (img != null)
                 {
                     

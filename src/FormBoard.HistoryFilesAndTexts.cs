@@ -157,7 +157,7 @@ namespace base5
         private void SaveConfig()
         {
             // Project name and selected device are written together and read back by
-            // GetProjectNameDeviceNumberFronConfigFile.
+            // GetProjectNameDeviceNumberFromConfigFile.
             string[] projectName = new string[] { Project.Name, SelectedDeviceIndex.ToString() };
             OP.writeParametersListToGeneralConfigFile(projectName, "project:");
             // Hidden columns are packed as a bit mask, one bit per column index; columns 0 and 2
@@ -175,8 +175,8 @@ namespace base5
             }
             OP.writeParameterToGeneralConfigFile(string.Join(",", Chron.filters.Select(f => f.state)), Common.configHeader_filtersState);
             var ls = new List<string>();
-            for (var i = 0; i < splitresList.Count; i++)
-                ls.Add(splitresList[i].SplitterDistance.ToString());
+            for (var i = 0; i < splittersList.Count; i++)
+                ls.Add(splittersList[i].SplitterDistance.ToString());
             OP.writeParametersListToGeneralConfigFile(ls.ToArray(), Common.configHeader_splitSize);
         }
 
@@ -308,7 +308,7 @@ namespace base5
         /// A missing device number or one that is not a number becomes 0 and is then checked
         /// against the device table.
         /// </summary>
-        private string GetProjectNameDeviceNumberFronConfigFile(out int dev)
+        private string GetProjectNameDeviceNumberFromConfigFile(out int dev)
         {
             string name = "";
             var projAndDevice = OP.getParametersListFromGeneralConfigFile("project:");
@@ -414,14 +414,14 @@ namespace base5
             ReplaceTipMessage(label_editEpisodeNumber, TEXT("goto the editing position"));
             // -------------------------------- Filter Buttons ----------------------------
 
-            string inversMessage = "\n" + Syntax.RightButtonText + TEXT("inverse selection");
-            ReplaceTipMessage(toolStripButton_filterPorts, TEXT("filter the elements by type") + inversMessage);
-            ReplaceTipMessage(toolStripButton_filterElements, TEXT("filter the episodes where selected elements are used in calculation") + inversMessage);
-            ReplaceTipMessage(toolStripButton_FilterChangedElements, TEXT("filter the episodes where elements are modified") + inversMessage);
-            ReplaceTipMessage(toolStripButton_filterComments, TEXT("filter the comment episodes") + inversMessage);
-            ReplaceTipMessage(toolStripButton_filterErrors, TEXT("filter the errors") + inversMessage);
-            ReplaceTipMessage(toolStripButton_filterDevices, TEXT("filter the elements of the selected device") + inversMessage);
-            ReplaceTipMessage(toolStripButton_filterUsed, TEXT("filter the elements used in formulas") + inversMessage);
+            string inverseMessage = "\n" + Syntax.RightButtonText + TEXT("inverse selection");
+            ReplaceTipMessage(toolStripButton_filterPorts, TEXT("filter the elements by type") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_filterElements, TEXT("filter the episodes where selected elements are used in calculation") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_FilterChangedElements, TEXT("filter the episodes where elements are modified") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_filterComments, TEXT("filter the comment episodes") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_filterErrors, TEXT("filter the errors") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_filterDevices, TEXT("filter the elements of the selected device") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_filterUsed, TEXT("filter the elements used in formulas") + inverseMessage);
             ReplaceTipMessage(toolStripButton_resetElementsFilters, TEXT("reset all filters in the elements list"));
             ReplaceTipMessage(toolStripButton_resetScenarioFilters, TEXT("reset all filters of scenario"));
             // ---------------------------------- Elements panel buttons -------------------------------

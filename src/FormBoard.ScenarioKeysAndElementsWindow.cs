@@ -111,7 +111,7 @@ namespace base5
                 // Cut is a copy followed by a delete, so the clipboard is filled before the rows
                 // are removed.
                 if (e.Control && e.KeyCode == Keys.X) { CopyEpisodesToClipboardTable(); RemoveSelectedRowsAndStoreHistory(); }
-                if (e.Control && e.KeyCode == Keys.V) { InserEpisodesToTableFromClipboard(); }
+                if (e.Control && e.KeyCode == Keys.V) { InsertEpisodesToTableFromClipboard(); }
 
                 if (e.KeyCode == Keys.Delete) RemoveSelectedRowsAndStoreHistory();
                 // Return is swallowed so that Enter does not move the current row down in create
@@ -162,11 +162,11 @@ namespace base5
             // The count is taken before removal because the selection is cleared afterwards.
             StoreCurrentEvent(MessageType.RemoveEpisodes, count);
         }
-        public void InserEpisodesToTableFromClipboard()
+        public void InsertEpisodesToTableFromClipboard()
         {
-            InserEpisodesToTableFromList(episodesClipBoard);
+            InsertEpisodesToTableFromList(episodesClipBoard);
         }
-        void InserEpisodesToTableFromList(List<string> L)
+        void InsertEpisodesToTableFromList(List<string> L)
         {
             DataGridView dgv = activeScenarioTable;
             if (L.Count == 0) return;
@@ -207,7 +207,7 @@ namespace base5
         /// Keeps the row at the current debug position near the middle of the view, and does not
         /// move while a scenario is playing.
         /// </summary>
-        void ScrollToDebugRowIFitsnotVisible()
+        void ScrollToDebugRowIfNotVisible()
         {
             if (CurrentDevice.PlayScenario || dgv_scenario.Rows.Count == 0) return;
             if (PC == 0) { dgv_scenario.FirstDisplayedScrollingRowIndex = 0; return; }

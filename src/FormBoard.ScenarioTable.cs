@@ -552,7 +552,7 @@ namespace base5
             }
             foreach (EPISODE ep in template.episodes)
                 inserted.Add(ep.TextForFile);
-            InserEpisodesToTableFromList(inserted);
+            InsertEpisodesToTableFromList(inserted);
 
             // Afterwards only the newly created elements are left selected in the element window.
             foreach (DataGridViewRow row in windowElements.Rows)
@@ -608,7 +608,7 @@ namespace base5
 
         private void InsertSelectedEpisodes(object sender, EventArgs e)
         {
-            InserEpisodesToTableFromClipboard();
+            InsertEpisodesToTableFromClipboard();
         }
         private void CutSelectedEpisodes(object sender, EventArgs e)
         {
@@ -698,7 +698,7 @@ namespace base5
                 ShowDebuggingState();
             }
         }
-        private int GetASMnumberFromSelecteddRow()
+        private int GetASMnumberFromSelectedRow()
         {
             int asmnum = GetASMnumberFromRowNumber(dgv_scenario.SelectedRows[0].Index);
             // When the selected row has no asm number (-1), the next row is tried. This assumes at

@@ -19,13 +19,13 @@ namespace base5 {
         private int panprogMinWidth;
         /// <summary>
         /// Only some splitters have their own fields. Any code that has to treat every splitter the
-        /// same way should go through splitresList.
+        /// same way should go through splittersList.
         /// </summary>
         private SplitContainer splitter_H2;
         private SplitContainer splitter_H3;
         private SplitContainer splitter_V1;
         private SplitContainer splitter_V3;
-        private List<SplitContainer> splitresList;
+        private List<SplitContainer> splittersList;
         private Font cursorsFont;
         /// <summary>
         /// Public, so code outside this form can switch to the same loading cursor.

@@ -330,7 +330,7 @@ namespace base5.Tests
 
                 b.SelectBoard(0);
                 b.Select(b.Grid, 1);
-                b.Call("InserEpisodesToTableFromList", new List<string> { "[IF]V1 > 1", "[ENDIF]V1 : 2" });
+                b.Call("InsertEpisodesToTableFromList", new List<string> { "[IF]V1 > 1", "[ENDIF]V1 : 2" });
                 Assert.Equal(new[] { "[IF]V1 > 1", "[ENDIF]V1 : 2", "[IF]V1 > 1", "[ENDIF]V1 : 2" }, Texts(b.Episodes));
                 b.AssertGridsInStep();
             }
