@@ -33,7 +33,7 @@ namespace base5
 
 
         /// <summary>
-        /// Looked up by name on every access; a rename sets _ctnam with Name. A name missing from
+        /// Looked up by name on every access; a rename sets _selectedTabletName with Name. A name missing from
         /// Project gives an empty schema.
         /// </summary>
         TabletSchema currentTablet
@@ -78,10 +78,10 @@ namespace base5
         /// </summary>
         string selectedTabletName // не null никогда
         {
-            get { return _ctnam; }
+            get { return _selectedTabletName; }
             set
             {
-                _ctnam = value;
+                _selectedTabletName = value;
                 EditBox_tabletName.Text = value;
                 ExtractTabletSchema();
             }
@@ -89,14 +89,14 @@ namespace base5
 
         int selectedTabletGroup
         {
-            get { return _selgr; }
+            get { return _selectedTabletGroup; }
             set
             {
                 // Clamped to 0..maximumGroups-1, so the radio button tags and the indexes into
                 // groups stay in range.
                 if (value < 0) value = 0;
                 else if (value > TabletSchema.maximumGroups - 1) value = TabletSchema.maximumGroups - 1;
-                _selgr = value;
+                _selectedTabletGroup = value;
                 foreach (RadioButton R in panel_passwordGroups.Controls.OfType<RadioButton>()) if ((int)R.Tag == value) R.Checked = true;
 
                 // The handler is detached while the text is cleared. Otherwise clearing it would
@@ -115,13 +115,13 @@ namespace base5
         }
         int selectedTabletPage
         {
-            get { return _selgrpg; }
+            get { return _selectedTabletPage; }
             set
             {
                 // Clamped to 0..maximumPages-1 before it indexes pages.
                 if (value < 0) value = 0;
                 else if (value > TabletSchema.maximumPages - 1) value = TabletSchema.maximumPages - 1;
-                _selgrpg = value;
+                _selectedTabletPage = value;
 
                 // Same detach and reattach as above, so loading the comment is not saved back as
                 // an edit.
@@ -166,7 +166,7 @@ namespace base5
                 {
                     if (T.Text != T.textBeforeEditing && GetTabletsNamesList().Contains(T.Text)) { Sound.Fail(); return; }
                     currentTablet.Name = T.Text;
-                    _ctnam = T.Text;
+                    _selectedTabletName = T.Text;
                     RequestSaveTablet();
                 }
                 T.StopEditing();

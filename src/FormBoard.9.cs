@@ -198,10 +198,10 @@ namespace base5
         //_______________________________________________________________________________________ current SCMEN
         private SCREEN CurrentScreenAdj
         {
-            get { return _scmenu; }
+            get { return _currentScreenAdj; }
             set
             {
-                _scmenu = value;
+                _currentScreenAdj = value;
                 EditBox_screenName.Text = value.name;
                 SetDigitsAndLampsQuantity(value.type);
 

@@ -28,7 +28,7 @@ namespace base5
         int _chronPointer = 0;
         #endregion
 
-        bool _rqs = false;                      // request to save project was send
+        bool _requestSave = false;                      // request to save project was send
         private Dictionary<Control, string> tips = new Dictionary<Control, string>();             // текущие подсказки - при переключении устройства должны меняться
         private Dictionary<ToolStripItem, string> tipsB = new Dictionary<ToolStripItem, string>();               // ToolStripItem не является наследником Control, поэтому для него свои списки
         public int SelectedDeviceIndex = 0;             // выбранноое в чистом проекте устройство. номер от нуля до 6
@@ -56,8 +56,8 @@ namespace base5
         #region ELEMENT EDITOR buff
 
         #region ELEMENT PAGER
-        int _selgrpg = 0;                  // page number of selected group pager
-        int _selgr = 0;
+        int _selectedTabletPage = 0;                  // page number of selected group pager
+        int _selectedTabletGroup = 0;
         #endregion
         #region ELEMENT NAMES TABLET
         int tabletEselectionMin = -1;
@@ -143,7 +143,7 @@ namespace base5
 
         #endregion
 
-        bool _npd = false;
+        bool _namePresentationDual = false;
         #region FLASH USAGE
         bool showPercentage_ram = false;
         bool showPercentage_flash = false;
@@ -154,7 +154,7 @@ namespace base5
         #region SCENARIO PAGER
         int showPassesBegin = -1;
         int showPassesEnd = -1;
-        bool _spp = false;          // true, если стоит режим показа по страницам = если размер сценария больше размера страницы
+        bool _showPortsPanel = false;          // true, если стоит режим показа по страницам = если размер сценария больше размера страницы
         #endregion
 
         #region COM SETTINGS
@@ -168,7 +168,7 @@ namespace base5
         int deviceMarker = 0;
         List<Button> buttonsPages = new List<Button>();
         List<EditBox> eboxesPassw = new List<EditBox>();
-        string _ctnam = "";
+        string _selectedTabletName = "";
         string nopassword = "(no)";
 
         #region BASE FORM CONSTRUCTOR

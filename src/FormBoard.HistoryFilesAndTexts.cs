@@ -186,10 +186,10 @@ namespace base5
         /// </summary>
         public bool RequestSave
         {
-            get => _rqs;
+            get => _requestSave;
             set
             {
-                _rqs = value;
+                _requestSave = value;
                 if (value) toolStripButton_saveRequest.Image = imageList_saveButton.Images[1];
                 else
                 {

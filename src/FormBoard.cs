@@ -79,7 +79,7 @@ namespace base5 {
         /// into a list gives the matching numbered control.
         /// </summary>
         private List<DIGIT> Digits;
-        private SCREEN _scmenu;
+        private SCREEN _currentScreenAdj;
         private List<LAMP> Lamps;
         private Color segOFFcolor;
         private Color colorRefSelection;

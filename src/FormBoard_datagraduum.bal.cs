@@ -306,10 +306,10 @@ namespace base5
 
         bool namePresentationDual
         {
-            get { return _npd;}
+            get { return _namePresentationDual;}
             set
             {
-                _npd = value;
+                _namePresentationDual = value;
                 windowElements.Refresh();
             }
         }
@@ -473,10 +473,10 @@ namespace base5
 
         bool ShowPortsPanel
         {
-            get { return _spp;}
+            get { return _showPortsPanel;}
             set
             {
-                _spp = value;
+                _showPortsPanel = value;
                 // The panel is rebuilt only when it is turned on and a project exists.
                 if (value && Project != null) CreatePortsPanel();
             }
