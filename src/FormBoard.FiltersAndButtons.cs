@@ -224,16 +224,16 @@ namespace base5
                 toolStrip_filters.Visible = value;
                 // splitter_H1's Left value is reused as the top margin. The height changes by the
                 // filter strip height, so the bottom edge stays put.
-                int svl = splitter_H1.Left;
+                int margin = splitter_H1.Left;
 
                 if (value)
                 {
-                    splitter_H1.Top = menuStrip_main.Height + toolStrip_filters.Height + svl;
+                    splitter_H1.Top = menuStrip_main.Height + toolStrip_filters.Height + margin;
                     splitter_H1.Height -= toolStrip_filters.Height;
                 }
                 else
                 {
-                    splitter_H1.Top = menuStrip_main.Height + svl;
+                    splitter_H1.Top = menuStrip_main.Height + margin;
                     splitter_H1.Height += toolStrip_filters.Height;
                 }
             }

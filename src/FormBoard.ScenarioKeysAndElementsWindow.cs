@@ -624,22 +624,22 @@ namespace base5
 
             bool isvalue = windowElements.Columns[cell.ColumnIndex].Name == "value";
 
-            decimal bteg;
+            decimal newValue;
             // RAM values are stored as integers scaled by ten, so a stored 235 is shown and edited
             // as 23.5; the result is multiplied back by ten and truncated on write.
-            if (isvalue) bteg = (decimal)RAMcell(brief).A / 10;
-                else bteg = (decimal)RAMcell(brief).B / 10;
+            if (isvalue) newValue = (decimal)RAMcell(brief).A / 10;
+                else newValue = (decimal)RAMcell(brief).B / 10;
             GetMouseWheelStepChangeValue(ref step);
-            if (increment) bteg += step; else bteg -= step;  
+            if (increment) newValue += step; else newValue -= step;  
             // Clamping happens after the modifier multiplier is applied, so a large Shift/Ctrl
             // step stops at the limit instead of wrapping or exceeding it.
-            if (bteg < Min) bteg = Min;
-            if (bteg > Max) bteg = Max;
-            if (isvalue) RAMcell(brief).A = (int)(bteg * 10);
-                else RAMcell(brief).B = (int)(bteg * 10);
+            if (newValue < Min) newValue = Min;
+            if (newValue > Max) newValue = Max;
+            if (isvalue) RAMcell(brief).A = (int)(newValue * 10);
+                else RAMcell(brief).B = (int)(newValue * 10);
             // The editing box text is refreshed so that ending the edit does not write back the
             // stale value that was shown before the wheel turn.
-            EEBox.Text = Syntax.decimalToString_rangedInt(bteg, true);
+            EEBox.Text = Syntax.decimalToString_rangedInt(newValue, true);
         }
         /// <summary>
         /// The RAM cell the value columns show for an element: the one on its own board, or for
