@@ -483,10 +483,10 @@ namespace base5
             #region СПЛИТТЕРЫ И ПЕРЕОРГАНИЗАЦИЯ РАСПОЛОЖЕНИЯ
             // The new splitters take their size from the panel they will fill, so they must be
             // created before PlaceControlToSplitContainer moves controls into them.
-            splitter_V1 = CreateAndPlaceNewSplitter(Orientation.Vertical, splitter_H1.Panel1);
-            splitter_H2 = CreateAndPlaceNewSplitter(Orientation.Horizontal, splitter_V1.Panel2);
-            splitter_H3 = CreateAndPlaceNewSplitter(Orientation.Horizontal, splitter_V1.Panel1);
-            splitter_V3 = CreateAndPlaceNewSplitter(Orientation.Vertical, splitter_H1.Panel2);
+            splitter_V1 = CreateNewSplitter(Orientation.Vertical, splitter_H1.Panel1);
+            splitter_H2 = CreateNewSplitter(Orientation.Horizontal, splitter_V1.Panel2);
+            splitter_H3 = CreateNewSplitter(Orientation.Horizontal, splitter_V1.Panel1);
+            splitter_V3 = CreateNewSplitter(Orientation.Vertical, splitter_H1.Panel2);
             splitter_V1.Panel2MinSize = 100;
             // The scenario panel can't shrink below the header plus one row.
             splitter_H3.Panel1MinSize = dgv_scenario.ColumnHeadersHeight + dgv_scenario.RowTemplate.Height;
@@ -673,7 +673,7 @@ namespace base5
         /// The splitter gets only size, orientation and anchoring here; the caller adds it to a
         /// parent through PlaceControlToSplitContainer.
         /// </summary>
-        private static SplitContainer CreateAndPlaceNewSplitter(Orientation orientat, Control fitsize)
+        private static SplitContainer CreateNewSplitter(Orientation orientat, Control fitsize)
         {
             SplitContainer splitter = new SplitContainer();
             splitter.Size = fitsize.Size;

@@ -383,11 +383,11 @@ namespace base5
             }
             else if (e.ColumnIndex == devtable.Columns["connect"].Index)
             {
-                Color Green = Color.WhiteSmoke;
+                Color backDefault = Color.WhiteSmoke;
                 Color fore = Color.SteelBlue;
                 if (PROJECT.Devices[e.RowIndex].connectedToLAN)
-                    MakeString(devtable, e, TEXT("connected"), fore, Green);
-                else MakeString(devtable, e, "", fore, Green);
+                    MakeString(devtable, e, TEXT("connected"), fore, backDefault);
+                else MakeString(devtable, e, "", fore, backDefault);
             }
         }
 
@@ -531,19 +531,19 @@ namespace base5
                 // Number of columns that fit, at least as wide as the longest port name plus 5
                 // pixels, with a floor of 20 pixels; at least one, for a port name wider than the
                 // window.
-                int stringLength = Math.Max(1, portsWindow.Width / elementNameWidth);
-                for (int i = 0; i < stringLength; i++)
+                int columnsCount = Math.Max(1, portsWindow.Width / elementNameWidth);
+                for (int i = 0; i < columnsCount; i++)
                 {
                     DataGridViewColumn clnm = portsWindow.Columns[portsWindow.Columns.Add("portcolumn" + i.ToString(), "")];
-                    clnm.Width = portsWindow.Width / stringLength;
+                    clnm.Width = portsWindow.Width / columnsCount;
                 }
                 // Rows are rounded up, e.g. 10 ports in 4 columns need 3 rows.
-                int height1 = ordered.Count / stringLength;
-                if (ordered.Count % stringLength > 0) height1++;
+                int rowsCount = ordered.Count / columnsCount;
+                if (ordered.Count % columnsCount > 0) rowsCount++;
                 // Unhooked while rows are added so that adding rows does not raise the selection
                 // handler.
                 portsWindow.SelectionChanged -= portsWindow_SelectionChanged;
-                portsWindow.Rows.Add(height1);
+                portsWindow.Rows.Add(rowsCount);
                 portsWindow.SelectionChanged += portsWindow_SelectionChanged;
                 int x = 0;
                 int y = 0;

@@ -131,7 +131,7 @@ namespace base5
         }
         public string ProjectPath => Work.FolderPROJECTS + Project.Name + PROJECT.fileExtention_project;
 
-        private void FormBuilder_Load(object sender, EventArgs e)
+        private void FormBoard_Load(object sender, EventArgs e)
         {
             timer_status.Start();
             // Showing the window resets the device table's selection, so the saved board is selected here.

@@ -94,11 +94,11 @@ namespace base5
 
             // Writing to flash also requires the profile name stored on the device to match the
             // name read from the code. Reading needs only a profile that was built correctly.
-            bool limitedName = libR5.PROJECT.Devices[SelectedDeviceIndex].ProfileName == scaned;
+            bool sameProfileName = libR5.PROJECT.Devices[SelectedDeviceIndex].ProfileName == scaned;
 
             button_readLAN.Enabled = COM.Opened && !ObservationMode  && IsCorrect;
             
-            button_writeFlash.Enabled = COM.Opened && !ObservationMode && IsCorrect && limitedName;
+            button_writeFlash.Enabled = COM.Opened && !ObservationMode && IsCorrect && sameProfileName;
 
             button_observe.Enabled = COM.Opened;
             
@@ -157,14 +157,14 @@ namespace base5
             // The flag is set when the program is neither connected nor observing, so offline
             // design columns show and live columns hide. The RAM and flash columns additionally
             // need Create mode.
-            bool markWrongScenarioText = COM.Opened == false && ObservationMode == false;
+            bool offline = COM.Opened == false && ObservationMode == false;
 
-            devtable.Columns["pram"].Visible = markWrongScenarioText && Dmode == FormBoard.Design.Create;
-            devtable.Columns["pflash"].Visible = markWrongScenarioText && Dmode == FormBoard.Design.Create;
-            devtable.Columns["pload"].Visible = !markWrongScenarioText;
-            devtable.Columns["clock"].Visible = !markWrongScenarioText;
+            devtable.Columns["pram"].Visible = offline && Dmode == FormBoard.Design.Create;
+            devtable.Columns["pflash"].Visible = offline && Dmode == FormBoard.Design.Create;
+            devtable.Columns["pload"].Visible = !offline;
+            devtable.Columns["clock"].Visible = !offline;
             devtable.Columns["pdevice"].Visible = true;
-            devtable.Columns["scan"].Visible = !markWrongScenarioText;
+            devtable.Columns["scan"].Visible = !offline;
             devtable.Columns["alive"].Visible = Dmode == FormBoard.Design.Debug;
             devtable.Columns["connect"].Visible = Dmode == FormBoard.Design.Debug;
 

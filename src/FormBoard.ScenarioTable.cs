@@ -168,7 +168,7 @@ namespace base5
             SolidBrush forecolormain = new SolidBrush(Color.Black);
             SolidBrush forecolorError = new SolidBrush(Color.Red);
             SolidBrush forecolorindent = new SolidBrush(Color.BlueViolet);
-            SolidBrush transparent = new SolidBrush(dgv.GridColor);
+            SolidBrush gridBrush = new SolidBrush(dgv.GridColor);
 
             Font defaultFont = dgv.DefaultCellStyle.Font;
             Font f = new Font(defaultFont, FontStyle.Bold);
@@ -200,7 +200,7 @@ namespace base5
             for (int i = 0; i < Ep.level; i++)
             {
                 if (i > 0)
-                    gr.DrawLine(new Pen(transparent), r.X + m, r.Y, r.X + m, r.Y + r.Height);
+                    gr.DrawLine(new Pen(gridBrush), r.X + m, r.Y, r.X + m, r.Y + r.Height);
                 m += indentLength;
             }
             int h = dgv.RowTemplate.Height;

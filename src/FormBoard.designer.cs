@@ -762,7 +762,7 @@ namespace base5
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "9.4";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormBoard_FormClosing);
-            this.Load += new System.EventHandler(this.FormBuilder_Load);
+            this.Load += new System.EventHandler(this.FormBoard_Load);
             this.LocationChanged += new System.EventHandler(this.FormBoard_SizeChanged);
             this.SizeChanged += new System.EventHandler(this.FormBoard_SizeChanged);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FormBoard_KeyDown);
