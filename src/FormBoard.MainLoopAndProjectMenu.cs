@@ -418,7 +418,7 @@ namespace base5
             if (f.Bounds.Contains(cursorPos)) t = OP.FindControlAtPoint(f, f.PointToClient(cursorPos));
             // Over the formula editor the panel shows the current episode's error text, and nothing
             // when the scenario grid has no current cell.
-            if (t == (Control)editBox_Formula)  
+            if (t == editBox_Formula)  
             {
                 EPISODE EP = dgv_scenario.CurrentCell == null ? null : EpisodeFromDgvRow(dgv_scenario.CurrentCell.RowIndex);
                 richTextBox_tips.Text = EP == null ? "" : EP.ErrorText;

@@ -240,7 +240,7 @@ namespace base5
         }
         void dgv_scenario_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)'Z' && Control.ModifierKeys == Keys.Control)
+            if (e.KeyChar == 'Z' && Control.ModifierKeys == Keys.Control)
             {
             }
         }
@@ -262,7 +262,7 @@ namespace base5
             foreach (string brief in PROJECT.Elements.Keys)
                 AddRowToElementsWindow(brief);
             // Sorting raises selection changes, which are ignored while the flag is set.
-            windowElements.Sort((DataGridViewColumn)icon, ListSortDirection.Ascending);//this also fires on Selction handler which is aborted                                                               
+            windowElements.Sort(icon, ListSortDirection.Ascending);//this also fires on Selction handler which is aborted                                                               
             dontHandleElementSelectionChange = false;
         }
         public void AddRowToElementsWindow(string name)
