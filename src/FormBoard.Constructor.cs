@@ -70,10 +70,9 @@ namespace base5
 
         bool dontHandleElementSelectionChange = false;
         /// <summary>
-        /// Casting -1 to KIND yields a value outside the declared members, so ToString gives "-1",
-        /// which is used as the initial filter value.
+        /// The element kind that the type filter starts with.
         /// </summary>
-        string elementSelectionFilter = unchecked((KIND)(-1)).ToString();
+        string elementSelectionFilter = KIND.variable.ToString();
         string textBeforeEditing = "";
         int editedEpisodePosition = -1;
         DataGridViewTextBoxEditingControl EPBox = new DataGridViewTextBoxEditingControl();

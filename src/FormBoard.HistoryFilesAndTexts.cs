@@ -545,10 +545,9 @@ namespace base5
             // Cleared first because this runs again on every language change and Add would fail on
             // keys already present.
             ELEMENT.IconAndText.Clear();
-            // Variables and constants have no named KIND value; the keys are the text form of the
-            // casts to -1 and -2.
-            ELEMENT.IconAndText.Add(((KIND)(-1)).ToString(), new Elook(TEXT("variable"), mnemo.Images["mnemonic_V2.ico"]));
-            ELEMENT.IconAndText.Add(((KIND)(-2)).ToString(), new Elook(TEXT("constant"), mnemo.Images["mnemonic_K.ico"]));
+            // Variables and constants are the two kinds below zero, -1 and -2.
+            ELEMENT.IconAndText.Add(KIND.variable.ToString(), new Elook(TEXT("variable"), mnemo.Images["mnemonic_V2.ico"]));
+            ELEMENT.IconAndText.Add(KIND.constant.ToString(), new Elook(TEXT("constant"), mnemo.Images["mnemonic_K.ico"]));
             ELEMENT.IconAndText.Add(KIND.OUT_digit.ToString(), new Elook(TEXT("digital output"), mnemo.Images["mnemonic_R.ico"]));
             ELEMENT.IconAndText.Add(KIND.OUT_PWM.ToString(), new Elook(TEXT("PWM output"), mnemo.Images["mnemonic_PWM2.ico"]));
             ELEMENT.IconAndText.Add(KIND.OUT_analog.ToString(), new Elook(TEXT("analog output"), mnemo.Images["mnemonic_DAC.ico"]));
