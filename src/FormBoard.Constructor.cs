@@ -195,7 +195,6 @@ namespace base5
             fontComments = new Font(editBox_Formula.Font, FontStyle.Italic);
             fontFormulas = new Font(editBox_Formula.Font, FontStyle.Regular);
             cursorsFont = new Font(base.Font, FontStyle.Regular);
-            Font dgvElementHeadersFont = tablet_Ewindow.ColumnHeadersDefaultCellStyle.Font;
             cursor_loading = Cursors.WaitCursor;
             // The cursor is built from the embedded resource bytes; the stream is only needed
             // while the Cursor is being constructed.

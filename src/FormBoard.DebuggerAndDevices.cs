@@ -252,7 +252,6 @@ namespace base5
             if (e.RowIndex == -1) return;
             DEVICE dev = PROJECT.Devices[e.RowIndex];
             ScanedData devSD = dev.scanedData;
-            DataGridViewCell cell = devtable[e.ColumnIndex, e.RowIndex];
             Color foreColor = Farbs.device_foreDefault;
             Font font = devtable.DefaultCellStyle.Font;
             if (e.ColumnIndex == devtable.Columns["pnumber"].Index)
@@ -410,8 +409,6 @@ namespace base5
         private void DrawEmptyImage(DataGridViewCellPaintingEventArgs e)
         {
             Rectangle r = new Rectangle(e.CellBounds.X + 1, e.CellBounds.Y + 1, e.CellBounds.Width - 4, e.CellBounds.Height - 4);
-            int height = r.Height;
-            int width = r.Width;
             Graphics g = e.Graphics;
             using var brush = new SolidBrush(devtable.RowTemplate.DefaultCellStyle.BackColor);
             g.FillRectangle(brush, e.CellBounds);
@@ -645,7 +642,6 @@ namespace base5
                 return;
             }
             DEVICE dev = PROJECT.Devices[rownumber];
-            DataGridViewCell cell = devtable[e.ColumnIndex, e.RowIndex];
             if (e.Button == MouseButtons.Left)
             {
                 if (e.ColumnIndex == devtable.Columns["pnumber"].Index)

@@ -39,7 +39,6 @@ namespace base5
         }
         private void DGVx_GotFocus(object sender, EventArgs e)
         {
-            DataGridView dgv = (DataGridView)sender;
         }
         private void DGVx_LostFocus(object sender, EventArgs e)
         {
@@ -211,7 +210,6 @@ namespace base5
             }
             else if (e.Button == MouseButtons.Right)
             {
-                ToolStripMenuItem T = (ToolStripMenuItem)sender;
             }
         }
 

@@ -143,7 +143,6 @@ namespace base5
                     button_splitScenario.Image = imageList_split.Images[3];
             }
 
-            bool isEditing = dgv_scenario.CurrentCell != null && dgv_scenario.CurrentCell.IsInEditMode;
             #endregion
 
             // Undo is possible only while the pointer is above the first entry. Redo is possible
@@ -255,7 +254,7 @@ namespace base5
             if (stackWindow.Rows.Count != (wStack.position + 1))
             {
                 stackWindow.Rows.Clear();
-                for (int i = 0; i < wStack.position + 1; i++) { int aa = stackWindow.Rows.Add(wStack.P[i] / 10m); }
+                for (int i = 0; i < wStack.position + 1; i++) { stackWindow.Rows.Add(wStack.P[i] / 10m); }
                 int h = 0;
                 // The grid is sized to fit its rows exactly, so an empty stack collapses it to
                 // zero height.
@@ -376,7 +375,6 @@ namespace base5
             for (int i = 0; i < windowElements.Rows.Count; i++)
             {
                 DataGridViewRow r = windowElements.Rows[i];
-                string Itag = (string)r.Tag;
                 libR5.ELEMENT El = elementFromRow(r);
 
                 // The device filter compares the element's device with the first selected device

@@ -99,7 +99,6 @@ namespace base5
 
         void dgv_scenario_KeyDown(object sender, KeyEventArgs e)
         {
-            DataGridView dgv = (DataGridView)sender;
 
             if (Dmode == Design.Create)
             {
@@ -283,13 +282,9 @@ namespace base5
             ELEMENT element = PROJECT.Elements[brief];
             int devnum = element.Device;
 
-            // The hit test result is taken here but not used in the drawing.
-            Point ptScreen = dgv.PointToClient(Control.MousePosition);
-            DataGridView.HitTestInfo info = dgv.HitTest(ptScreen.X, ptScreen.Y);
 
             Color frc = Color.Black;
             Color bcc = Color.Empty;
-            Color framecolor = frc;
 
             if (e.ColumnIndex == windowElements.Columns["devnum"].Index)
             {
@@ -578,7 +573,6 @@ namespace base5
         {
             if (windowElements.IsCurrentCellInEditMode)
             {
-                string brief = (string)windowElements.CurrentRow.Tag;
                 int col = windowElements.CurrentCell.ColumnIndex;
                 if (col == windowElements.Columns["value"].Index)
                 {
@@ -685,7 +679,6 @@ namespace base5
             EEBox.Text = "";
             string brief = (string)windowElements.CurrentRow.Tag;
             int colind = windowElements.CurrentCell.ColumnIndex;
-            int rowind = windowElements.CurrentCell.RowIndex;
             ELEMENT element = PROJECT.Elements[brief];
             if (colind == windowElements.Columns["comment"].Index) EEBox.Text = element.comment;
             else if (colind == windowElements.Columns["unit"].Index) EEBox.Text = element.UnitSign;

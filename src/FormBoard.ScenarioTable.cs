@@ -23,7 +23,6 @@ namespace base5
 
             var Ep = EpisodeFromDgvRow(e.RowIndex);
 
-            bool isSelected = e.State.HasFlag(DataGridViewElementStates.Selected);
             bool isASM      = desc.rowtype == EpisodeRowType.asm;
             bool isFormula  = desc.rowtype == EpisodeRowType.formula;
 
@@ -203,9 +202,7 @@ namespace base5
                     gr.DrawLine(new Pen(gridBrush), r.X + m, r.Y, r.X + m, r.Y + r.Height);
                 m += indentLength;
             }
-            int h = dgv.RowTemplate.Height;
             int delta = r.X + 2;
-            int spaceForVerticalShift = h - defaultFont.Height;
             var pointClearFormula = new PointF(delta, r.Y);
             List<Prim> A = Ep.primitives;
             // The first primitive is offset by the indent in m. After that, m holds the width of
@@ -466,17 +463,17 @@ namespace base5
 
             if (selected)
             {
-                ToolStripItem tsmiCopyEpisodes = contextMenu.Items.Add(
+                contextMenu.Items.Add(
                     TEXT("copy selected episodes") + "(" + dgv.SelectedRows.Count.ToString() + ")", null, CopySelectedEpisodes);
             }
             if (episodesClipBoard.Count > 0)
             {
-                ToolStripItem tsmiInsertEpisodes = contextMenu.Items.Add(
+                contextMenu.Items.Add(
                     TEXT("insert copied episodes") + "(" + episodesClipBoard.Count.ToString() + ")", null, InsertSelectedEpisodes);
             }
             if (selected)
             {
-                ToolStripItem tsmiCutEpisodes = contextMenu.Items.Add(
+                contextMenu.Items.Add(
                     TEXT("cut selected episodes"), null, CutSelectedEpisodes);
             }
             if (selected)
