@@ -566,8 +566,7 @@ namespace base5
             // the usual way, so startup always ends with a project loaded from a directory.
             if (projectsNamesList.Count == 0)
             {
-                string name = TEXT("project");
-                CreateNewProjectSaveFile(name, "");
+                CreateNewProjectSaveFile(TEXT("project"), "");
             }
             else
             {

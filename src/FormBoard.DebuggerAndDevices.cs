@@ -158,8 +158,7 @@ namespace base5
             if (COMactivation)
             {
                 if (devtable.SelectedRows.Count == 0) return;
-                int dev = SelectedDeviceIndex;
-                if (COM.WriteControl(CONNECTION.BusControlCommand.run, dev, out byte _) == CONNECTION.Confirmation.ANSWER) Sound.Ok();
+                if (COM.WriteControl(CONNECTION.BusControlCommand.run, SelectedDeviceIndex, out byte _) == CONNECTION.Confirmation.ANSWER) Sound.Ok();
             }
             else
             {

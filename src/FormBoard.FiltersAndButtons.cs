@@ -57,14 +57,13 @@ namespace base5
             DataGridView dgv = (DataGridView)sender;
             if (e.RowIndex == -1)
             {
-                int newIndex = e.ColumnIndex;
 
                 // Only columns registered in activeColumns for this grid change header colour on
                 // hover.
                 if (activeColumns != null && activeColumns.ContainsKey(dgv))
                 {
                     List<string> strCol = activeColumns[dgv];
-                    string colName = dgv.Columns[newIndex].Name;
+                    string colName = dgv.Columns[e.ColumnIndex].Name;
                     if (strCol.Contains(colName))
                     {
                         if (pointed) dgv.Columns[colName].HeaderCell.Style.ForeColor = Farbs.activedDGVheader;
@@ -203,9 +202,7 @@ namespace base5
             {
                 ContextMenuStrip CMS = CreateProjectSelectionMenu();
                 Point position = PointToScreen(menuStrip_main.Location);
-                int ofx = toolStripMenuItem_Pname.Bounds.Left;
-                int ofy = toolStripMenuItem_Pname.Height;
-                position.Offset(ofx, ofy);
+                position.Offset(toolStripMenuItem_Pname.Bounds.Left, toolStripMenuItem_Pname.Height);
                 CMS.Show(position);
             }
             else if (e.Button == MouseButtons.Right)

@@ -35,11 +35,7 @@ namespace base5
         /// </summary>
         public void StoreCurrentEvent(MessageType m, int qty)
         {
-            var list = new List<String>
-            {
-                qty.ToString()
-            };
-            StoreCurrentEvent(m, list);
+            StoreCurrentEvent(m, new List<string> { qty.ToString() });
         }
         public void StoreCurrentEvent(MessageType m, string elm)
         {
@@ -145,8 +141,7 @@ namespace base5
         private void FormBoard_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.ApplicationExitCall) return;
-            Reply answer = showSaveConfirmationDialog_ifNeeded();
-            if (answer == Reply.Cancel)
+            if (showSaveConfirmationDialog_ifNeeded() == Reply.Cancel)
             {
                 e.Cancel = true;
             }

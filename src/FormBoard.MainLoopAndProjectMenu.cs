@@ -331,9 +331,7 @@ namespace base5
         /*****************************************************************************************/
         libR5.EPISODE EpisodeFromDgvRow(int row)
         {
-            DataGridViewRow r = dgv_scenario.Rows[row];
-            EpisodeDescriptor ed = (EpisodeDescriptor)r.Tag;
-            return ed.episode;
+            return ((EpisodeDescriptor)dgv_scenario.Rows[row].Tag).episode;
         }
         /*****************************************************************************************/
         void SetEpisodesVisibilityByFilters()
@@ -524,8 +522,7 @@ namespace base5
         {
             // If the user cancels the save prompt, the current project stays loaded.
             if(showSaveConfirmationDialog_ifNeeded() == libR5.Reply.Cancel) return;      
-            string name = e.ClickedItem.Text;
-            LoadProjectFromDirectory(name);
+            LoadProjectFromDirectory(e.ClickedItem.Text);
         }
         /*****************************************************************************************/
         void ProjectNew_DropDownItemClicked(object sender, EventArgs e)
@@ -539,8 +536,7 @@ namespace base5
         {
             // The new name is picked so that it does not clash with existing project names. The
             // tables are filled, saved under that name and reloaded from disk.
-            string[] sameNames = libR5.OP.getProjectsNamesList().ToArray()    ;
-            string uniqueName = libR5.OP.newNameSelect(sameNames, name);
+            string uniqueName = libR5.OP.newNameSelect(libR5.OP.getProjectsNamesList().ToArray(), name);
             
             CreateProjectFromText_FillTables(text, 0);
             Project.Name = uniqueName;

@@ -451,8 +451,7 @@ namespace base5
                 e.Graphics.DrawLine(pen, e.CellBounds.Right - 1, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Bottom);
                 if (rised)
                 {
-                    Color farbtop = Color.White;
-                    using Pen ppen = new Pen(farbtop);
+                    using Pen ppen = new Pen(Color.White);
                     e.Graphics.DrawLine(ppen, e.CellBounds.Left, e.CellBounds.Top, e.CellBounds.Right - 2, e.CellBounds.Top);
                     e.Graphics.DrawLine(ppen, e.CellBounds.Left, e.CellBounds.Top, e.CellBounds.Left, e.CellBounds.Bottom);
                     // Raised cells get a white top and left edge, and their text is moved two

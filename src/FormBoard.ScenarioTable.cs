@@ -271,8 +271,7 @@ namespace base5
 
             var r = new Rectangle(e.CellBounds.X + 1, e.CellBounds.Y + 1, e.CellBounds.Width - 4, e.CellBounds.Height - 4);
             Pen pen = new Pen(dgv.GridColor);
-            float cellLeft = r.X;
-            PointF p = new PointF(cellLeft, r.Y + (r.Height - size.Height) / 2);
+            PointF p = new PointF(r.X, r.Y + (r.Height - size.Height) / 2);
             gr.FillRectangle(new SolidBrush(backcolor), e.CellBounds);
 
             // рамка
