@@ -407,7 +407,6 @@ namespace base5
 
         private void DrawEmptyImage(DataGridViewCellPaintingEventArgs e)
         {
-            Rectangle r = new Rectangle(e.CellBounds.X + 1, e.CellBounds.Y + 1, e.CellBounds.Width - 4, e.CellBounds.Height - 4);
             Graphics g = e.Graphics;
             using var brush = new SolidBrush(devtable.RowTemplate.DefaultCellStyle.BackColor);
             g.FillRectangle(brush, e.CellBounds);

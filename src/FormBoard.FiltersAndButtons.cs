@@ -24,7 +24,6 @@ namespace base5
             if (e.RowIndex == -1) return;
 
             DataGridViewRow row = tablet_Ewindow.Rows[e.RowIndex];
-            DataGridViewCell cell = row.Cells[e.ColumnIndex];
             string elm = (string)row.Tag;
 
             Color headerForeground = Color.Black;

@@ -277,7 +277,6 @@ namespace base5
             if (e.RowIndex == -1) return;
             DataGridView dgv = windowElements;
             DataGridViewRow row = windowElements.Rows[e.RowIndex];
-            DataGridViewCell cell = row.Cells[e.ColumnIndex];
             string brief = (string)row.Tag;
             ELEMENT element = PROJECT.Elements[brief];
             int devnum = element.Device;
@@ -373,7 +372,6 @@ namespace base5
             int height = rect.Height;
             int width = rect.Width;
             Font font = dgv.DefaultCellStyle.Font;
-            using Font italicfont = new Font(font, FontStyle.Italic);
             Graphics grfx = e.Graphics;
             using Pen pen = new Pen(dgv.GridColor);
             Color backcolor = dgv.RowsDefaultCellStyle.BackColor;

@@ -166,12 +166,10 @@ namespace base5
             Pen pen = new Pen(dgv.GridColor);
             SolidBrush forecolormain = new SolidBrush(Color.Black);
             SolidBrush forecolorError = new SolidBrush(Color.Red);
-            SolidBrush forecolorindent = new SolidBrush(Color.BlueViolet);
             SolidBrush gridBrush = new SolidBrush(dgv.GridColor);
 
             Font defaultFont = dgv.DefaultCellStyle.Font;
             Font f = new Font(defaultFont, FontStyle.Bold);
-            Font fi = new Font(defaultFont, FontStyle.Italic);
 
             Color back;
             if (dgv.Rows[e.RowIndex].Selected)
@@ -624,7 +622,6 @@ namespace base5
             var dgv = (DataGridView)sender;
             // Each column is compared by index against its named column, so renaming a column here
             // breaks the comparison.
-            bool columnLine = dgv_scenario.Columns[e.ColumnIndex].Index == dgv_scenario.Columns["line"].Index;
             bool columnFormula = dgv_scenario.Columns[e.ColumnIndex].Index == dgv_scenario.Columns["formula"].Index;
             bool columnPass = dgv_scenario.Columns[e.ColumnIndex].Index == dgv_scenario.Columns["pass"].Index;
             bool columnAsmnum = dgv_scenario.Columns[e.ColumnIndex].Index == dgv_scenario.Columns["asmnum"].Index;
