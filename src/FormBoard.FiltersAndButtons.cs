@@ -303,8 +303,7 @@ namespace base5
                 text = File.ReadAllText(O.FileName, Encoding.Default);
                 // The loaded project goes into the chronology and is then restored from it, so it
                 // becomes the current state.
-                Chron ch = new Chron(MessageType.Project, new ProjectFull(pName, text), 0, pName);
-                StoreChrone(ch);
+                StoreChrone(new Chron(MessageType.Project, new ProjectFull(pName, text), 0, pName));
                 ExtractChronology(CurrentChrone);
 
                 Project.Name = pName;

@@ -74,9 +74,7 @@ namespace base5
             }
             // The entry keeps its own copy of the project built from name and text, so later edits
             // do not change stored history.
-            var clone = new ProjectFull(Project.Name, Project.Text);
-            var H = new Chron(m, clone, SelectedDeviceIndex, parametersList);
-            StoreChrone(H);
+            StoreChrone(new Chron(m, new ProjectFull(Project.Name, Project.Text), SelectedDeviceIndex, parametersList));
             // Cancel-like answers other than Yes and No fall through and still store the edit
             // without dropping the newer entries.
             RequestSave = true;
