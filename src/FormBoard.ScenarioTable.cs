@@ -23,7 +23,6 @@ namespace base5
 
             var Ep = EpisodeFromDgvRow(e.RowIndex);
 
-            bool isSelected = e.State.HasFlag(DataGridViewElementStates.Selected);
             bool isASM      = desc.rowtype == EpisodeRowType.asm;
             bool isFormula  = desc.rowtype == EpisodeRowType.formula;
 
@@ -167,12 +166,10 @@ namespace base5
             Pen pen = new Pen(dgv.GridColor);
             SolidBrush forecolormain = new SolidBrush(Color.Black);
             SolidBrush forecolorError = new SolidBrush(Color.Red);
-            SolidBrush forecolorindent = new SolidBrush(Color.BlueViolet);
-            SolidBrush transparent = new SolidBrush(dgv.GridColor);
+            SolidBrush gridBrush = new SolidBrush(dgv.GridColor);
 
             Font defaultFont = dgv.DefaultCellStyle.Font;
             Font f = new Font(defaultFont, FontStyle.Bold);
-            Font fi = new Font(defaultFont, FontStyle.Italic);
 
             Color back;
             if (dgv.Rows[e.RowIndex].Selected)
@@ -200,12 +197,10 @@ namespace base5
             for (int i = 0; i < Ep.level; i++)
             {
                 if (i > 0)
-                    gr.DrawLine(new Pen(transparent), r.X + m, r.Y, r.X + m, r.Y + r.Height);
+                    gr.DrawLine(new Pen(gridBrush), r.X + m, r.Y, r.X + m, r.Y + r.Height);
                 m += indentLength;
             }
-            int h = dgv.RowTemplate.Height;
             int delta = r.X + 2;
-            int spaceForVerticalShift = h - defaultFont.Height;
             var pointClearFormula = new PointF(delta, r.Y);
             List<Prim> A = Ep.primitives;
             // The first primitive is offset by the indent in m. After that, m holds the width of
@@ -274,8 +269,7 @@ namespace base5
 
             var r = new Rectangle(e.CellBounds.X + 1, e.CellBounds.Y + 1, e.CellBounds.Width - 4, e.CellBounds.Height - 4);
             Pen pen = new Pen(dgv.GridColor);
-            float cellLeft = r.X;
-            PointF p = new PointF(cellLeft, r.Y + (r.Height - size.Height) / 2);
+            PointF p = new PointF(r.X, r.Y + (r.Height - size.Height) / 2);
             gr.FillRectangle(new SolidBrush(backcolor), e.CellBounds);
 
             // рамка
@@ -466,17 +460,17 @@ namespace base5
 
             if (selected)
             {
-                ToolStripItem tsmiCopyEpisodes = contextMenu.Items.Add(
+                contextMenu.Items.Add(
                     TEXT("copy selected episodes") + "(" + dgv.SelectedRows.Count.ToString() + ")", null, CopySelectedEpisodes);
             }
             if (episodesClipBoard.Count > 0)
             {
-                ToolStripItem tsmiInsertEpisodes = contextMenu.Items.Add(
+                contextMenu.Items.Add(
                     TEXT("insert copied episodes") + "(" + episodesClipBoard.Count.ToString() + ")", null, InsertSelectedEpisodes);
             }
             if (selected)
             {
-                ToolStripItem tsmiCutEpisodes = contextMenu.Items.Add(
+                contextMenu.Items.Add(
                     TEXT("cut selected episodes"), null, CutSelectedEpisodes);
             }
             if (selected)
@@ -552,7 +546,7 @@ namespace base5
             }
             foreach (EPISODE ep in template.episodes)
                 inserted.Add(ep.TextForFile);
-            InserEpisodesToTableFromList(inserted);
+            InsertEpisodesToTableFromList(inserted);
 
             // Afterwards only the newly created elements are left selected in the element window.
             foreach (DataGridViewRow row in windowElements.Rows)
@@ -608,7 +602,7 @@ namespace base5
 
         private void InsertSelectedEpisodes(object sender, EventArgs e)
         {
-            InserEpisodesToTableFromClipboard();
+            InsertEpisodesToTableFromClipboard();
         }
         private void CutSelectedEpisodes(object sender, EventArgs e)
         {
@@ -628,7 +622,6 @@ namespace base5
             var dgv = (DataGridView)sender;
             // Each column is compared by index against its named column, so renaming a column here
             // breaks the comparison.
-            bool columnLine = dgv_scenario.Columns[e.ColumnIndex].Index == dgv_scenario.Columns["line"].Index;
             bool columnFormula = dgv_scenario.Columns[e.ColumnIndex].Index == dgv_scenario.Columns["formula"].Index;
             bool columnPass = dgv_scenario.Columns[e.ColumnIndex].Index == dgv_scenario.Columns["pass"].Index;
             bool columnAsmnum = dgv_scenario.Columns[e.ColumnIndex].Index == dgv_scenario.Columns["asmnum"].Index;
@@ -698,7 +691,7 @@ namespace base5
                 ShowDebuggingState();
             }
         }
-        private int GetASMnumberFromSelecteddRow()
+        private int GetASMnumberFromSelectedRow()
         {
             int asmnum = GetASMnumberFromRowNumber(dgv_scenario.SelectedRows[0].Index);
             // When the selected row has no asm number (-1), the next row is tried. This assumes at

@@ -94,11 +94,11 @@ namespace base5
 
             // Writing to flash also requires the profile name stored on the device to match the
             // name read from the code. Reading needs only a profile that was built correctly.
-            bool limitedName = libR5.PROJECT.Devices[SelectedDeviceIndex].ProfileName == scaned;
+            bool sameProfileName = libR5.PROJECT.Devices[SelectedDeviceIndex].ProfileName == scaned;
 
             button_readLAN.Enabled = COM.Opened && !ObservationMode  && IsCorrect;
             
-            button_writeFlash.Enabled = COM.Opened && !ObservationMode && IsCorrect && limitedName;
+            button_writeFlash.Enabled = COM.Opened && !ObservationMode && IsCorrect && sameProfileName;
 
             button_observe.Enabled = COM.Opened;
             
@@ -143,7 +143,6 @@ namespace base5
                     button_splitScenario.Image = imageList_split.Images[3];
             }
 
-            bool isEditing = dgv_scenario.CurrentCell != null && dgv_scenario.CurrentCell.IsInEditMode;
             #endregion
 
             // Undo is possible only while the pointer is above the first entry. Redo is possible
@@ -157,14 +156,14 @@ namespace base5
             // The flag is set when the program is neither connected nor observing, so offline
             // design columns show and live columns hide. The RAM and flash columns additionally
             // need Create mode.
-            bool markWrongScenarioText = COM.Opened == false && ObservationMode == false;
+            bool offline = COM.Opened == false && ObservationMode == false;
 
-            devtable.Columns["pram"].Visible = markWrongScenarioText && Dmode == FormBoard.Design.Create;
-            devtable.Columns["pflash"].Visible = markWrongScenarioText && Dmode == FormBoard.Design.Create;
-            devtable.Columns["pload"].Visible = !markWrongScenarioText;
-            devtable.Columns["clock"].Visible = !markWrongScenarioText;
+            devtable.Columns["pram"].Visible = offline && Dmode == FormBoard.Design.Create;
+            devtable.Columns["pflash"].Visible = offline && Dmode == FormBoard.Design.Create;
+            devtable.Columns["pload"].Visible = !offline;
+            devtable.Columns["clock"].Visible = !offline;
             devtable.Columns["pdevice"].Visible = true;
-            devtable.Columns["scan"].Visible = !markWrongScenarioText;
+            devtable.Columns["scan"].Visible = !offline;
             devtable.Columns["alive"].Visible = Dmode == FormBoard.Design.Debug;
             devtable.Columns["connect"].Visible = Dmode == FormBoard.Design.Debug;
 
@@ -255,7 +254,7 @@ namespace base5
             if (stackWindow.Rows.Count != (wStack.position + 1))
             {
                 stackWindow.Rows.Clear();
-                for (int i = 0; i < wStack.position + 1; i++) { int aa = stackWindow.Rows.Add(wStack.P[i] / 10m); }
+                for (int i = 0; i < wStack.position + 1; i++) { stackWindow.Rows.Add(wStack.P[i] / 10m); }
                 int h = 0;
                 // The grid is sized to fit its rows exactly, so an empty stack collapses it to
                 // zero height.
@@ -332,9 +331,7 @@ namespace base5
         /*****************************************************************************************/
         libR5.EPISODE EpisodeFromDgvRow(int row)
         {
-            DataGridViewRow r = dgv_scenario.Rows[row];
-            EpisodeDescriptor ed = (EpisodeDescriptor)r.Tag;
-            return ed.episode;
+            return ((EpisodeDescriptor)dgv_scenario.Rows[row].Tag).episode;
         }
         /*****************************************************************************************/
         void SetEpisodesVisibilityByFilters()
@@ -376,7 +373,6 @@ namespace base5
             for (int i = 0; i < windowElements.Rows.Count; i++)
             {
                 DataGridViewRow r = windowElements.Rows[i];
-                string Itag = (string)r.Tag;
                 libR5.ELEMENT El = elementFromRow(r);
 
                 // The device filter compares the element's device with the first selected device
@@ -418,7 +414,7 @@ namespace base5
             if (f.Bounds.Contains(cursorPos)) t = OP.FindControlAtPoint(f, f.PointToClient(cursorPos));
             // Over the formula editor the panel shows the current episode's error text, and nothing
             // when the scenario grid has no current cell.
-            if (t == (Control)editBox_Formula)  
+            if (t == editBox_Formula)  
             {
                 EPISODE EP = dgv_scenario.CurrentCell == null ? null : EpisodeFromDgvRow(dgv_scenario.CurrentCell.RowIndex);
                 richTextBox_tips.Text = EP == null ? "" : EP.ErrorText;
@@ -526,8 +522,7 @@ namespace base5
         {
             // If the user cancels the save prompt, the current project stays loaded.
             if(showSaveConfirmationDialog_ifNeeded() == libR5.Reply.Cancel) return;      
-            string name = e.ClickedItem.Text;
-            LoadProjectFromDirectory(name);
+            LoadProjectFromDirectory(e.ClickedItem.Text);
         }
         /*****************************************************************************************/
         void ProjectNew_DropDownItemClicked(object sender, EventArgs e)
@@ -541,8 +536,7 @@ namespace base5
         {
             // The new name is picked so that it does not clash with existing project names. The
             // tables are filled, saved under that name and reloaded from disk.
-            string[] sameNames = libR5.OP.getProjectsNamesList().ToArray()    ;
-            string uniqueName = libR5.OP.newNameSelect(sameNames, name);
+            string uniqueName = libR5.OP.newNameSelect(libR5.OP.getProjectsNamesList().ToArray(), name);
             
             CreateProjectFromText_FillTables(text, 0);
             Project.Name = uniqueName;

@@ -35,11 +35,7 @@ namespace base5
         /// </summary>
         public void StoreCurrentEvent(MessageType m, int qty)
         {
-            var list = new List<String>
-            {
-                qty.ToString()
-            };
-            StoreCurrentEvent(m, list);
+            StoreCurrentEvent(m, new List<string> { qty.ToString() });
         }
         public void StoreCurrentEvent(MessageType m, string elm)
         {
@@ -78,9 +74,7 @@ namespace base5
             }
             // The entry keeps its own copy of the project built from name and text, so later edits
             // do not change stored history.
-            var clone = new ProjectFull(Project.Name, Project.Text);
-            var H = new Chron(m, clone, SelectedDeviceIndex, parametersList);
-            StoreChrone(H);
+            StoreChrone(new Chron(m, new ProjectFull(Project.Name, Project.Text), SelectedDeviceIndex, parametersList));
             // Cancel-like answers other than Yes and No fall through and still store the edit
             // without dropping the newer entries.
             RequestSave = true;
@@ -131,7 +125,7 @@ namespace base5
         }
         public string ProjectPath => Work.FolderPROJECTS + Project.Name + PROJECT.fileExtention_project;
 
-        private void FormBuilder_Load(object sender, EventArgs e)
+        private void FormBoard_Load(object sender, EventArgs e)
         {
             timer_status.Start();
             // Showing the window resets the device table's selection, so the saved board is selected here.
@@ -145,8 +139,7 @@ namespace base5
         private void FormBoard_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.ApplicationExitCall) return;
-            Reply answer = showSaveConfirmationDialog_ifNeeded();
-            if (answer == Reply.Cancel)
+            if (showSaveConfirmationDialog_ifNeeded() == Reply.Cancel)
             {
                 e.Cancel = true;
             }
@@ -157,7 +150,7 @@ namespace base5
         private void SaveConfig()
         {
             // Project name and selected device are written together and read back by
-            // GetProjectNameDeviceNumberFronConfigFile.
+            // GetProjectNameDeviceNumberFromConfigFile.
             string[] projectName = new string[] { Project.Name, SelectedDeviceIndex.ToString() };
             OP.writeParametersListToGeneralConfigFile(projectName, "project:");
             // Hidden columns are packed as a bit mask, one bit per column index; columns 0 and 2
@@ -175,8 +168,8 @@ namespace base5
             }
             OP.writeParameterToGeneralConfigFile(string.Join(",", Chron.filters.Select(f => f.state)), Common.configHeader_filtersState);
             var ls = new List<string>();
-            for (var i = 0; i < splitresList.Count; i++)
-                ls.Add(splitresList[i].SplitterDistance.ToString());
+            for (var i = 0; i < splittersList.Count; i++)
+                ls.Add(splittersList[i].SplitterDistance.ToString());
             OP.writeParametersListToGeneralConfigFile(ls.ToArray(), Common.configHeader_splitSize);
         }
 
@@ -186,10 +179,10 @@ namespace base5
         /// </summary>
         public bool RequestSave
         {
-            get => _rqs;
+            get => _requestSave;
             set
             {
-                _rqs = value;
+                _requestSave = value;
                 if (value) toolStripButton_saveRequest.Image = imageList_saveButton.Images[1];
                 else
                 {
@@ -308,7 +301,7 @@ namespace base5
         /// A missing device number or one that is not a number becomes 0 and is then checked
         /// against the device table.
         /// </summary>
-        private string GetProjectNameDeviceNumberFronConfigFile(out int dev)
+        private string GetProjectNameDeviceNumberFromConfigFile(out int dev)
         {
             string name = "";
             var projAndDevice = OP.getParametersListFromGeneralConfigFile("project:");
@@ -414,14 +407,14 @@ namespace base5
             ReplaceTipMessage(label_editEpisodeNumber, TEXT("goto the editing position"));
             // -------------------------------- Filter Buttons ----------------------------
 
-            string inversMessage = "\n" + Syntax.RightButtonText + TEXT("inverse selection");
-            ReplaceTipMessage(toolStripButton_filterPorts, TEXT("filter the elements by type") + inversMessage);
-            ReplaceTipMessage(toolStripButton_filterElements, TEXT("filter the episodes where selected elements are used in calculation") + inversMessage);
-            ReplaceTipMessage(toolStripButton_FilterChangedElements, TEXT("filter the episodes where elements are modified") + inversMessage);
-            ReplaceTipMessage(toolStripButton_filterComments, TEXT("filter the comment episodes") + inversMessage);
-            ReplaceTipMessage(toolStripButton_filterErrors, TEXT("filter the errors") + inversMessage);
-            ReplaceTipMessage(toolStripButton_filterDevices, TEXT("filter the elements of the selected device") + inversMessage);
-            ReplaceTipMessage(toolStripButton_filterUsed, TEXT("filter the elements used in formulas") + inversMessage);
+            string inverseMessage = "\n" + Syntax.RightButtonText + TEXT("inverse selection");
+            ReplaceTipMessage(toolStripButton_filterPorts, TEXT("filter the elements by type") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_filterElements, TEXT("filter the episodes where selected elements are used in calculation") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_FilterChangedElements, TEXT("filter the episodes where elements are modified") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_filterComments, TEXT("filter the comment episodes") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_filterErrors, TEXT("filter the errors") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_filterDevices, TEXT("filter the elements of the selected device") + inverseMessage);
+            ReplaceTipMessage(toolStripButton_filterUsed, TEXT("filter the elements used in formulas") + inverseMessage);
             ReplaceTipMessage(toolStripButton_resetElementsFilters, TEXT("reset all filters in the elements list"));
             ReplaceTipMessage(toolStripButton_resetScenarioFilters, TEXT("reset all filters of scenario"));
             // ---------------------------------- Elements panel buttons -------------------------------
@@ -545,10 +538,9 @@ namespace base5
             // Cleared first because this runs again on every language change and Add would fail on
             // keys already present.
             ELEMENT.IconAndText.Clear();
-            // Variables and constants have no named KIND value; the keys are the text form of the
-            // casts to -1 and -2.
-            ELEMENT.IconAndText.Add(((KIND)(-1)).ToString(), new Elook(TEXT("variable"), mnemo.Images["mnemonic_V2.ico"]));
-            ELEMENT.IconAndText.Add(((KIND)(-2)).ToString(), new Elook(TEXT("constant"), mnemo.Images["mnemonic_K.ico"]));
+            // Variables and constants are the two kinds below zero, -1 and -2.
+            ELEMENT.IconAndText.Add(KIND.variable.ToString(), new Elook(TEXT("variable"), mnemo.Images["mnemonic_V2.ico"]));
+            ELEMENT.IconAndText.Add(KIND.constant.ToString(), new Elook(TEXT("constant"), mnemo.Images["mnemonic_K.ico"]));
             ELEMENT.IconAndText.Add(KIND.OUT_digit.ToString(), new Elook(TEXT("digital output"), mnemo.Images["mnemonic_R.ico"]));
             ELEMENT.IconAndText.Add(KIND.OUT_PWM.ToString(), new Elook(TEXT("PWM output"), mnemo.Images["mnemonic_PWM2.ico"]));
             ELEMENT.IconAndText.Add(KIND.OUT_analog.ToString(), new Elook(TEXT("analog output"), mnemo.Images["mnemonic_DAC.ico"]));

@@ -64,7 +64,7 @@ namespace base5
                         }
                         else if (e.KeyCode == Keys.Space)
                         {
-                            ScrollToDebugRowIFitsnotVisible();
+                            ScrollToDebugRowIfNotVisible();
                         }
                     }
                     else
@@ -80,7 +80,7 @@ namespace base5
 
         private void ShowDebuggingState()
         {
-            ScrollToDebugRowIFitsnotVisible();
+            ScrollToDebugRowIfNotVisible();
             windowElements.Refresh();
         }
 
@@ -158,8 +158,7 @@ namespace base5
             if (COMactivation)
             {
                 if (devtable.SelectedRows.Count == 0) return;
-                int dev = SelectedDeviceIndex;
-                if (COM.WriteControl(CONNECTION.BusControlCommand.run, dev, out byte _) == CONNECTION.Confirmation.ANSWER) Sound.Ok();
+                if (COM.WriteControl(CONNECTION.BusControlCommand.run, SelectedDeviceIndex, out byte _) == CONNECTION.Confirmation.ANSWER) Sound.Ok();
             }
             else
             {
@@ -252,7 +251,6 @@ namespace base5
             if (e.RowIndex == -1) return;
             DEVICE dev = PROJECT.Devices[e.RowIndex];
             ScanedData devSD = dev.scanedData;
-            DataGridViewCell cell = devtable[e.ColumnIndex, e.RowIndex];
             Color foreColor = Farbs.device_foreDefault;
             Font font = devtable.DefaultCellStyle.Font;
             if (e.ColumnIndex == devtable.Columns["pnumber"].Index)
@@ -383,11 +381,11 @@ namespace base5
             }
             else if (e.ColumnIndex == devtable.Columns["connect"].Index)
             {
-                Color Green = Color.WhiteSmoke;
+                Color backDefault = Color.WhiteSmoke;
                 Color fore = Color.SteelBlue;
                 if (PROJECT.Devices[e.RowIndex].connectedToLAN)
-                    MakeString(devtable, e, TEXT("connected"), fore, Green);
-                else MakeString(devtable, e, "", fore, Green);
+                    MakeString(devtable, e, TEXT("connected"), fore, backDefault);
+                else MakeString(devtable, e, "", fore, backDefault);
             }
         }
 
@@ -409,9 +407,6 @@ namespace base5
 
         private void DrawEmptyImage(DataGridViewCellPaintingEventArgs e)
         {
-            Rectangle r = new Rectangle(e.CellBounds.X + 1, e.CellBounds.Y + 1, e.CellBounds.Width - 4, e.CellBounds.Height - 4);
-            int height = r.Height;
-            int width = r.Width;
             Graphics g = e.Graphics;
             using var brush = new SolidBrush(devtable.RowTemplate.DefaultCellStyle.BackColor);
             g.FillRectangle(brush, e.CellBounds);
@@ -531,19 +526,19 @@ namespace base5
                 // Number of columns that fit, at least as wide as the longest port name plus 5
                 // pixels, with a floor of 20 pixels; at least one, for a port name wider than the
                 // window.
-                int stringLength = Math.Max(1, portsWindow.Width / elementNameWidth);
-                for (int i = 0; i < stringLength; i++)
+                int columnsCount = Math.Max(1, portsWindow.Width / elementNameWidth);
+                for (int i = 0; i < columnsCount; i++)
                 {
                     DataGridViewColumn clnm = portsWindow.Columns[portsWindow.Columns.Add("portcolumn" + i.ToString(), "")];
-                    clnm.Width = portsWindow.Width / stringLength;
+                    clnm.Width = portsWindow.Width / columnsCount;
                 }
                 // Rows are rounded up, e.g. 10 ports in 4 columns need 3 rows.
-                int height1 = ordered.Count / stringLength;
-                if (ordered.Count % stringLength > 0) height1++;
+                int rowsCount = ordered.Count / columnsCount;
+                if (ordered.Count % columnsCount > 0) rowsCount++;
                 // Unhooked while rows are added so that adding rows does not raise the selection
                 // handler.
                 portsWindow.SelectionChanged -= portsWindow_SelectionChanged;
-                portsWindow.Rows.Add(height1);
+                portsWindow.Rows.Add(rowsCount);
                 portsWindow.SelectionChanged += portsWindow_SelectionChanged;
                 int x = 0;
                 int y = 0;
@@ -645,7 +640,6 @@ namespace base5
                 return;
             }
             DEVICE dev = PROJECT.Devices[rownumber];
-            DataGridViewCell cell = devtable[e.ColumnIndex, e.RowIndex];
             if (e.Button == MouseButtons.Left)
             {
                 if (e.ColumnIndex == devtable.Columns["pnumber"].Index)

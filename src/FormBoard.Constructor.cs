@@ -28,7 +28,7 @@ namespace base5
         int _chronPointer = 0;
         #endregion
 
-        bool _rqs = false;                      // request to save project was send
+        bool _requestSave = false;                      // request to save project was send
         private Dictionary<Control, string> tips = new Dictionary<Control, string>();             // текущие подсказки - при переключении устройства должны меняться
         private Dictionary<ToolStripItem, string> tipsB = new Dictionary<ToolStripItem, string>();               // ToolStripItem не является наследником Control, поэтому для него свои списки
         public int SelectedDeviceIndex = 0;             // выбранноое в чистом проекте устройство. номер от нуля до 6
@@ -56,8 +56,8 @@ namespace base5
         #region ELEMENT EDITOR buff
 
         #region ELEMENT PAGER
-        int _selgrpg = 0;                  // page number of selected group pager
-        int _selgr = 0;
+        int _selectedTabletPage = 0;                  // page number of selected group pager
+        int _selectedTabletGroup = 0;
         #endregion
         #region ELEMENT NAMES TABLET
         int tabletEselectionMin = -1;
@@ -70,10 +70,9 @@ namespace base5
 
         bool dontHandleElementSelectionChange = false;
         /// <summary>
-        /// Casting -1 to KIND yields a value outside the declared members, so ToString gives "-1",
-        /// which is used as the initial filter value.
+        /// The element kind that the type filter starts with.
         /// </summary>
-        string elementSelectionFilter = unchecked((KIND)(-1)).ToString();
+        string elementSelectionFilter = KIND.variable.ToString();
         string textBeforeEditing = "";
         int editedEpisodePosition = -1;
         DataGridViewTextBoxEditingControl EPBox = new DataGridViewTextBoxEditingControl();
@@ -143,7 +142,7 @@ namespace base5
 
         #endregion
 
-        bool _npd = false;
+        bool _namePresentationDual = false;
         #region FLASH USAGE
         bool showPercentage_ram = false;
         bool showPercentage_flash = false;
@@ -154,7 +153,7 @@ namespace base5
         #region SCENARIO PAGER
         int showPassesBegin = -1;
         int showPassesEnd = -1;
-        bool _spp = false;          // true, если стоит режим показа по страницам = если размер сценария больше размера страницы
+        bool _showPortsPanel = false;          // true, если стоит режим показа по страницам = если размер сценария больше размера страницы
         #endregion
 
         #region COM SETTINGS
@@ -168,7 +167,7 @@ namespace base5
         int deviceMarker = 0;
         List<Button> buttonsPages = new List<Button>();
         List<EditBox> eboxesPassw = new List<EditBox>();
-        string _ctnam = "";
+        string _selectedTabletName = "";
         string nopassword = "(no)";
 
         #region BASE FORM CONSTRUCTOR
@@ -196,7 +195,6 @@ namespace base5
             fontComments = new Font(editBox_Formula.Font, FontStyle.Italic);
             fontFormulas = new Font(editBox_Formula.Font, FontStyle.Regular);
             cursorsFont = new Font(base.Font, FontStyle.Regular);
-            Font dgvElementHeadersFont = tablet_Ewindow.ColumnHeadersDefaultCellStyle.Font;
             cursor_loading = Cursors.WaitCursor;
             // The cursor is built from the embedded resource bytes; the stream is only needed
             // while the Cursor is being constructed.
@@ -483,10 +481,10 @@ namespace base5
             #region СПЛИТТЕРЫ И ПЕРЕОРГАНИЗАЦИЯ РАСПОЛОЖЕНИЯ
             // The new splitters take their size from the panel they will fill, so they must be
             // created before PlaceControlToSplitContainer moves controls into them.
-            splitter_V1 = CreateAndPlaceNewSplitter(Orientation.Vertical, splitter_H1.Panel1);
-            splitter_H2 = CreateAndPlaceNewSplitter(Orientation.Horizontal, splitter_V1.Panel2);
-            splitter_H3 = CreateAndPlaceNewSplitter(Orientation.Horizontal, splitter_V1.Panel1);
-            splitter_V3 = CreateAndPlaceNewSplitter(Orientation.Vertical, splitter_H1.Panel2);
+            splitter_V1 = CreateNewSplitter(Orientation.Vertical, splitter_H1.Panel1);
+            splitter_H2 = CreateNewSplitter(Orientation.Horizontal, splitter_V1.Panel2);
+            splitter_H3 = CreateNewSplitter(Orientation.Horizontal, splitter_V1.Panel1);
+            splitter_V3 = CreateNewSplitter(Orientation.Vertical, splitter_H1.Panel2);
             splitter_V1.Panel2MinSize = 100;
             // The scenario panel can't shrink below the header plus one row.
             splitter_H3.Panel1MinSize = dgv_scenario.ColumnHeadersHeight + dgv_scenario.RowTemplate.Height;
@@ -496,16 +494,16 @@ namespace base5
             splitter_V2.SplitterDistance = splitter_V2.Width / 2;
             // The order of this list must match the order of the values in the configuration file
             // under configHeader_splitSize.
-            splitresList = new List<SplitContainer>();          // first we use element of this list to calculate Hdist of ctrlPanel
-            splitresList.Add(splitter_H1);
-            splitresList.Add(splitter_V1);
-            splitresList.Add(splitter_V3);
+            splittersList = new List<SplitContainer>();          // first we use element of this list to calculate Hdist of ctrlPanel
+            splittersList.Add(splitter_H1);
+            splittersList.Add(splitter_V1);
+            splittersList.Add(splitter_V3);
             string[] distList;
             distList = OP.getParametersListFromGeneralConfigFile(Common.configHeader_splitSize);
             // Splitter distances from the config file are applied only when their count matches
-            // splitresList exactly; otherwise all of them are dropped and the designer values
+            // splittersList exactly; otherwise all of them are dropped and the designer values
             // stay.
-            if (distList.Length == splitresList.Count)
+            if (distList.Length == splittersList.Count)
             {
                 for (int i = 0; i < distList.Length; i++)
                 {
@@ -515,7 +513,7 @@ namespace base5
                     // An entry that does not parse leaves that splitter's distance unchanged while
                     // the other entries are still applied.
                     if (isGoodParam)
-                        splitresList[i].SplitterDistance = sizeW;
+                        splittersList[i].SplitterDistance = sizeW;
                 }
             }
 
@@ -568,14 +566,13 @@ namespace base5
             // the usual way, so startup always ends with a project loaded from a directory.
             if (projectsNamesList.Count == 0)
             {
-                string name = TEXT("project");
-                CreateNewProjectSaveFile(name, "");
+                CreateNewProjectSaveFile(TEXT("project"), "");
             }
             else
             {
                 string section;
                 int devNum;
-                section = GetProjectNameDeviceNumberFronConfigFile(out devNum);
+                section = GetProjectNameDeviceNumberFromConfigFile(out devNum);
                 // The project recorded in the config file is reopened, on its saved board, only if it
                 // still exists; otherwise the first name in the list is opened.
                 if (projectsNamesList.Contains(section))
@@ -673,7 +670,7 @@ namespace base5
         /// The splitter gets only size, orientation and anchoring here; the caller adds it to a
         /// parent through PlaceControlToSplitContainer.
         /// </summary>
-        private static SplitContainer CreateAndPlaceNewSplitter(Orientation orientat, Control fitsize)
+        private static SplitContainer CreateNewSplitter(Orientation orientat, Control fitsize)
         {
             SplitContainer splitter = new SplitContainer();
             splitter.Size = fitsize.Size;

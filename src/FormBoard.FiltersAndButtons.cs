@@ -24,7 +24,6 @@ namespace base5
             if (e.RowIndex == -1) return;
 
             DataGridViewRow row = tablet_Ewindow.Rows[e.RowIndex];
-            DataGridViewCell cell = row.Cells[e.ColumnIndex];
             string elm = (string)row.Tag;
 
             Color headerForeground = Color.Black;
@@ -39,7 +38,6 @@ namespace base5
         }
         private void DGVx_GotFocus(object sender, EventArgs e)
         {
-            DataGridView dgv = (DataGridView)sender;
         }
         private void DGVx_LostFocus(object sender, EventArgs e)
         {
@@ -58,14 +56,13 @@ namespace base5
             DataGridView dgv = (DataGridView)sender;
             if (e.RowIndex == -1)
             {
-                int newIndex = e.ColumnIndex;
 
                 // Only columns registered in activeColumns for this grid change header colour on
                 // hover.
                 if (activeColumns != null && activeColumns.ContainsKey(dgv))
                 {
                     List<string> strCol = activeColumns[dgv];
-                    string colName = dgv.Columns[newIndex].Name;
+                    string colName = dgv.Columns[e.ColumnIndex].Name;
                     if (strCol.Contains(colName))
                     {
                         if (pointed) dgv.Columns[colName].HeaderCell.Style.ForeColor = Farbs.activedDGVheader;
@@ -204,14 +201,11 @@ namespace base5
             {
                 ContextMenuStrip CMS = CreateProjectSelectionMenu();
                 Point position = PointToScreen(menuStrip_main.Location);
-                int ofx = toolStripMenuItem_Pname.Bounds.Left;
-                int ofy = toolStripMenuItem_Pname.Height;
-                position.Offset(ofx, ofy);
+                position.Offset(toolStripMenuItem_Pname.Bounds.Left, toolStripMenuItem_Pname.Height);
                 CMS.Show(position);
             }
             else if (e.Button == MouseButtons.Right)
             {
-                ToolStripMenuItem T = (ToolStripMenuItem)sender;
             }
         }
 
@@ -224,16 +218,16 @@ namespace base5
                 toolStrip_filters.Visible = value;
                 // splitter_H1's Left value is reused as the top margin. The height changes by the
                 // filter strip height, so the bottom edge stays put.
-                int svl = splitter_H1.Left;
+                int margin = splitter_H1.Left;
 
                 if (value)
                 {
-                    splitter_H1.Top = menuStrip_main.Height + toolStrip_filters.Height + svl;
+                    splitter_H1.Top = menuStrip_main.Height + toolStrip_filters.Height + margin;
                     splitter_H1.Height -= toolStrip_filters.Height;
                 }
                 else
                 {
-                    splitter_H1.Top = menuStrip_main.Height + svl;
+                    splitter_H1.Top = menuStrip_main.Height + margin;
                     splitter_H1.Height += toolStrip_filters.Height;
                 }
             }
@@ -309,8 +303,7 @@ namespace base5
                 text = File.ReadAllText(O.FileName, Encoding.Default);
                 // The loaded project goes into the chronology and is then restored from it, so it
                 // becomes the current state.
-                Chron ch = new Chron(MessageType.Project, new ProjectFull(pName, text), 0, pName);
-                StoreChrone(ch);
+                StoreChrone(new Chron(MessageType.Project, new ProjectFull(pName, text), 0, pName));
                 ExtractChronology(CurrentChrone);
 
                 Project.Name = pName;
@@ -366,12 +359,12 @@ namespace base5
             // The list is rebuilt each time the menu opens. Files that yield no flag image are
             // skipped.
             Tlang.DropDownItems.Clear();
-            string[] filnames = Directory.EnumerateFiles(Work.FolderLanguage, "*" + Lang.languageExtention).ToArray();
-            for (int i = 0; i < filnames.Length; i++)
+            string[] fileNames = Directory.EnumerateFiles(Work.FolderLanguage, "*" + Lang.languageExtention).ToArray();
+            for (int i = 0; i < fileNames.Length; i++)
             {
-                byte[] BA = File.ReadAllBytes(filnames[i]);
+                byte[] BA = File.ReadAllBytes(fileNames[i]);
                 Image img = Lang.extractCountryFlag(BA);
-                string lang = Path.GetFileNameWithoutExtension(filnames[i]);
+                string lang = Path.GetFileNameWithoutExtension(fileNames[i]);
                 if (img != null)
                 {
                     

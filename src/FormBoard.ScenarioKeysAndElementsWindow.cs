@@ -99,7 +99,6 @@ namespace base5
 
         void dgv_scenario_KeyDown(object sender, KeyEventArgs e)
         {
-            DataGridView dgv = (DataGridView)sender;
 
             if (Dmode == Design.Create)
             {
@@ -111,7 +110,7 @@ namespace base5
                 // Cut is a copy followed by a delete, so the clipboard is filled before the rows
                 // are removed.
                 if (e.Control && e.KeyCode == Keys.X) { CopyEpisodesToClipboardTable(); RemoveSelectedRowsAndStoreHistory(); }
-                if (e.Control && e.KeyCode == Keys.V) { InserEpisodesToTableFromClipboard(); }
+                if (e.Control && e.KeyCode == Keys.V) { InsertEpisodesToTableFromClipboard(); }
 
                 if (e.KeyCode == Keys.Delete) RemoveSelectedRowsAndStoreHistory();
                 // Return is swallowed so that Enter does not move the current row down in create
@@ -162,11 +161,11 @@ namespace base5
             // The count is taken before removal because the selection is cleared afterwards.
             StoreCurrentEvent(MessageType.RemoveEpisodes, count);
         }
-        public void InserEpisodesToTableFromClipboard()
+        public void InsertEpisodesToTableFromClipboard()
         {
-            InserEpisodesToTableFromList(episodesClipBoard);
+            InsertEpisodesToTableFromList(episodesClipBoard);
         }
-        void InserEpisodesToTableFromList(List<string> L)
+        void InsertEpisodesToTableFromList(List<string> L)
         {
             DataGridView dgv = activeScenarioTable;
             if (L.Count == 0) return;
@@ -207,7 +206,7 @@ namespace base5
         /// Keeps the row at the current debug position near the middle of the view, and does not
         /// move while a scenario is playing.
         /// </summary>
-        void ScrollToDebugRowIFitsnotVisible()
+        void ScrollToDebugRowIfNotVisible()
         {
             if (CurrentDevice.PlayScenario || dgv_scenario.Rows.Count == 0) return;
             if (PC == 0) { dgv_scenario.FirstDisplayedScrollingRowIndex = 0; return; }
@@ -240,7 +239,7 @@ namespace base5
         }
         void dgv_scenario_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)'Z' && Control.ModifierKeys == Keys.Control)
+            if (e.KeyChar == 'Z' && Control.ModifierKeys == Keys.Control)
             {
             }
         }
@@ -262,7 +261,7 @@ namespace base5
             foreach (string brief in PROJECT.Elements.Keys)
                 AddRowToElementsWindow(brief);
             // Sorting raises selection changes, which are ignored while the flag is set.
-            windowElements.Sort((DataGridViewColumn)icon, ListSortDirection.Ascending);//this also fires on Selction handler which is aborted                                                               
+            windowElements.Sort(icon, ListSortDirection.Ascending);//this also fires on Selction handler which is aborted                                                               
             dontHandleElementSelectionChange = false;
         }
         public void AddRowToElementsWindow(string name)
@@ -278,18 +277,13 @@ namespace base5
             if (e.RowIndex == -1) return;
             DataGridView dgv = windowElements;
             DataGridViewRow row = windowElements.Rows[e.RowIndex];
-            DataGridViewCell cell = row.Cells[e.ColumnIndex];
             string brief = (string)row.Tag;
             ELEMENT element = PROJECT.Elements[brief];
             int devnum = element.Device;
 
-            // The hit test result is taken here but not used in the drawing.
-            Point ptScreen = dgv.PointToClient(Control.MousePosition);
-            DataGridView.HitTestInfo info = dgv.HitTest(ptScreen.X, ptScreen.Y);
 
             Color frc = Color.Black;
             Color bcc = Color.Empty;
-            Color framecolor = frc;
 
             if (e.ColumnIndex == windowElements.Columns["devnum"].Index)
             {
@@ -378,7 +372,6 @@ namespace base5
             int height = rect.Height;
             int width = rect.Width;
             Font font = dgv.DefaultCellStyle.Font;
-            using Font italicfont = new Font(font, FontStyle.Italic);
             Graphics grfx = e.Graphics;
             using Pen pen = new Pen(dgv.GridColor);
             Color backcolor = dgv.RowsDefaultCellStyle.BackColor;
@@ -456,8 +449,7 @@ namespace base5
                 e.Graphics.DrawLine(pen, e.CellBounds.Right - 1, e.CellBounds.Top, e.CellBounds.Right - 1, e.CellBounds.Bottom);
                 if (rised)
                 {
-                    Color farbtop = Color.White;
-                    using Pen ppen = new Pen(farbtop);
+                    using Pen ppen = new Pen(Color.White);
                     e.Graphics.DrawLine(ppen, e.CellBounds.Left, e.CellBounds.Top, e.CellBounds.Right - 2, e.CellBounds.Top);
                     e.Graphics.DrawLine(ppen, e.CellBounds.Left, e.CellBounds.Top, e.CellBounds.Left, e.CellBounds.Bottom);
                     // Raised cells get a white top and left edge, and their text is moved two
@@ -578,7 +570,6 @@ namespace base5
         {
             if (windowElements.IsCurrentCellInEditMode)
             {
-                string brief = (string)windowElements.CurrentRow.Tag;
                 int col = windowElements.CurrentCell.ColumnIndex;
                 if (col == windowElements.Columns["value"].Index)
                 {
@@ -624,22 +615,22 @@ namespace base5
 
             bool isvalue = windowElements.Columns[cell.ColumnIndex].Name == "value";
 
-            decimal bteg;
+            decimal newValue;
             // RAM values are stored as integers scaled by ten, so a stored 235 is shown and edited
             // as 23.5; the result is multiplied back by ten and truncated on write.
-            if (isvalue) bteg = (decimal)RAMcell(brief).A / 10;
-                else bteg = (decimal)RAMcell(brief).B / 10;
+            if (isvalue) newValue = (decimal)RAMcell(brief).A / 10;
+                else newValue = (decimal)RAMcell(brief).B / 10;
             GetMouseWheelStepChangeValue(ref step);
-            if (increment) bteg += step; else bteg -= step;  
+            if (increment) newValue += step; else newValue -= step;  
             // Clamping happens after the modifier multiplier is applied, so a large Shift/Ctrl
             // step stops at the limit instead of wrapping or exceeding it.
-            if (bteg < Min) bteg = Min;
-            if (bteg > Max) bteg = Max;
-            if (isvalue) RAMcell(brief).A = (int)(bteg * 10);
-                else RAMcell(brief).B = (int)(bteg * 10);
+            if (newValue < Min) newValue = Min;
+            if (newValue > Max) newValue = Max;
+            if (isvalue) RAMcell(brief).A = (int)(newValue * 10);
+                else RAMcell(brief).B = (int)(newValue * 10);
             // The editing box text is refreshed so that ending the edit does not write back the
             // stale value that was shown before the wheel turn.
-            EEBox.Text = Syntax.decimalToString_rangedInt(bteg, true);
+            EEBox.Text = Syntax.decimalToString_rangedInt(newValue, true);
         }
         /// <summary>
         /// The RAM cell the value columns show for an element: the one on its own board, or for
@@ -685,7 +676,6 @@ namespace base5
             EEBox.Text = "";
             string brief = (string)windowElements.CurrentRow.Tag;
             int colind = windowElements.CurrentCell.ColumnIndex;
-            int rowind = windowElements.CurrentCell.RowIndex;
             ELEMENT element = PROJECT.Elements[brief];
             if (colind == windowElements.Columns["comment"].Index) EEBox.Text = element.comment;
             else if (colind == windowElements.Columns["unit"].Index) EEBox.Text = element.UnitSign;
