@@ -153,7 +153,7 @@ namespace base5
         #region SCENARIO PAGER
         int showPassesBegin = -1;
         int showPassesEnd = -1;
-        bool _showPortsPanel = false;          // true, если стоит режим показа по страницам = если размер сценария больше размера страницы
+        bool _showPortsPanel = false;          // true while the ports map is shown (ShowPortsPanel)
         #endregion
 
         #region COM SETTINGS
