@@ -377,7 +377,7 @@ namespace base5 {
         /// also leaves the editor.
         /// </summary>
         private void editBox_formula_KeyPress(object sender, KeyPressEventArgs e) {
-            if (e.KeyChar == 27) {
+            if (e.KeyChar == (char)Keys.Escape) {
                 if (episodeWasEdited) {
                     SetTextInEditorWindow(textBeforeEditing);
                     EPISODE epi = EpisodeFromDgvRow(dgv_scenario.SelectedRows[0].Index);
@@ -543,9 +543,9 @@ namespace base5 {
         }
 
         private void EPBox_KeyPress(object sender, KeyPressEventArgs e) {
-            // Backspace (8) is always let through. Apart from that, only letters, digits and the
+            // Backspace is always let through. Apart from that, only letters, digits and the
             // characters in Syntax.posibleSigns_comment are accepted.
-            if (e.KeyChar != 8 && !Char.IsLetterOrDigit(e.KeyChar) && !Syntax.posibleSigns_comment.Contains(e.KeyChar))
+            if (e.KeyChar != (char)Keys.Back && !Char.IsLetterOrDigit(e.KeyChar) && !Syntax.posibleSigns_comment.Contains(e.KeyChar))
                 e.Handled = true;
             else
                 e.Handled = false;

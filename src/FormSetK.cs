@@ -225,7 +225,7 @@ namespace base5 {
         e.KeyChar = '.';
       // Escape closes only when nothing differs from the element. Otherwise it reverts the boxes
       // and keeps the form open.
-      if (e.KeyChar == (char)27) {
+      if (e.KeyChar == (char)Keys.Escape) {
         if (noChanges)
           Close();
         else {
@@ -239,7 +239,7 @@ namespace base5 {
       }
       // Enter writes all four boxes into the element and records a change event. A second Enter,
       // with nothing left to store, closes the form.
-      if (e.KeyChar == (char)13) {
+      if (e.KeyChar == '\r') {
         if (noChanges)
           Close();
         else {
@@ -255,7 +255,7 @@ namespace base5 {
       }
       // Allowed keys are backspace, digits, minus only at the start, and one dot not in first
       // position. A comma has already been turned into a dot.
-      if ((e.KeyChar == 8  //backspace
+      if ((e.KeyChar == (char)Keys.Back
           || char.IsDigit(e.KeyChar)
           || (e.KeyChar=='-'     &&
             B.SelectionStart == 0)
