@@ -674,6 +674,10 @@ namespace base5
 			if ( disposing && (components != null) )
 			{
 				components.Dispose();
+				// Under Mono a menu item does not dispose its drop-down: the text boxes hosted in drop-downs are
+				// disposed with the form, as their finalizers would lay their menus out when GDI+ is already gone.
+				toolStripTextBox_rename.Dispose();
+				templateTextBox.Dispose();
 			}
 			base.Dispose(disposing);
 		}

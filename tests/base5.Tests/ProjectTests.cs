@@ -211,6 +211,38 @@ namespace base5.Tests
             }
         }
 
+        // The window's close disposes the two text boxes of the menus once they have been shown: Mono's
+        // menu items leave their drop-downs undisposed, and a box left to its finalizer ended the program
+        // with a fatal exception.
+        [Fact]
+        public void ClosingDisposesTheShownRenameAndTemplateBoxes()
+        {
+            FormBoard form = StartWith("i3close", SampleText);
+            var rename = Get<ToolStripTextBox>(form, "toolStripTextBox_rename");
+            var template = Get<ToolStripTextBox>(form, "templateTextBox");
+            try
+            {
+                Get<ToolStripMenuItem>(form, "toolStripMenuItem_Pname").ShowDropDown();
+                Get<ToolStripMenuItem>(form, "ToolStripMenuItem_rename").ShowDropDown();
+                Click(rename.Control);
+                var grid = Get<DataGridView>(form, "dgv_scenario");
+                grid.Rows[0].Selected = true;
+                FormRunner.MouseAt(grid, -1, 0, MouseButtons.Right);
+                ((ToolStripMenuItem)template.OwnerItem).ShowDropDown();
+                Click(template.Control);
+                Assert.True(rename.Control.Created && template.Control.Created);
+                Get<ToolStripMenuItem>(form, "toolStripMenuItem_Pname").DropDown.Close();
+                ((ToolStripDropDown)template.Tag).Close();
+            }
+            finally
+            {
+                Finish(form);
+                DeleteProjects("i3close");
+            }
+            Assert.True(rename.IsDisposed);
+            Assert.True(template.IsDisposed);
+        }
+
         [Fact]
         public void OpenFromAnyFileAsksBeforeOverwriting()
         {
